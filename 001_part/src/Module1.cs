@@ -1,0 +1,948 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using ATL;
+using std;
+
+internal partial class Module1
+{
+    internal static unsafe void cel(CFileLarge* d, [MarshalAs(UnmanagedType.U1)] bool bDisplayMessage)
+    {
+        *(bool*)((nint)d + 12) = bDisplayMessage;
+    }
+
+    internal static unsafe void cfk(CWnd* d)
+    {
+        EnableWindow(*(int*)((nint)d + 32), 1);
+    }
+
+    internal static unsafe void cfl(CWnd* d)
+    {
+        EnableWindow(*(int*)((nint)d + 32), 0);
+    }
+
+    internal static unsafe void cfm(CWnd* d, CDataExchange* pDX)
+    {
+    }
+
+    internal static unsafe void cfn(CObject* d, CDumpContext* dc)
+    {
+    }
+
+    internal static unsafe void cfo(CObject* d)
+    {
+    }
+
+    internal static unsafe void cfp(CObject* d, CArchive* ar)
+    {
+    }
+
+    internal static unsafe void cfr(_variant_t* d)
+    {
+        VariantClear((tagVARIANT*)d);
+    }
+
+    internal static unsafe void cfs(void* p)
+    {
+        delete(p);
+    }
+
+    internal static void cfu(int hr)
+    {
+        if (hr == -2147024882)
+        {
+            AfxThrowMemoryException();
+        }
+        AfxThrowOleException(hr);
+    }
+
+    internal static unsafe void cgo(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
+    {
+        cie(ar, (x*)((nint)d + 8));
+        cie(ar, (x*)((nint)d + 4));
+        cid(ar, *(int*)((nint)d + 12));
+        cid(ar, *(int*)((nint)d + 16));
+        cie(ar, (x*)((nint)d + 20));
+        cie(ar, (x*)((nint)d + 24));
+        cie(ar, (x*)((nint)d + 28));
+        cie(ar, (x*)((nint)d + 32));
+        cie(ar, (x*)((nint)d + 36));
+        cid(ar, *(int*)((nint)d + 40));
+        cid(ar, *(int*)((nint)d + 44));
+        cid(ar, *(int*)((nint)d + 48));
+        cid(ar, *(int*)((nint)d + 52));
+        cid(ar, *(long*)((nint)d + 56));
+        cid(ar, *(long*)((nint)d + 64));
+    }
+
+    internal static unsafe void cgp(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
+    {
+        cio(ar, (x*)((nint)d + 8));
+        cio(ar, (x*)((nint)d + 4));
+        cig(ar, (int*)((nint)d + 12));
+        cig(ar, (int*)((nint)d + 16));
+        cio(ar, (x*)((nint)d + 20));
+        cio(ar, (x*)((nint)d + 24));
+        cio(ar, (x*)((nint)d + 28));
+        cio(ar, (x*)((nint)d + 32));
+        cio(ar, (x*)((nint)d + 36));
+        cig(ar, (int*)((nint)d + 40));
+        cig(ar, (int*)((nint)d + 44));
+        cig(ar, (int*)((nint)d + 48));
+        cig(ar, (int*)((nint)d + 52));
+        cig(ar, (long*)((nint)d + 56));
+        cig(ar, (long*)((nint)d + 64));
+    }
+
+    internal static unsafe void cgx(cb* d)
+    {
+        cb.CNode* value = (cb.CNode*)(*(int*)((nint)d + 4));
+        cb.CNode* ptr = value;
+        if (value != null)
+        {
+            do
+            {
+                eqm((x*)((nint)ptr + 8));
+                ptr = (cb.CNode*)(*(int*)ptr);
+            }
+            while (ptr != null);
+        }
+        *(int*)((nint)d + 12) = 0;
+        *(int*)((nint)d + 16) = 0;
+        *(int*)((nint)d + 8) = 0;
+        *(int*)((nint)d + 4) = 0;
+        esa(*(int*)((nint)d + 20));
+        *(int*)((nint)d + 20) = 0;
+    }
+
+    internal static unsafe void chc(ca* d)
+    {
+        ca.CNode* value = (ca.CNode*)(*(int*)((nint)d + 4));
+        ca.CNode* ptr = value;
+        if (value != null)
+        {
+            do
+            {
+                ptr = (ca.CNode*)(*(int*)ptr);
+            }
+            while (ptr != null);
+        }
+        *(int*)((nint)d + 12) = 0;
+        *(int*)((nint)d + 16) = 0;
+        *(int*)((nint)d + 8) = 0;
+        *(int*)((nint)d + 4) = 0;
+        esa(*(int*)((nint)d + 20));
+        *(int*)((nint)d + 20) = 0;
+    }
+
+    internal static unsafe void chf(CArchive* ar, ST_O365_MAILBOX_DETAIL** pElements, int nCount)
+    {
+        if (nCount != 0 && pElements == null)
+        {
+            AfxThrowInvalidArgException();
+        }
+        uint num;
+        uint num2;
+        uint num3;
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
+        {
+            num = (uint)nCount;
+            if ((uint)nCount > 0u)
+            {
+                ST_O365_MAILBOX_DETAIL** ptr = pElements;
+                do
+                {
+                    int num4;
+                    if (num >= 536870911u)
+                    {
+                        num4 = 536870911;
+                    }
+                    else
+                    {
+                        num4 = (int)num;
+                    }
+                    num2 = (uint)num4;
+                    esr(ar, ptr, num2 * 4u);
+                    num -= num2;
+                    ptr = (ST_O365_MAILBOX_DETAIL**)((num2 << 2) + (nint)ptr);
+                }
+                while (num > 0u);
+            }
+            return;
+        }
+        num3 = (uint)nCount;
+        ST_O365_MAILBOX_DETAIL** ptr2 = pElements;
+        if ((uint)nCount <= 0u)
+        {
+            return;
+        }
+        do
+        {
+            int num5;
+            if (num3 >= 536870911u)
+            {
+                num5 = 536870911;
+            }
+            else
+            {
+                num5 = (int)num3;
+            }
+            num2 = (uint)num5;
+            uint num6 = num2 * 4;
+            if (est(ar, ptr2, num6) != num6)
+            {
+                AfxThrowArchiveException(3, 0);
+                return;
+            }
+            num3 -= num2;
+            ptr2 = (ST_O365_MAILBOX_DETAIL**)((num2 << 2) + (nint)ptr2);
+        }
+        while (num3 > 0u);
+    }
+
+    internal static unsafe void chn(ch* d)
+    {
+        ch.CNode* value = (ch.CNode*)(*(int*)((nint)d + 4));
+        ch.CNode* ptr = value;
+        if (value != null)
+        {
+            do
+            {
+                ptr = (ch.CNode*)(*(int*)ptr);
+            }
+            while (ptr != null);
+        }
+        *(int*)((nint)d + 12) = 0;
+        *(int*)((nint)d + 16) = 0;
+        *(int*)((nint)d + 8) = 0;
+        *(int*)((nint)d + 4) = 0;
+        esa(*(int*)((nint)d + 20));
+        *(int*)((nint)d + 20) = 0;
+    }
+
+    internal static unsafe void chq(CArchive* ar, ST_O365_PROJECT_DETAILS** pElements, int nCount)
+    {
+        if (nCount != 0 && pElements == null)
+        {
+            AfxThrowInvalidArgException();
+        }
+        uint num;
+        uint num2;
+        uint num3;
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
+        {
+            num = (uint)nCount;
+            if ((uint)nCount > 0u)
+            {
+                ST_O365_PROJECT_DETAILS** ptr = pElements;
+                do
+                {
+                    int num4;
+                    if (num >= 536870911u)
+                    {
+                        num4 = 536870911;
+                    }
+                    else
+                    {
+                        num4 = (int)num;
+                    }
+                    num2 = (uint)num4;
+                    esr(ar, ptr, num2 * 4u);
+                    num -= num2;
+                    ptr = (ST_O365_PROJECT_DETAILS**)((num2 << 2) + (nint)ptr);
+                }
+                while (num > 0u);
+            }
+            return;
+        }
+        num3 = (uint)nCount;
+        ST_O365_PROJECT_DETAILS** ptr2 = pElements;
+        if ((uint)nCount <= 0u)
+        {
+            return;
+        }
+        do
+        {
+            int num5;
+            if (num3 >= 536870911u)
+            {
+                num5 = 536870911;
+            }
+            else
+            {
+                num5 = (int)num3;
+            }
+            num2 = (uint)num5;
+            uint num6 = num2 * 4;
+            if (est(ar, ptr2, num6) != num6)
+            {
+                AfxThrowArchiveException(3, 0);
+                return;
+            }
+            num3 -= num2;
+            ptr2 = (ST_O365_PROJECT_DETAILS**)((num2 << 2) + (nint)ptr2);
+        }
+        while (num3 > 0u);
+    }
+
+    internal static unsafe void chu(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    {
+        cie(ar, (x*)((nint)d + 4));
+        cie(ar, (x*)((nint)d + 8));
+        cid(ar, *(int*)((nint)d + 12));
+        cid(ar, *(int*)((nint)d + 16));
+        cid(ar, *(int*)((nint)d + 20));
+        cid(ar, *(int*)((nint)d + 24));
+        cid(ar, *(long*)((nint)d + 32));
+        cid(ar, *(long*)((nint)d + 40));
+        cid(ar, *(double*)((nint)d + 48));
+        cid(ar, *(double*)((nint)d + 56));
+    }
+
+    internal static unsafe void chv(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    {
+        cio(ar, (x*)((nint)d + 4));
+        cio(ar, (x*)((nint)d + 8));
+        cig(ar, (int*)((nint)d + 12));
+        cig(ar, (int*)((nint)d + 16));
+        cig(ar, (int*)((nint)d + 20));
+        cig(ar, (int*)((nint)d + 24));
+        cig(ar, (long*)((nint)d + 32));
+        cig(ar, (long*)((nint)d + 40));
+        cig(ar, (double*)((nint)d + 48));
+        cig(ar, (double*)((nint)d + 56));
+    }
+
+    internal static unsafe void chz(CObject* d)
+    {
+    }
+
+    internal static unsafe void cia(CException* d)
+    {
+    }
+
+    internal static unsafe CArchive* cie(CArchive* d, x* str)
+    {
+        AfxWriteStringLength(d, (uint)eri((az*)str), 1);
+        esr(d, (void*)eqj((az*)str), (uint)(eri((az*)str) << 1));
+        return d;
+    }
+
+    internal static unsafe void cif(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    {
+        cie(ar, (x*)d);
+        cie(ar, (x*)((nint)d + 4));
+        cie(ar, (x*)((nint)d + 8));
+        cie(ar, (x*)((nint)d + 12));
+        cie(ar, (x*)((nint)d + 20));
+        cie(ar, (x*)((nint)d + 24));
+        cie(ar, (x*)((nint)d + 16));
+        cie(ar, (x*)((nint)d + 28));
+        cie(ar, (x*)((nint)d + 32));
+        cid(ar, *(double*)((nint)d + 40));
+        cid(ar, *(double*)((nint)d + 48));
+        int num;
+        if (*(byte*)((nint)d + 56) == 0)
+        {
+            num = 0;
+        }
+        else
+        {
+            num = 1;
+        }
+        int num2 = num;
+        cid(ar, (byte)num2);
+        int num3;
+        if (*(byte*)((nint)d + 57) == 0)
+        {
+            num3 = 0;
+        }
+        else
+        {
+            num3 = 1;
+        }
+        int num4 = num3;
+        cid(ar, (byte)num4);
+        int num5;
+        if (*(byte*)((nint)d + 58) == 0)
+        {
+            num5 = 0;
+        }
+        else
+        {
+            num5 = 1;
+        }
+        int num6 = num5;
+        cid(ar, (byte)num6);
+        cie(ar, (x*)((nint)d + 60));
+        cie(ar, (x*)((nint)d + 64));
+        cid(ar, *(int*)((nint)d + 68));
+        cid(ar, *(int*)((nint)d + 72));
+        cid(ar, *(int*)((nint)d + 76));
+        cid(ar, *(int*)((nint)d + 80));
+        cid(ar, *(long*)((nint)d + 88));
+        cid(ar, *(long*)((nint)d + 96));
+        cid(ar, *(double*)((nint)d + 104));
+        cid(ar, *(double*)((nint)d + 112));
+    }
+
+    internal static unsafe void cih(cl* d, uint nBytes)
+    {
+        sbyte* ptr = (sbyte*)malloc(nBytes);
+        sbyte* value = ptr;
+        if (ptr == null)
+        {
+            cfu(-2147024882);
+        }
+        *(int*)d = (int)value;
+    }
+
+    internal static unsafe void cii(cl* d)
+    {
+        free(*(int*)d);
+    }
+
+    internal static unsafe void cij(cl* d)
+    {
+        if (!(*(int*)d == (nint)d + 4))
+        {
+            cii(d);
+        }
+    }
+
+    internal static unsafe void cik(cm* d, uint nBytes)
+    {
+        char* ptr = (char*)malloc(nBytes);
+        char* value = ptr;
+        if (ptr == null)
+        {
+            cfu(-2147024882);
+        }
+        *(int*)d = (int)value;
+    }
+
+    internal static uint cil(uint tLeft, uint tRight)
+    {
+        ulong num = (ulong)tLeft * (ulong)tRight;
+        uint result = default(uint);
+        if (num <= uint.MaxValue)
+        {
+            result = (uint)num;
+        }
+        else
+        {
+            cfu(-2147024362);
+        }
+        return result;
+    }
+
+    internal static unsafe void cim(cm* d)
+    {
+        free(*(int*)d);
+    }
+
+    internal static unsafe void cin(cm* d)
+    {
+        if (!(*(int*)d == (nint)d + 4))
+        {
+            cim(d);
+        }
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool ciq(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    {
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
+        {
+            cif(d, ar);
+        }
+        else
+        {
+            cip(d, ar);
+        }
+        return false;
+    }
+
+    internal static unsafe void cir(bz* d)
+    {
+        uint num = (uint)(*(int*)d);
+        if (num != 0)
+        {
+            eql(num);
+        }
+    }
+
+    internal static unsafe void ciu(CDravilixSedulerManager* d, ST_MIGRATION_JOB_SCHEDULER* pST_MIGRATION_JOB_SCHEDULER)
+    {
+        if (*(byte*)d == 1)
+        {
+            uint value = (uint)(*(int*)((nint)d + 24));
+            if (value != 0)
+            {
+                *(sbyte*)d = 0;
+                ST_MIGRATION_JOB_SCHEDULER* ptr = (ST_MIGRATION_JOB_SCHEDULER*)value;
+                clv(ptr);
+                delete(ptr, 552u);
+                *(int*)((nint)d + 24) = 0;
+            }
+        }
+        *(int*)((nint)d + 24) = (int)pST_MIGRATION_JOB_SCHEDULER;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool cjy(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, int iDay)
+    {
+        bool result = false;
+        if (iDay <= 16)
+        {
+            if ((1 << iDay - 1 & *(long*)((nint)d + 16)) != 0)
+            {
+                result = true;
+            }
+        }
+        else if ((1 << iDay - 17 & *(long*)((nint)d + 24)) != 0)
+        {
+            result = true;
+        }
+        return result;
+    }
+
+    internal static unsafe void ckj(COleDateTimeSpan* d, int lDays, int nHours, int nMins, int nSecs)
+    {
+        double num = nHours / 24.0 + (double)lDays + nMins / 1440.0 + (double)nSecs / 86400.0;
+        *(double*)d = num;
+        *(int*)((nint)d + 8) = 0;
+        if (num < -3615897.0 || num > 3615897.0)
+        {
+            *(int*)((nint)d + 8) = 1;
+        }
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool ckl(COleDateTime* d, COleDateTime* date)
+    {
+        if (*(int*)((nint)d + 8) == 0 && 0 == *(int*)((nint)date + 8))
+        {
+            double num2;
+            double num3 = *(double*)d;
+            double result;
+            double result3;
+            if (num3 > -5.787037037037037e-06)
+            {
+                result = num3;
+            }
+            else
+            {
+                double num = Math.Ceiling(num3);
+                result = num - (num3 - num);
+            }
+            double num4 = *(double*)date;
+            if (num4 > -5.787037037037037e-06)
+            {
+                result3 = num4;
+            }
+            else
+            {
+                num2 = Math.Ceiling(num4);
+                double result2 = num2 - (num4 - num2);
+                result3 = result2;
+            }
+            return (byte)(result < result3 ? 1u : 0u) != 0;
+        }
+        return false;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool ckm(COleDateTime* d, COleDateTime* date)
+    {
+        int num = *(int*)((nint)d + 8);
+        if (num == *(int*)((nint)date + 8))
+        {
+            return num switch
+            {
+                0 => *(double*)d + 5.787037037037037e-06 > *(double*)date && *(double*)d - 5.787037037037037e-06 < *(double*)date,
+                2 => true,
+                _ => false,
+            };
+        }
+        return false;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool ckn(COleDateTime* d, COleDateTime* date)
+    {
+        if (*(int*)((nint)d + 8) == 0 && 0 == *(int*)((nint)date + 8))
+        {
+            double num2;
+            double num3 = *(double*)d;
+            double result;
+            double result3;
+            if (num3 > -5.787037037037037e-06)
+            {
+                result = num3;
+            }
+            else
+            {
+                double num = Math.Ceiling(num3);
+                result = num - (num3 - num);
+            }
+            double num4 = *(double*)date;
+            if (num4 > -5.787037037037037e-06)
+            {
+                result3 = num4;
+            }
+            else
+            {
+                num2 = Math.Ceiling(num4);
+                double result2 = num2 - (num4 - num2);
+                result3 = result2;
+            }
+            return (byte)(result > result3 ? 1u : 0u) != 0;
+        }
+        return false;
+    }
+
+    internal static unsafe void cks(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
+    {
+        cid(ar, *(int*)d);
+        cie(ar, (x*)((nint)d + 4));
+        cie(ar, (x*)((nint)d + 8));
+        cie(ar, (x*)((nint)d + 464));
+        cie(ar, (x*)((nint)d + 468));
+        cie(ar, (x*)((nint)d + 472));
+        cie(ar, (x*)((nint)d + 476));
+        cid(ar, *(int*)((nint)d + 480));
+        cid(ar, *(int*)((nint)d + 484));
+        cid(ar, *(int*)((nint)d + 488));
+        cid(ar, *(int*)((nint)d + 492));
+        cid(ar, *(int*)((nint)d + 496));
+        cid(ar, *(int*)((nint)d + 500));
+        cid(ar, *(int*)((nint)d + 504));
+        cid(ar, *(long*)((nint)d + 512));
+        cid(ar, *(long*)((nint)d + 520));
+        cid(ar, *(double*)((nint)d + 528));
+        cid(ar, *(double*)((nint)d + 536));
+        cid(ar, *(double*)((nint)d + 544));
+        cid(ar, *(double*)((nint)d + 456));
+    }
+
+    internal static unsafe void ckt(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
+    {
+        cig(ar, (int*)d);
+        cio(ar, (x*)((nint)d + 4));
+        cio(ar, (x*)((nint)d + 8));
+        cio(ar, (x*)((nint)d + 464));
+        cio(ar, (x*)((nint)d + 468));
+        cio(ar, (x*)((nint)d + 472));
+        cio(ar, (x*)((nint)d + 476));
+        cig(ar, (int*)((nint)d + 480));
+        cig(ar, (int*)((nint)d + 484));
+        cig(ar, (int*)((nint)d + 488));
+        cig(ar, (int*)((nint)d + 492));
+        cig(ar, (int*)((nint)d + 496));
+        cig(ar, (int*)((nint)d + 500));
+        cig(ar, (int*)((nint)d + 504));
+        cig(ar, (long*)((nint)d + 512));
+        cig(ar, (long*)((nint)d + 520));
+        cig(ar, (double*)((nint)d + 528));
+        cig(ar, (double*)((nint)d + 536));
+        cig(ar, (double*)((nint)d + 544));
+        cig(ar, (double*)((nint)d + 456));
+    }
+
+    internal static unsafe void cku(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar)
+    {
+        cid(ar, *(double*)d);
+        cie(ar, (x*)((nint)d + 8));
+        cie(ar, (x*)((nint)d + 12));
+        cid(ar, *(int*)((nint)d + 16));
+        cid(ar, *(int*)((nint)d + 20));
+        cid(ar, *(int*)((nint)d + 24));
+        cid(ar, *(int*)((nint)d + 28));
+        cid(ar, *(long*)((nint)d + 32));
+        cid(ar, *(long*)((nint)d + 40));
+        cid(ar, *(double*)((nint)d + 48));
+        cid(ar, *(double*)((nint)d + 56));
+    }
+
+    internal static unsafe void ckv(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar)
+    {
+        cig(ar, (double*)d);
+        cio(ar, (x*)((nint)d + 8));
+        cio(ar, (x*)((nint)d + 12));
+        cig(ar, (int*)((nint)d + 16));
+        cig(ar, (int*)((nint)d + 20));
+        cig(ar, (int*)((nint)d + 24));
+        cig(ar, (int*)((nint)d + 28));
+        cig(ar, (long*)((nint)d + 32));
+        cig(ar, (long*)((nint)d + 40));
+        cig(ar, (double*)((nint)d + 48));
+        cig(ar, (double*)((nint)d + 56));
+    }
+
+    internal static unsafe void ckw(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar)
+    {
+        cid(ar, *(int*)d);
+        cie(ar, (x*)((nint)d + 4));
+        cie(ar, (x*)((nint)d + 8));
+        cid(ar, *(int*)((nint)d + 12));
+        cid(ar, *(int*)((nint)d + 16));
+        cid(ar, *(int*)((nint)d + 20));
+        cid(ar, *(int*)((nint)d + 24));
+        cid(ar, *(long*)((nint)d + 32));
+        cid(ar, *(long*)((nint)d + 40));
+        cid(ar, *(double*)((nint)d + 48));
+        cid(ar, *(double*)((nint)d + 56));
+    }
+
+    internal static unsafe void ckx(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar)
+    {
+        cig(ar, (int*)d);
+        cio(ar, (x*)((nint)d + 4));
+        cio(ar, (x*)((nint)d + 8));
+        cig(ar, (int*)((nint)d + 12));
+        cig(ar, (int*)((nint)d + 16));
+        cig(ar, (int*)((nint)d + 20));
+        cig(ar, (int*)((nint)d + 24));
+        cig(ar, (long*)((nint)d + 32));
+        cig(ar, (long*)((nint)d + 40));
+        cig(ar, (double*)((nint)d + 48));
+        cig(ar, (double*)((nint)d + 56));
+    }
+
+    internal static unsafe void cky(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar)
+    {
+        cid(ar, *(int*)d);
+        cid(ar, *(int*)((nint)d + 4));
+        cie(ar, (x*)((nint)d + 8));
+        cie(ar, (x*)((nint)d + 12));
+        cid(ar, *(int*)((nint)d + 16));
+        cid(ar, *(int*)((nint)d + 20));
+        cid(ar, *(int*)((nint)d + 24));
+        cid(ar, *(int*)((nint)d + 28));
+        cid(ar, *(long*)((nint)d + 32));
+        cid(ar, *(long*)((nint)d + 40));
+        cid(ar, *(double*)((nint)d + 48));
+        cid(ar, *(double*)((nint)d + 56));
+    }
+
+    internal static unsafe void ckz(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar)
+    {
+        cig(ar, (int*)d);
+        cig(ar, (int*)((nint)d + 4));
+        cio(ar, (x*)((nint)d + 8));
+        cio(ar, (x*)((nint)d + 12));
+        cig(ar, (int*)((nint)d + 16));
+        cig(ar, (int*)((nint)d + 20));
+        cig(ar, (int*)((nint)d + 24));
+        cig(ar, (int*)((nint)d + 28));
+        cig(ar, (long*)((nint)d + 32));
+        cig(ar, (long*)((nint)d + 40));
+        cig(ar, (double*)((nint)d + 48));
+        cig(ar, (double*)((nint)d + 56));
+    }
+
+    internal static unsafe void cla(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar)
+    {
+        cid(ar, *(int*)d);
+        cid(ar, *(int*)((nint)d + 4));
+        cid(ar, *(int*)((nint)d + 8));
+        cid(ar, *(long*)((nint)d + 24));
+        cid(ar, *(long*)((nint)d + 16));
+        cid(ar, *(int*)((nint)d + 12));
+        cie(ar, (x*)((nint)d + 32));
+        cie(ar, (x*)((nint)d + 36));
+        cid(ar, *(int*)((nint)d + 40));
+        cid(ar, *(int*)((nint)d + 44));
+        cid(ar, *(int*)((nint)d + 48));
+        cid(ar, *(int*)((nint)d + 52));
+        cid(ar, *(long*)((nint)d + 56));
+        cid(ar, *(long*)((nint)d + 64));
+        cid(ar, *(double*)((nint)d + 72));
+        cid(ar, *(double*)((nint)d + 80));
+    }
+
+    internal static unsafe void clb(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar)
+    {
+        cig(ar, (int*)d);
+        cig(ar, (int*)((nint)d + 4));
+        cig(ar, (int*)((nint)d + 8));
+        cig(ar, (long*)((nint)d + 24));
+        cig(ar, (long*)((nint)d + 16));
+        cig(ar, (int*)((nint)d + 12));
+        cio(ar, (x*)((nint)d + 32));
+        cio(ar, (x*)((nint)d + 36));
+        cig(ar, (int*)((nint)d + 40));
+        cig(ar, (int*)((nint)d + 44));
+        cig(ar, (int*)((nint)d + 48));
+        cig(ar, (int*)((nint)d + 52));
+        cig(ar, (long*)((nint)d + 56));
+        cig(ar, (long*)((nint)d + 64));
+        cig(ar, (double*)((nint)d + 72));
+        cig(ar, (double*)((nint)d + 80));
+    }
+
+    internal static unsafe void clc(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar)
+    {
+        cid(ar, *(int*)d);
+        cid(ar, *(int*)((nint)d + 4));
+        cid(ar, *(double*)((nint)d + 8));
+        cid(ar, *(double*)((nint)d + 16));
+        cie(ar, (x*)((nint)d + 24));
+        cie(ar, (x*)((nint)d + 28));
+        cid(ar, *(int*)((nint)d + 32));
+        cid(ar, *(int*)((nint)d + 36));
+        cid(ar, *(int*)((nint)d + 40));
+        cid(ar, *(int*)((nint)d + 44));
+        cid(ar, *(long*)((nint)d + 48));
+        cid(ar, *(long*)((nint)d + 56));
+        cid(ar, *(double*)((nint)d + 64));
+        cid(ar, *(double*)((nint)d + 72));
+    }
+
+    internal static unsafe void cld(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar)
+    {
+        cig(ar, (int*)d);
+        cig(ar, (int*)((nint)d + 4));
+        cig(ar, (double*)((nint)d + 8));
+        cig(ar, (double*)((nint)d + 16));
+        cio(ar, (x*)((nint)d + 24));
+        cio(ar, (x*)((nint)d + 28));
+        cig(ar, (int*)((nint)d + 32));
+        cig(ar, (int*)((nint)d + 36));
+        cig(ar, (int*)((nint)d + 40));
+        cig(ar, (int*)((nint)d + 44));
+        cig(ar, (long*)((nint)d + 48));
+        cig(ar, (long*)((nint)d + 56));
+        cig(ar, (double*)((nint)d + 64));
+        cig(ar, (double*)((nint)d + 72));
+    }
+
+    internal static unsafe void cle(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar)
+    {
+        cid(ar, *(int*)d);
+        cid(ar, *(double*)((nint)d + 8));
+        cid(ar, *(double*)((nint)d + 16));
+        cie(ar, (x*)((nint)d + 24));
+        cie(ar, (x*)((nint)d + 28));
+        cid(ar, *(int*)((nint)d + 32));
+        cid(ar, *(int*)((nint)d + 36));
+        cid(ar, *(int*)((nint)d + 40));
+        cid(ar, *(int*)((nint)d + 44));
+        cid(ar, *(long*)((nint)d + 48));
+        cid(ar, *(long*)((nint)d + 56));
+        cid(ar, *(double*)((nint)d + 64));
+        cid(ar, *(double*)((nint)d + 72));
+    }
+
+    internal static unsafe void clf(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar)
+    {
+        cig(ar, (int*)d);
+        cig(ar, (double*)((nint)d + 8));
+        cig(ar, (double*)((nint)d + 16));
+        cio(ar, (x*)((nint)d + 24));
+        cio(ar, (x*)((nint)d + 28));
+        cig(ar, (int*)((nint)d + 32));
+        cig(ar, (int*)((nint)d + 36));
+        cig(ar, (int*)((nint)d + 40));
+        cig(ar, (int*)((nint)d + 44));
+        cig(ar, (long*)((nint)d + 48));
+        cig(ar, (long*)((nint)d + 56));
+        cig(ar, (double*)((nint)d + 64));
+        cig(ar, (double*)((nint)d + 72));
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool clg(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
+    {
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
+        {
+            cks(d, ar);
+        }
+        else
+        {
+            ckt(d, ar);
+        }
+        ST_MIGRATION_ONCE_JOB_SCHEDULER* ptr = (ST_MIGRATION_ONCE_JOB_SCHEDULER*)((nint)d + 16);
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
+        {
+            cku(ptr, ar);
+        }
+        else
+        {
+            ckv(ptr, ar);
+        }
+        ST_MIGRATION_DAILY_JOB_SCHEDULER* d2 = (ST_MIGRATION_DAILY_JOB_SCHEDULER*)((nint)d + 80);
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
+        {
+            ckw(d2, ar);
+        }
+        else
+        {
+            ckx(d2, ar);
+        }
+        ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d3 = (ST_MIGRATION_WEEKLY_JOB_SCHEDULER*)((nint)d + 144);
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
+        {
+            cky(d3, ar);
+        }
+        else
+        {
+            ckz(d3, ar);
+        }
+        ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d4 = (ST_MIGRATION_MONTHLY_JOB_SCHEDULER*)((nint)d + 208);
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
+        {
+            cla(d4, ar);
+        }
+        else
+        {
+            clb(d4, ar);
+        }
+        ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d5 = (ST_MIGRATION_FREQUENCY_JOB_SCHEDULER*)((nint)d + 296);
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
+        {
+            clc(d5, ar);
+        }
+        else
+        {
+            cld(d5, ar);
+        }
+        ST_MIGRATION_DURATION_JOB_SCHEDULER* d6 = (ST_MIGRATION_DURATION_JOB_SCHEDULER*)((nint)d + 376);
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
+        {
+            cle(d6, ar);
+        }
+        else
+        {
+            clf(d6, ar);
+        }
+        return false;
+    }
+
+    internal static unsafe void clx(CSingleInstanceApp* d)
+    {
+        uint num = (uint)(*(int*)((nint)d + 4));
+        if (num != 0)
+        {
+            CloseHandle(num);
+        }
+    }
+
+    internal static unsafe int cly(CSingleInstanceApp* d)
+    {
+        return (*(int*)d == 183) ? 1 : 0;
+    }
+
+    internal static unsafe void cnb(cb* d, cb.CNode* A_0)
+    {
+        eqm((x*)((nint)A_0 + 8));
+        *(int*)A_0 = *(int*)((nint)d + 16);
+        *(int*)((nint)d + 16) = (int)A_0;
+        *(int*)((nint)d + 12) = *(int*)((nint)d + 12) + -1;
+        if (*(int*)((nint)d + 12) == 0)
+        {
+            cgx(d);
+        }
+    }
+}
