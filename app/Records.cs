@@ -3,7 +3,7 @@
 using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Explicit, Size = 176)]
-internal unsafe struct ST_CURRENT_FILE_MIGRATION_REPORT
+internal unsafe partial struct ST_CURRENT_FILE_MIGRATION_REPORT
 {
     [FieldOffset(0)] public ATL.u str0;
     [FieldOffset(4)] public ATL.u str4;
@@ -38,7 +38,7 @@ internal unsafe struct ST_CURRENT_FILE_MIGRATION_REPORT
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 48)]
-internal unsafe struct ST_FAILED_ITEMS_LOG_DETAIL
+internal unsafe partial struct ST_FAILED_ITEMS_LOG_DETAIL
 {
     [FieldOffset(0)] public ATL.u str0;
     [FieldOffset(4)] public ATL.u str4;
@@ -53,7 +53,7 @@ internal unsafe struct ST_FAILED_ITEMS_LOG_DETAIL
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 48)]
-internal unsafe struct ST_FAILED_ITEMS_PATH_DETAIL
+internal unsafe partial struct ST_FAILED_ITEMS_PATH_DETAIL
 {
     [FieldOffset(0)] public ATL.u str0;
     [FieldOffset(4)] public ATL.u str4;
@@ -68,7 +68,7 @@ internal unsafe struct ST_FAILED_ITEMS_PATH_DETAIL
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 176)]
-internal unsafe struct ST_FILE_REPORT_DETAIL
+internal unsafe partial struct ST_FILE_REPORT_DETAIL
 {
     [FieldOffset(0)] public ATL.u str0;
     [FieldOffset(4)] public ATL.u str4;
@@ -102,7 +102,7 @@ internal unsafe struct ST_FILE_REPORT_DETAIL
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 152)]
-internal unsafe struct ST_FOLDER_REPORT_DETAIL
+internal unsafe partial struct ST_FOLDER_REPORT_DETAIL
 {
     [FieldOffset(0)] public ATL.u str0;
     [FieldOffset(4)] public ATL.u str4;
@@ -137,7 +137,7 @@ internal unsafe struct ST_FOLDER_REPORT_DETAIL
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 88)]
-internal unsafe struct ST_JOB_NAME
+internal unsafe partial struct ST_JOB_NAME
 {
     [FieldOffset(0)] public ATL.u str0;
     [FieldOffset(4)] public ATL.u str4;
@@ -160,7 +160,7 @@ internal unsafe struct ST_JOB_NAME
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 64)]
-internal unsafe struct ST_LIST_JOB_NAME
+internal unsafe partial struct ST_LIST_JOB_NAME
 {
     [FieldOffset(0)] public int vfptr;
     [FieldOffset(4)] public ATL.u str4;
@@ -176,7 +176,7 @@ internal unsafe struct ST_LIST_JOB_NAME
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 64)]
-internal unsafe struct ST_LIST_O365_PROJECT_DETAILS
+internal unsafe partial struct ST_LIST_O365_PROJECT_DETAILS
 {
     [FieldOffset(0)] public int vfptr;
     [FieldOffset(4)] public ATL.u strProjectID;
@@ -202,7 +202,7 @@ internal unsafe struct ST_LIST_O365_PROJECT_DETAILS
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 88)]
-internal unsafe struct ST_MAILBOX_REPORT_DETAIL
+internal unsafe partial struct ST_MAILBOX_REPORT_DETAIL
 {
     [FieldOffset(0)] public int i0;
     [FieldOffset(4)] public int i4;
@@ -226,7 +226,7 @@ internal unsafe struct ST_MAILBOX_REPORT_DETAIL
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 64)]
-internal unsafe struct ST_MIGRATION_DAILY_JOB_SCHEDULER
+internal unsafe partial struct ST_MIGRATION_DAILY_JOB_SCHEDULER
 {
     [FieldOffset(0)] public int tDailyJobSeduler;
     [FieldOffset(4)] public ATL.u strStartDate;
@@ -242,7 +242,7 @@ internal unsafe struct ST_MIGRATION_DAILY_JOB_SCHEDULER
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 80)]
-internal unsafe struct ST_MIGRATION_DURATION_JOB_SCHEDULER
+internal unsafe partial struct ST_MIGRATION_DURATION_JOB_SCHEDULER
 {
     [FieldOffset(0)] public int tDurationJobSch;
     [FieldOffset(8)] public double iHours;
@@ -260,7 +260,7 @@ internal unsafe struct ST_MIGRATION_DURATION_JOB_SCHEDULER
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 80)]
-internal unsafe struct ST_MIGRATION_FREQUENCY_JOB_SCHEDULER
+internal unsafe partial struct ST_MIGRATION_FREQUENCY_JOB_SCHEDULER
 {
     [FieldOffset(0)] public int tFrequencyJobSch;
     [FieldOffset(4)] public int iHours;
@@ -279,7 +279,7 @@ internal unsafe struct ST_MIGRATION_FREQUENCY_JOB_SCHEDULER
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 552)]
-internal unsafe struct ST_MIGRATION_JOB_SCHEDULER
+internal unsafe partial struct ST_MIGRATION_JOB_SCHEDULER
 {
     [FieldOffset(0)] public int iSchedulerType;
     [FieldOffset(4)] public ATL.u strJobName;
@@ -304,7 +304,7 @@ internal unsafe struct ST_MIGRATION_JOB_SCHEDULER
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 128)]
-internal unsafe struct ST_MIGRATION_JOB_THREAD_COUNT
+internal unsafe partial struct ST_MIGRATION_JOB_THREAD_COUNT
 {
     [FieldOffset(0)] public int i0;
     [FieldOffset(4)] public int i4;
@@ -332,7 +332,7 @@ internal unsafe struct ST_MIGRATION_JOB_THREAD_COUNT
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 88)]
-internal unsafe struct ST_MIGRATION_MONTHLY_JOB_SCHEDULER
+internal unsafe partial struct ST_MIGRATION_MONTHLY_JOB_SCHEDULER
 {
     [FieldOffset(0)] public int tMonthlyJobSeduler;
     [FieldOffset(4)] public int iMethodOfCalculation;
@@ -353,7 +353,7 @@ internal unsafe struct ST_MIGRATION_MONTHLY_JOB_SCHEDULER
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 64)]
-internal unsafe struct ST_MIGRATION_ONCE_JOB_SCHEDULER
+internal unsafe partial struct ST_MIGRATION_ONCE_JOB_SCHEDULER
 {
     [FieldOffset(0)] public double tOnceJobSeduler;
     [FieldOffset(8)] public ATL.u strStartDate;
@@ -369,7 +369,7 @@ internal unsafe struct ST_MIGRATION_ONCE_JOB_SCHEDULER
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 64)]
-internal unsafe struct ST_MIGRATION_WEEKLY_JOB_SCHEDULER
+internal unsafe partial struct ST_MIGRATION_WEEKLY_JOB_SCHEDULER
 {
     [FieldOffset(0)] public int tWeeklyJobSeduler;
     [FieldOffset(4)] public int iExecutionDuration;
@@ -386,7 +386,7 @@ internal unsafe struct ST_MIGRATION_WEEKLY_JOB_SCHEDULER
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 72)]
-internal unsafe struct ST_O365_MAILBOX_DETAIL
+internal unsafe partial struct ST_O365_MAILBOX_DETAIL
 {
     [FieldOffset(0)] public int vfptr;
     [FieldOffset(4)] public ATL.u strDisplayName;
@@ -422,7 +422,7 @@ internal unsafe struct ST_O365_MAILBOX_DETAIL
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 120)]
-internal unsafe struct ST_O365_PROJECT_DETAILS
+internal unsafe partial struct ST_O365_PROJECT_DETAILS
 {
     [FieldOffset(0)] public ATL.u strProjectName;
     [FieldOffset(0)] public ATL.u szId;
@@ -475,7 +475,7 @@ internal unsafe struct ST_O365_PROJECT_DETAILS
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 160)]
-internal unsafe struct ST_O365_TO_O365_FILTER
+internal unsafe partial struct ST_O365_TO_O365_FILTER
 {
     [FieldOffset(4)] public bool b4;
     [FieldOffset(5)] public bool b5;
@@ -510,7 +510,7 @@ internal unsafe struct ST_O365_TO_O365_FILTER
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 144)]
-internal unsafe struct ST_O365_TO_O365_MIGRATION_JOB
+internal unsafe partial struct ST_O365_TO_O365_MIGRATION_JOB
 {
     [FieldOffset(0)] public bool bCollectMetadata;
     [FieldOffset(1)] public bool bUseIntermediateBuckets;
@@ -545,7 +545,7 @@ internal unsafe struct ST_O365_TO_O365_MIGRATION_JOB
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 208)]
-internal unsafe struct ST_ONE_DRIVE_MIGRATION_FILTER
+internal unsafe partial struct ST_ONE_DRIVE_MIGRATION_FILTER
 {
     [FieldOffset(4)] public bool b4;
     [FieldOffset(5)] public bool b5;
@@ -585,7 +585,7 @@ internal unsafe struct ST_ONE_DRIVE_MIGRATION_FILTER
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 208)]
-internal unsafe struct ST_ONE_DRIVE_TO_ONE_DRIVE_MAILBOX_REPORT_DETAIL
+internal unsafe partial struct ST_ONE_DRIVE_TO_ONE_DRIVE_MAILBOX_REPORT_DETAIL
 {
     [FieldOffset(0)] public ATL.u str0;
     [FieldOffset(4)] public ATL.u str4;
