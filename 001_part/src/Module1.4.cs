@@ -179,3 +179,32 @@ unsafe partial class Module1
         LoadList((CPtrList*)((nint)d + 4), ar, (uint)sizeof(ST_FAILED_ITEMS_LOG_DETAIL), (delegate*<void*, CArchive*, void>)(delegate*<ST_FAILED_ITEMS_LOG_DETAIL*, CArchive*, void>)&cuw);
     }
 }
+
+unsafe partial class Module1
+{
+    /// <summary>The mailbox detail's Serialize, which its vtable holds: cgo when storing, cgp when loading.</summary>
+    internal static void SerializeMailboxDetail(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
+    {
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
+        {
+            cgo(d, ar);
+        }
+        else
+        {
+            cgp(d, ar);
+        }
+    }
+
+    private static int _mailboxDetailVTable;
+
+    /// <summary>Constructs a mailbox detail in place: its slot 0 gets the class's vtable.</summary>
+    internal static ST_O365_MAILBOX_DETAIL* ConstructMailboxDetail(ST_O365_MAILBOX_DETAIL* d)
+    {
+        if (_mailboxDetailVTable == 0)
+        {
+            _mailboxDetailVTable = VTable.Make(IntPtr.Zero, (IntPtr)(delegate*<void*, void>)&cfs, (IntPtr)(delegate*<ST_O365_MAILBOX_DETAIL*, CArchive*, void>)&SerializeMailboxDetail);
+        }
+        *(int*)d = _mailboxDetailVTable;
+        return d;
+    }
+}

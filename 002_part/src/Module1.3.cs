@@ -1,24 +1,6 @@
 using System.Runtime.InteropServices;
 internal partial class Module1
 {
-    internal static unsafe int OnCompareItems(CCheckBoxBCGPGridCtrl* @this, CBCGPGridRow* pRow1, CBCGPGridRow* pRow2, int iColumn)
-    {
-        if (*((byte*)@this + 7296) == 0L)
-        {
-            return BaseCompareItems((CBCGPGridCtrl*)@this, pRow1, pRow2, iColumn);
-        }
-        var num = GetRowCheck(pRow1);
-        int num2 = GetRowCheck(pRow2);
-        if (num == 1 && num2 == 0)
-        {
-            return -1;
-        }
-        if (num == 0 && num2 == 1)
-        {
-            return 1;
-        }
-        return BaseCompareItems((CBCGPGridCtrl*)@this, pRow1, pRow2, iColumn);
-    }
     internal static unsafe int OnCompareItems(CCheckBoxBCGPGridCtrl* @this, CBCGPGridRow* pRow1, CBCGPGridRow* pRow2)
     {
         if (*((byte*)@this + 7296) == 0L)

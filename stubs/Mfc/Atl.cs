@@ -14,6 +14,9 @@ namespace ATL
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct az { public int m_pszData; }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ap { public int m_pszData; }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ax { public int m_pszData; }
+    /// <summary>CTempBuffer: the buffer's address, then an inline buffer.</summary>
+    [StructLayout(LayoutKind.Sequential, Size = 260)] internal struct bn { public int m_p; }
+    [StructLayout(LayoutKind.Sequential, Size = 260)] internal struct bo { public int m_p; }
 
     [StructLayout(LayoutKind.Sequential, Pack = 4, Size = 12)]
     internal struct COleDateTime
@@ -75,10 +78,10 @@ internal partial class Module1
     }
 
     /// <summary>CString::GetLength.</summary>
-    internal static unsafe int eri(ATL.az* str) => *(int*)str == 0 ? 0 : *(int*)(nint)(*(int*)str - 12);
+    internal static unsafe int eri(void* str) => *(int*)str == 0 ? 0 : *(int*)(nint)(*(int*)str - 12);
 
     /// <summary>CString::GetString: the characters, or an empty string for an empty slot.</summary>
-    internal static unsafe char* eqj(ATL.az* str) => *(int*)str == 0 ? (char*)EmptyChars : (char*)(nint)(*(int*)str);
+    internal static unsafe char* eqj(void* str) => *(int*)str == 0 ? (char*)EmptyChars : (char*)(nint)(*(int*)str);
 
     /// <summary>CString destructor.</summary>
     internal static unsafe void eqm(ATL.x* str) => CStr.Free(str);

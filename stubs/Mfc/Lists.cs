@@ -23,7 +23,16 @@ internal unsafe struct CPtrList
 [StructLayout(LayoutKind.Sequential, Size = 264)] internal struct cl { public int m_p; }
 [StructLayout(LayoutKind.Sequential, Size = 264)] internal struct cm { public int m_p; }
 
-namespace std { }
+namespace std
+{
+    /// <summary>A holder of one heap block, released when non-zero.</summary>
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ax { public int m_pData; }
+}
+
+/// <summary>CList templates 002 names ay, az and bg; RemoveAll frees the node blocks and empties the list.</summary>
+[StructLayout(LayoutKind.Sequential, Size = 28)] internal unsafe struct ay { public CPtrList list; public void RemoveAll() { fixed (CPtrList* l = &list) Module1.ListRemoveAll(l); } }
+[StructLayout(LayoutKind.Sequential, Size = 28)] internal unsafe struct az { public CPtrList list; public void RemoveAll() { fixed (CPtrList* l = &list) Module1.ListRemoveAll(l); } }
+[StructLayout(LayoutKind.Sequential, Size = 28)] internal unsafe struct bg { public CPtrList list; public void RemoveAll() { fixed (CPtrList* l = &list) Module1.ListRemoveAll(l); } }
 
 internal partial class Module1
 {
@@ -31,13 +40,25 @@ internal partial class Module1
     internal static unsafe void ListAddTail(void* list, int value)
     {
         CPtrList* l = (CPtrList*)list;
-        CPtrList.CNode* node = (CPtrList.CNode*)LowHeap.Alloc((uint)sizeof(CPtrList.CNode));
+        // Each node comes in a block of its own, chained into m_pBlocks as CPlex blocks are.
+        int* block = (int*)LowHeap.Alloc((uint)(4 + sizeof(CPtrList.CNode)));
+        *block = l->m_pBlocks;
+        l->m_pBlocks = (int)(nint)block;
+        CPtrList.CNode* node = (CPtrList.CNode*)(block + 1);
         node->data = value;
         node->pPrev = l->m_pNodeTail;
         if (l->m_pNodeTail != 0) ((CPtrList.CNode*)(nint)l->m_pNodeTail)->pNext = (int)(nint)node;
         else l->m_pNodeHead = (int)(nint)node;
         l->m_pNodeTail = (int)(nint)node;
         l->m_nCount++;
+    }
+
+    /// <summary>CList::RemoveAll: the counts and links are cleared and the node blocks freed.</summary>
+    internal static unsafe void ListRemoveAll(CPtrList* l)
+    {
+        l->m_nCount = l->m_pNodeHead = l->m_pNodeTail = l->m_pNodeFree = 0;
+        esa(l->m_pBlocks);
+        l->m_pBlocks = 0;
     }
 
     /// <summary>CArchive::WriteCount: a word, or 0xFFFF and a dword.</summary>

@@ -1,0 +1,111 @@
+using System;
+using System.Runtime.InteropServices;
+
+internal partial class Module1
+{
+    // SerializeJobScheduler calls the schedule writers and readers by these names; the bodies
+    // stand above as axt/axu ... ayf/ayg.
+    internal static unsafe void StoreJobSchedulerOptions(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar) => axt(d, ar);
+    internal static unsafe void LoadJobSchedulerOptions(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar) => axu(d, ar);
+    internal static unsafe void StoreOnceJobScheduler(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar) => axv(d, ar);
+    internal static unsafe void LoadOnceJobScheduler(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar) => axw(d, ar);
+    internal static unsafe void StoreDailyJobScheduler(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar) => axx(d, ar);
+    internal static unsafe void LoadDailyJobScheduler(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar) => axy(d, ar);
+    internal static unsafe void StoreWeeklyJobScheduler(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar) => axz(d, ar);
+    internal static unsafe void LoadWeeklyJobScheduler(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar) => aya(d, ar);
+    internal static unsafe void StoreMonthlyJobScheduler(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar) => ayb(d, ar);
+    internal static unsafe void LoadMonthlyJobScheduler(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar) => ayc(d, ar);
+    internal static unsafe void StoreFrequencyJobScheduler(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar) => ayd(d, ar);
+    internal static unsafe void LoadFrequencyJobScheduler(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar) => aye(d, ar);
+    internal static unsafe void StoreDurationJobScheduler(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar) => ayf(d, ar);
+    internal static unsafe void LoadDurationJobScheduler(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar) => ayg(d, ar);
+
+    /// <summary>Loads the project settings ave writes (001's cip reads the same layout).</summary>
+    internal static unsafe void avo(ST_O365_PROJECT_DETAILS* d, CArchive* ar) => cip(d, ar);
+
+    /// <summary>Tears a job scheduler down (001's clv).</summary>
+    internal static unsafe void ayw(ST_MIGRATION_JOB_SCHEDULER* d) => clv(d);
+
+    internal static unsafe void SerializeObject(int pObject, CArchive* ar) => cgq(pObject, ar);
+    internal static unsafe int CheckedRowCount(CCheckBoxBCGPGridCtrl* d) => czw(d);
+    internal static unsafe void SelectCheckedRows(CCheckBoxBCGPGridCtrl* d) => czu(d);
+    internal static unsafe int RowGetCheckState(CBCGPGridRow* pRow) => euh(pRow);
+    internal static unsafe void RowSetCheckState(CBCGPGridRow* pRow, int nCheck) => eug(pRow, nCheck);
+    internal static unsafe int GetRowCheck(CBCGPGridRow* pRow) => euh(pRow);
+
+    /// <summary>Recounts the mailbox map page's list: the number of mailboxes and their mail and archive sizes.</summary>
+    internal static unsafe void UpdateMailboxListDetail(ST_O365_MAILBOX_LIST_DETAIL* d)
+    {
+        d->iMailBoxCount = 0;
+        d->lTotalMailSize = 0;
+        d->lTotalArchiveSize = 0;
+        for (CPtrList.CNode* node = (CPtrList.CNode*)(nint)d->lstMailBox.m_pNodeHead; node != null; node = (CPtrList.CNode*)(nint)node->pNext)
+        {
+            ST_O365_MAILBOX_DETAIL* mailbox = (ST_O365_MAILBOX_DETAIL*)(nint)node->data;
+            d->iMailBoxCount++;
+            d->lTotalMailSize += mailbox->mailSize;
+            d->lTotalArchiveSize += mailbox->archiveSize;
+        }
+    }
+
+    /// <summary>A settings change: the dialog takes its fields from the controls and is marked modified.</summary>
+    internal static unsafe void OnModify(CDlgDravilixExchangeMigratorJobEditSettings* @this)
+    {
+        UpdateData((CWnd*)@this, 1);
+        @this->m_bModified = 1;
+    }
+
+    internal static unsafe void OnModify(CDlgDravilixEditOneDriveSetting* @this)
+    {
+        UpdateData((CWnd*)@this, 1);
+        @this->m_bModified = 1;
+    }
+
+    // The message maps: each lists its dialog's handlers by name.
+    internal static unsafe AFX_MSGMAP* GetMailboxSelectionMessageMap() => MessageMap(null,
+        ("ShowControlBarCBPCGtrl", (IntPtr)(delegate*<CDefultMailboxSelection*, void>)&ShowControlBarCBPCGtrl),
+        ("ShowControlBarTab", (IntPtr)(delegate*<CDefultMailboxSelection*, void>)&ShowControlBarTab));
+    internal static unsafe AFX_MSGMAP* GetSourceTypeMessageMap() => MessageMap(null,
+        ("ShowControlBarCBPCGtrl", (IntPtr)(delegate*<CDlgDefultMigrationSourceTpye*, void>)&ShowControlBarCBPCGtrl),
+        ("ShowControlBarTab", (IntPtr)(delegate*<CDlgDefultMigrationSourceTpye*, void>)&ShowControlBarTab));
+    internal static unsafe AFX_MSGMAP* GetProjectMessageMap() => MessageMap(null,
+        ("ShowControlBarCBPCGtrl", (IntPtr)(delegate*<CDlgOpenCreateEditO365Project*, void>)&ShowControlBarCBPCGtrl),
+        ("ShowControlBarTab", (IntPtr)(delegate*<CDlgOpenCreateEditO365Project*, void>)&ShowControlBarTab),
+        ("OnWindowPosChanged", (IntPtr)(delegate*<CDlgOpenCreateEditO365Project*, tagWINDOWPOS*, void>)&OnWindowPosChanged));
+    internal static unsafe AFX_MSGMAP* GetSchedulerMessageMap() => MessageMap(null,
+        ("OnAfterCreate", (IntPtr)(delegate*<CDlgOpenJobScheduler*, uint, int, int>)&OnAfterCreate),
+        ("ShowControlBarCBPCGtrl", (IntPtr)(delegate*<CDlgOpenJobScheduler*, void>)&ShowControlBarCBPCGtrl),
+        ("ShowControlBarTab", (IntPtr)(delegate*<CDlgOpenJobScheduler*, void>)&ShowControlBarTab),
+        ("OnWindowPosChanged", (IntPtr)(delegate*<CDlgOpenJobScheduler*, tagWINDOWPOS*, void>)&OnWindowPosChanged));
+    internal static unsafe AFX_MSGMAP* GetEditFilterMessageMap() => MessageMap(null,
+        ("OnSenderNameCheck", (IntPtr)(delegate*<CDlgDravilixExchangeMigratorEditFilter*, void>)&OnSenderNameCheck),
+        ("OnSubjectCheck", (IntPtr)(delegate*<CDlgDravilixExchangeMigratorEditFilter*, void>)&OnSubjectCheck),
+        ("ShowControlBarTab", (IntPtr)(delegate*<CDlgDravilixExchangeMigratorEditFilter*, void>)&ShowControlBarTab));
+    internal static unsafe AFX_MSGMAP* GetEditJobMessageMap() => MessageMap(null,
+        ("ShowControlBarCBPCGtrl", (IntPtr)(delegate*<CDlgDravilixExchangeMigratorEditJob*, void>)&ShowControlBarCBPCGtrl));
+    internal static unsafe AFX_MSGMAP* GetJobSettingsMessageMap() => MessageMap(null,
+        ("OnManualDelay", (IntPtr)(delegate*<CDlgDravilixExchangeMigratorJobEditSettings*, void>)&OnManualDelay),
+        ("OnAutoDelay", (IntPtr)(delegate*<CDlgDravilixExchangeMigratorJobEditSettings*, void>)&OnAutoDelay),
+        ("ShowControlBarTab", (IntPtr)(delegate*<CDlgDravilixExchangeMigratorJobEditSettings*, void>)&ShowControlBarTab));
+    internal static unsafe AFX_MSGMAP* GetEditJobTmpMessageMap() => MessageMap(null);
+    internal static unsafe AFX_MSGMAP* GetMapMailboxMessageMap() => MessageMap(null,
+        ("ShowControlBarCBPCGtrl", (IntPtr)(delegate*<CDlgDravilixMapExchangeMigratorMailbox*, void>)&ShowControlBarCBPCGtrl));
+    internal static unsafe AFX_MSGMAP* GetOneDriveFilterMessageMap() => MessageMap(null,
+        ("OnSenderNameCheck", (IntPtr)(delegate*<CDlgDravilixEditOneDriveFilter*, void>)&OnSenderNameCheck),
+        ("OnFilterSenderMail", (IntPtr)(delegate*<CDlgDravilixEditOneDriveFilter*, void>)&OnFilterSenderMail),
+        ("OnSubjectCheck", (IntPtr)(delegate*<CDlgDravilixEditOneDriveFilter*, void>)&OnSubjectCheck),
+        ("OnMultiDataCheck", (IntPtr)(delegate*<CDlgDravilixEditOneDriveFilter*, void>)&OnMultiDataCheck),
+        ("ShowControlBarTab", (IntPtr)(delegate*<CDlgDravilixEditOneDriveFilter*, void>)&ShowControlBarTab));
+    internal static unsafe AFX_MSGMAP* GetOneDriveJobMessageMap() => MessageMap(null,
+        ("ShowControlBarCBPCGtrl", (IntPtr)(delegate*<CDlgDravilixEditOneDriveJob*, void>)&ShowControlBarCBPCGtrl));
+    internal static unsafe AFX_MSGMAP* GetOneDriveSettingMessageMap() => MessageMap(null,
+        ("OnManualDelay", (IntPtr)(delegate*<CDlgDravilixEditOneDriveSetting*, void>)&OnManualDelay),
+        ("OnAutoDelay", (IntPtr)(delegate*<CDlgDravilixEditOneDriveSetting*, void>)&OnAutoDelay),
+        ("ShowControlBarTab", (IntPtr)(delegate*<CDlgDravilixEditOneDriveSetting*, void>)&ShowControlBarTab));
+    internal static unsafe AFX_MSGMAP* GetMailboxMapPageMessageMap() => MessageMap(null);
+    internal static unsafe AFX_MSGMAP* GetSourcePageMessageMap() => MessageMap(null);
+    internal static unsafe AFX_MSGMAP* GetAppMessageMap() => MessageMap(null,
+        ("OnFileNew", (IntPtr)(delegate*<CDrareRiaApp*, CWnd*, void>)&OnFileNew));
+    internal static unsafe AFX_MSGMAP* GetAboutMessageMap() => MessageMap(null,
+        ("OnSysCommand", (IntPtr)(delegate*<CAboutDlg*, void>)&OnSysCommand));
+}
