@@ -10,6 +10,8 @@ internal static unsafe class Program
 
     private static readonly Dictionary<string, (string usage, Func<string[], int> run)> Commands = new Dictionary<string, (string, Func<string[], int>)>
     {
+        ["store"] = ("TYPE FILE field=value ... [+ field=value ...]   store a record (see README for the types)", RecordCommand.Store),
+        ["show"] = ("TYPE FILE   load a stored record and print its fields", RecordCommand.Show),
     };
 
     internal static int Main(string[] args)

@@ -108,4 +108,117 @@ internal partial class Module1
         ("OnFileNew", (IntPtr)(delegate*<CDrareRiaApp*, CWnd*, void>)&OnFileNew));
     internal static unsafe AFX_MSGMAP* GetAboutMessageMap() => MessageMap(null,
         ("OnSysCommand", (IntPtr)(delegate*<CAboutDlg*, void>)&OnSysCommand));
+
+    /// <summary>Reads the record StoreO365MigrationJob writes, in its file order.</summary>
+    internal static unsafe void LoadO365MigrationJob(ST_O365_TO_O365_MIGRATION_JOB* d, CArchive* ar)
+    {
+        byte* p = (byte*)d;
+        cig(ar, p + 0);
+        cig(ar, p + 1);
+        ArchiveReadString(ar, (ATL.CString*)(p + 24));
+        ArchiveReadString(ar, (ATL.CString*)(p + 28));
+        ArchiveReadString(ar, (ATL.CString*)(p + 32));
+        ArchiveReadString(ar, (ATL.CString*)(p + 36));
+        ArchiveRead(ar, (int*)(p + 4));
+        ArchiveReadString(ar, (ATL.CString*)(p + 8));
+        ArchiveReadString(ar, (ATL.CString*)(p + 12));
+        ArchiveReadString(ar, (ATL.CString*)(p + 16));
+        ArchiveReadString(ar, (ATL.CString*)(p + 20));
+        ArchiveRead(ar, (double*)(p + 40));
+        ArchiveRead(ar, (double*)(p + 48));
+        ArchiveRead(ar, (double*)(p + 56));
+        ArchiveReadString(ar, (ATL.CString*)(p + 64));
+        ArchiveReadString(ar, (ATL.CString*)(p + 68));
+        ArchiveReadString(ar, (ATL.CString*)(p + 72));
+        ArchiveReadString(ar, (ATL.CString*)(p + 76));
+        ArchiveRead(ar, (int*)(p + 80));
+        ArchiveRead(ar, (int*)(p + 84));
+        ArchiveRead(ar, (int*)(p + 88));
+        ArchiveRead(ar, (int*)(p + 92));
+        ArchiveRead(ar, (int*)(p + 96));
+        ArchiveRead(ar, (int*)(p + 100));
+        ArchiveRead(ar, (int*)(p + 104));
+        ArchiveRead(ar, (int*)(p + 108));
+        ArchiveRead(ar, (long*)(p + 112));
+        ArchiveRead(ar, (long*)(p + 120));
+        ArchiveRead(ar, (long*)(p + 128));
+        ArchiveRead(ar, (long*)(p + 136));
+    }
+
+    /// <summary>Reads the record StoreO365Filter writes, in its file order.</summary>
+    internal static unsafe void LoadO365Filter(ST_O365_TO_O365_FILTER* d, CArchive* ar)
+    {
+        byte* p = (byte*)d;
+        cig(ar, p + 4);
+        cig(ar, p + 5);
+        cig(ar, p + 6);
+        cig(ar, p + 36);
+        cig(ar, p + 37);
+        cig(ar, p + 38);
+        cig(ar, p + 39);
+        cig(ar, p + 40);
+        cig(ar, p + 41);
+        cig(ar, p + 42);
+        ArchiveReadString(ar, (ATL.CString*)(p + 44));
+        ArchiveReadString(ar, (ATL.CString*)(p + 48));
+        ArchiveReadString(ar, (ATL.CString*)(p + 52));
+        ArchiveReadString(ar, (ATL.CString*)(p + 56));
+        ArchiveRead(ar, (int*)(p + 60));
+        ArchiveRead(ar, (int*)(p + 64));
+        ArchiveRead(ar, (int*)(p + 68));
+        ArchiveRead(ar, (int*)(p + 72));
+        ArchiveRead(ar, (int*)(p + 76));
+        ArchiveRead(ar, (int*)(p + 80));
+        ArchiveRead(ar, (int*)(p + 84));
+        ArchiveRead(ar, (int*)(p + 88));
+        ArchiveRead(ar, (long*)(p + 96));
+        ArchiveRead(ar, (long*)(p + 104));
+        ArchiveRead(ar, (long*)(p + 112));
+        ArchiveRead(ar, (long*)(p + 120));
+        ArchiveRead(ar, (double*)(p + 128));
+        ArchiveRead(ar, (double*)(p + 136));
+        ArchiveRead(ar, (double*)(p + 144));
+        ArchiveRead(ar, (double*)(p + 152));
+    }
+
+    /// <summary>Reads the record StoreOneDriveFilter writes, in its file order.</summary>
+    internal static unsafe void LoadOneDriveFilter(ST_ONE_DRIVE_MIGRATION_FILTER* d, CArchive* ar)
+    {
+        byte* p = (byte*)d;
+        cig(ar, p + 4);
+        cig(ar, p + 5);
+        cig(ar, p + 6);
+        cig(ar, p + 7);
+        cig(ar, p + 8);
+        cig(ar, p + 68);
+        cig(ar, p + 69);
+        cig(ar, p + 71);
+        cig(ar, p + 70);
+        ArchiveRead(ar, (double*)(p + 80));
+        ArchiveRead(ar, (int*)(p + 76));
+        cig(ar, p + 73);
+        ArchiveRead(ar, (int*)(p + 88));
+        cig(ar, p + 72);
+        cig(ar, p + 92);
+        ArchiveReadString(ar, (ATL.CString*)(p + 96));
+        ArchiveReadString(ar, (ATL.CString*)(p + 100));
+        ArchiveReadString(ar, (ATL.CString*)(p + 104));
+        ArchiveReadString(ar, (ATL.CString*)(p + 108));
+        ArchiveRead(ar, (int*)(p + 112));
+        ArchiveRead(ar, (int*)(p + 116));
+        ArchiveRead(ar, (int*)(p + 120));
+        ArchiveRead(ar, (int*)(p + 124));
+        ArchiveRead(ar, (int*)(p + 128));
+        ArchiveRead(ar, (int*)(p + 132));
+        ArchiveRead(ar, (int*)(p + 136));
+        ArchiveRead(ar, (int*)(p + 140));
+        ArchiveRead(ar, (long*)(p + 144));
+        ArchiveRead(ar, (long*)(p + 152));
+        ArchiveRead(ar, (long*)(p + 160));
+        ArchiveRead(ar, (long*)(p + 168));
+        ArchiveRead(ar, (double*)(p + 176));
+        ArchiveRead(ar, (double*)(p + 184));
+        ArchiveRead(ar, (double*)(p + 192));
+        ArchiveRead(ar, (double*)(p + 200));
+    }
 }
