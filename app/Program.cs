@@ -11,6 +11,7 @@ internal static unsafe class Program
     private static readonly Dictionary<string, (string usage, Func<string[], int> run)> Commands = new Dictionary<string, (string, Func<string[], int>)>
     {
         ["store"] = ("TYPE FILE field=value ... [+ field=value ...]   store a record (see README for the types)", RecordCommand.Store),
+        ["dialog"] = (DialogCommand.Usage, DialogCommand.Run),
         ["select"] = ("ADDRESS=NAME ... [tick N | all | none | sort COLUMN [checked]] ...   pick mailboxes in the check-box grid", SelectCommand.Run),
         ["show"] = ("TYPE FILE   load a stored record and print its fields", RecordCommand.Show),
     };
