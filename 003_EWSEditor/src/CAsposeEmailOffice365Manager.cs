@@ -24,33 +24,9 @@ using System.Runtime.CompilerServices;
 
 partial class CAsposeEmailOffice365Manager : IDisposable
 {
-    public Aspose.Email.Clients.Exchange.WebService.IEWSClient m_pIEWSClient;
+    // The other fields stand, with their first values, in 004_part/src/CDravilixOffice365ProjectLoginManager.cs.
     public Aspose.Email.Clients.Exchange.ExchangeFolderInfo m_CurrentFolderInfoForContect;
-    public Aspose.Email.Clients.Exchange.ExchangeFolderInfo m_CurrentExchangeFolderInfo;
-    public string m_sAutoAcsessToken;
-    Aspose.Email.Clients.Exchange.ExchangeFolderInfo m_objExchangeRootFolderInfo;
 
-    public string m_stringDirPath;
-    public readonly ST_DEFAULT_FOLDER_MANAGER m_objST_DEFAULT_FOLDER_MANAGER;
-
-    public IPublicClientApplication m_pPublicClientApp;
-    public int m_bAccsessTokanWriteFalse;
-
-    public int m_bIsAutoRegistrationGetAllMailboxes;
-
-    #region Private Variable
-
-    string m_sAccessTokenFilePath;
-    string m_sAccountId;
-    string m_sAutoClientID;
-    string m_sAutoClientSecrateID;
-    string m_sAutoTenentID;
-    string m_sLoginUserName;
-    string m_sGroupMailboxName;
-    string m_sImpersonateUserName;
-    public Aspose.Email.Calendar.TaskCollection m_pTaskCollection;
-    private bool m_bIsImpersonateUser;
-    #endregion
     public void EnableAutoRegistrationGetAllMailboxes()
     {
         m_bIsAutoRegistrationGetAllMailboxes = 1;
@@ -77,6 +53,21 @@ partial class CAsposeEmailOffice365Manager : IDisposable
 
 
 
+
+    // Appends the message to the current folder.
+    public unsafe Boolean AddMapiMessage(MapiMessage objMapiMessage, CString* strError)
+    {
+        try
+        {
+            m_pIEWSClient.AppendMessage(m_CurrentExchangeFolderInfo.Uri, objMapiMessage);
+            return true;
+        }
+        catch (Exception ex)
+        {
+            CStr.Set(strError, ex.GetBaseException().Message);
+            return false;
+        }
+    }
 
     #region "Dispose"
     [HandleProcessCorruptedStateExceptions]
@@ -146,6 +137,50 @@ partial class CAsposeEmailOffice365Manager : IDisposable
             return pFetchedMapiMessage;
         }
         return null;
+    }
+
+
+    // The three ways to fetch one message: as an item of its kind, as a MAPI message, as a mail message (MIME).
+    public unsafe MapiMessage GetMapiMessageUsingFetchItems(ExchangeMessageInfo pExchangeMessageInfo, CString* strError)
+    {
+        try
+        {
+            MapiMessage[] pItems = m_pIEWSClient.FetchItems(new[] { pExchangeMessageInfo.UniqueUri });
+            return pItems.Length > 0 ? pItems[0] : null;
+        }
+        catch (Exception ex)
+        {
+            CStr.Set(strError, ex.GetBaseException().Message);
+            return null;
+        }
+    }
+
+    public unsafe MapiMessage GetMapiMessageUsingFetchMapiMessages(ExchangeMessageInfo pExchangeMessageInfo, CString* strError)
+    {
+        try
+        {
+            MapiMessage[] pMessages = m_pIEWSClient.FetchMapiMessages(new[] { pExchangeMessageInfo.UniqueUri });
+            return pMessages.Length > 0 ? pMessages[0] : null;
+        }
+        catch (Exception ex)
+        {
+            CStr.Set(strError, ex.GetBaseException().Message);
+            return null;
+        }
+    }
+
+    public unsafe MapiMessage GetMapiMessageUsingFetchMessages(ExchangeMessageInfo pExchangeMessageInfo, CString* strError)
+    {
+        try
+        {
+            MailMessage pMailMessage = m_pIEWSClient.FetchMessage(pExchangeMessageInfo.UniqueUri);
+            return pMailMessage == null ? null : MapiMessage.FromMailMessage(pMailMessage);
+        }
+        catch (Exception ex)
+        {
+            CStr.Set(strError, ex.GetBaseException().Message);
+            return null;
+        }
     }
 
     #endregion

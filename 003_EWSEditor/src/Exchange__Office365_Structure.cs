@@ -31,10 +31,42 @@ partial class AzureROPCTokenProvider : ITokenProvider
     string client_secret;
     OAuthToken pOAuthToken;
 
+    public AzureROPCTokenProvider(string strServerName, string strTenant, string strClientId, string strClientSecret)
+    {
+        server_Name = strServerName;
+        tenant = strTenant;
+        client_id = strClientId;
+        client_secret = strClientSecret;
+    }
 
     public virtual OAuthToken GetAccessToken()
     {
         return GetAccessToken(false);
+    }
+
+    // Asks the token endpoint for the server's scope with the app's tenant, id and secret; the kept token serves until it expires.
+    public virtual OAuthToken GetAccessToken(bool ignoreExistingToken)
+    {
+        if (!ignoreExistingToken && pOAuthToken != null && !pOAuthToken.Expired)
+        {
+            return pOAuthToken;
+        }
+        string strScope = (server_Name.Contains("://") ? server_Name : "https://" + server_Name).TrimEnd('/') + "/.default";
+        using (HttpClient pHttpClient = new HttpClient())
+        {
+            FormUrlEncodedContent pContent = new FormUrlEncodedContent(new Dictionary<string, string> {
+                { "client_id", client_id }, { "client_secret", client_secret }, { "scope", strScope }, { "grant_type", "client_credentials" } });
+            HttpResponseMessage pResponse = pHttpClient.PostAsync(SignInStandIn.SignIn.TokenEndpoint(tenant), pContent).Result;
+            string strJson = pResponse.Content.ReadAsStringAsync().Result;
+            if (!pResponse.IsSuccessStatusCode)
+            {
+                Dictionary<string, object> pError = JsonConvert.DeserializeObject<Dictionary<string, object>>(strJson);
+                throw new HttpRequestException(pError["error"] + ": " + pError["error_description"]);
+            }
+            AzureTokenResponse pTokenResponse = JsonConvert.DeserializeObject<AzureTokenResponse>(strJson);
+            pOAuthToken = new OAuthToken(pTokenResponse.access_token, DateTime.Now.AddSeconds(pTokenResponse.expires_in));
+        }
+        return pOAuthToken;
     }
 
     #region "Dispose"
@@ -55,9 +87,42 @@ partial class PublicClientTokenProvider : ITokenProvider
     string m_strAccountId;
     IPublicClientApplication m_pPublicClientApp;
     OAuthToken m_pOAuthToken;
+
+    public PublicClientTokenProvider(string strTenant, string strAccountId, IPublicClientApplication pPublicClientApp)
+    {
+        m_strTenant = strTenant;
+        m_strAccountId = strAccountId;
+        m_pPublicClientApp = pPublicClientApp;
+    }
+
     public virtual OAuthToken GetAccessToken()
     {
         return GetAccessToken(false);
+    }
+
+    // Gets the account's token silently through MSAL (its token cache, refreshed at the token endpoint when due).
+    public virtual OAuthToken GetAccessToken(bool ignoreExistingToken)
+    {
+        if (!ignoreExistingToken && m_pOAuthToken != null && !m_pOAuthToken.Expired)
+        {
+            return m_pOAuthToken;
+        }
+        IAccount pAccount = null;
+        foreach (IAccount pCachedAccount in m_pPublicClientApp.GetAccountsAsync().Result)
+        {
+            if (pCachedAccount.HomeAccountId.Identifier == m_strAccountId || string.Equals(pCachedAccount.Username, m_strAccountId, StringComparison.OrdinalIgnoreCase))
+            {
+                pAccount = pCachedAccount;
+            }
+        }
+        if (pAccount == null)
+        {
+            throw new InvalidOperationException("The account " + m_strAccountId + " is not in the token cache; sign in first.");
+        }
+        Microsoft.Identity.Client.AuthenticationResult pResult = m_pPublicClientApp.AcquireTokenSilent(new[] { "https://outlook.office365.com/EWS.AccessAsUser.All" }, pAccount)
+            .WithForceRefresh(ignoreExistingToken).ExecuteAsync().Result;
+        m_pOAuthToken = new OAuthToken(pResult.AccessToken, pResult.ExpiresOn.LocalDateTime);
+        return m_pOAuthToken;
     }
 
     #region "Dispose"

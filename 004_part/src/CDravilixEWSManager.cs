@@ -20,14 +20,16 @@ using System.Xml;
 using System.Diagnostics.Eventing.Reader;
 using MapiPropertyType = Microsoft.Exchange.WebServices.Data.MapiPropertyType;
 
+namespace EvviNor.Part004;
+
 internal partial class CDravilixEWSManager : IDisposable
 {
     public IPublicClientApplication m_pPublicClientApp;
 
     private string m_strAccessToken;
     private string m_strWebAccessToken;
-    private ExchangeService m_pExchaneService;
-    private DateTime m_dtAccessTokenExpire = DateTime.Now;
+    public ExchangeService m_pExchaneService;
+    protected DateTime m_dtAccessTokenExpire = DateTime.Now;
     private string m_strClientId = "";
     private string m_strClientSecret = "";
     private string m_strTenantId = "";
@@ -39,7 +41,7 @@ internal partial class CDravilixEWSManager : IDisposable
     private string m_sImpersonateUserName = "";
     private int m_iMailboxType = 0;
     private bool m_bAccsessTokanWriteFalse = false;
-    private bool m_bIsConnectionOnline = false;
+    protected bool m_bIsConnectionOnline = false;
     public Microsoft.Exchange.WebServices.Data.Folder m_CurrentExchangeFolderInfo = null;
     public readonly ST_DEFAULT_FOLDER_MANAGER m_objST_DEFAULT_FOLDER_MANAGER = new ST_DEFAULT_FOLDER_MANAGER();
 
@@ -189,7 +191,7 @@ internal partial class CDravilixEWSManager : IDisposable
                 pProperyDataType = PropertyDataType.Floating32;
                 break;
             case MapiPropertyType.FloatArray:
-                pProperyDataType = PropertyDataType.MultipleFloating64;
+                pProperyDataType = PropertyDataType.MultipleFloating32;
                 break;
             case MapiPropertyType.Integer:
                 pProperyDataType = PropertyDataType.Integer32;

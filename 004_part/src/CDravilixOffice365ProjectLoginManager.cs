@@ -1,10 +1,14 @@
+using Aspose.Email.Clients;
 using Aspose.Email.Clients.Exchange;
 using Aspose.Email.Clients.Exchange.WebService;
 using Microsoft.Identity.Client;
 using System;
 using System.Runtime.ExceptionServices;
 
-partial class CDravilixOffice365ProjectLoginManager : IDisposable
+// One class under two names: 003's CAsposeEmailOffice365Manager (held by Module1.2) is this login manager.
+class CDravilixOffice365ProjectLoginManager : CAsposeEmailOffice365Manager { }
+
+partial class CAsposeEmailOffice365Manager : IDisposable
 {
     public string m_sAutoAcsessToken = null;
 
@@ -27,18 +31,13 @@ partial class CDravilixOffice365ProjectLoginManager : IDisposable
 
     private bool m_bIsImpersonateUser = false;
 
-    public void EnableAutoRegistrationGetAllMailboxes()
-    {
-        m_bIsAutoRegistrationGetAllMailboxes = 1;
-    }
-
     public IEWSClient m_pIEWSClient = null;
 
     public ExchangeFolderInfo m_CurrentExchangeFolderInfo = null;
 
     public string m_stringDirPath = "";
 
-    public readonly ST_DEFAULT_FOLDER_MANAGER m_objST_DEFAULT_FOLDER_MANAGER = null;
+    public readonly ST_DEFAULT_FOLDER_MANAGER m_objST_DEFAULT_FOLDER_MANAGER = new ST_DEFAULT_FOLDER_MANAGER();
 
     public IPublicClientApplication m_pPublicClientApp = null;
 
@@ -115,6 +114,8 @@ partial class CDravilixOffice365ProjectLoginManager : IDisposable
 
         if (strFolderName != "")
         {
+            sSearchStringContainerClass = strContainerClass; // the last level's own class, not its parent's
+
             m_CurrentExchangeFolderInfo = CreateFolder(m_CurrentExchangeFolderInfo, strFolderName, sSearchStringContainerClass, ref strError);
         }
 
@@ -204,6 +205,8 @@ partial class CDravilixOffice365ProjectLoginManager : IDisposable
 
         if (strFolderName != "")
         {
+            sSearchStringContainerClass = strContainerClass; // the last level's own class, not its parent's
+
             if (sSearchStringContainerClass == "")
             {
                 sSearchStringContainerClass = "IPF.Note";
@@ -227,26 +230,129 @@ partial class CDravilixOffice365ProjectLoginManager : IDisposable
         return bIsCall;
     }
 
-    [HandleProcessCorruptedStateExceptions]
-    protected virtual void Dispose(bool disposing)
+    // Opens the session: signs in with the app's id and secret (without a secret, silently for the account in the
+    // token cache file m_sAccessTokenFilePath), makes the EWS client on the server, impersonating the mailbox where
+    // an app signs in, and finds the root and the default folders.
+    public bool OpenSession(string strServerName, string strTenantId, string strClientId, string strClientSecret, string strMailbox, ref string strError, string strAccessTokenFilePath = null)
     {
-        if (disposing)
+        CloseSession();
+        m_sAccessTokenFilePath = strAccessTokenFilePath ?? m_sAccessTokenFilePath;
+        m_sAutoTenentID = strTenantId ?? "";
+        m_sAutoClientID = strClientId ?? "";
+        m_sAutoClientSecrateID = strClientSecret ?? "";
+        m_sLoginUserName = strMailbox ?? "";
+        m_bIsImpersonateUser = m_sAutoClientSecrateID != "" && m_sLoginUserName != "";
+        m_sImpersonateUserName = m_bIsImpersonateUser ? m_sLoginUserName : "";
+        ITokenProvider pTokenProvider = null;
+        try
         {
-            try
+            if (m_sAutoClientSecrateID != "")
             {
-                ReleaseSession();
-                return;
+                pTokenProvider = new AzureROPCTokenProvider(strServerName, m_sAutoTenentID, m_sAutoClientID, m_sAutoClientSecrateID);
             }
-            finally
+            else
             {
-                m_objST_DEFAULT_FOLDER_MANAGER.Dispose();
+                m_sAccountId = m_sLoginUserName;
+                PublicClientApplicationBuilder pBuilder = PublicClientApplicationBuilder.Create(m_sAutoClientID).WithAuthority(SignInRedirect.RealAuthority + "/" + m_sAutoTenentID);
+                m_pPublicClientApp = (SignInStandIn.SignIn.Authority == SignInRedirect.RealAuthority ? pBuilder : pBuilder.WithHttpClientFactory(new SignInRedirect())).Build();
+                m_pPublicClientApp.UserTokenCache.SetBeforeAccess(pArgs => { if (System.IO.File.Exists(m_sAccessTokenFilePath)) pArgs.TokenCache.DeserializeMsalV3(System.IO.File.ReadAllBytes(m_sAccessTokenFilePath)); });
+                m_pPublicClientApp.UserTokenCache.SetAfterAccess(pArgs => { if (pArgs.HasStateChanged && m_bAccsessTokanWriteFalse == 0) System.IO.File.WriteAllBytes(m_sAccessTokenFilePath, pArgs.TokenCache.SerializeMsalV3()); });
+                pTokenProvider = new PublicClientTokenProvider(m_sAutoTenentID, m_sAccountId, m_pPublicClientApp);
             }
+            m_sAutoAcsessToken = pTokenProvider.GetAccessToken().Token;
+            m_pIEWSClient = EWSClient.GetEWSClient(strServerName.Contains("://") ? strServerName : "https://" + strServerName + "/EWS/Exchange.asmx", pTokenProvider);
+            if (m_bIsImpersonateUser)
+            {
+                m_pIEWSClient.ImpersonateUser(m_sImpersonateUserName);
+            }
+            m_objExchangeRootFolderInfo = m_pIEWSClient.GetFolderInfo("msgfolderroot");
+            m_CurrentExchangeFolderInfo = m_objExchangeRootFolderInfo;
+            m_objST_DEFAULT_FOLDER_MANAGER.m_strAppointments = m_pIEWSClient.GetWellKnownFolderUri("calendar");
+            m_objST_DEFAULT_FOLDER_MANAGER.m_strContacts = m_pIEWSClient.GetWellKnownFolderUri("contacts");
+            m_objST_DEFAULT_FOLDER_MANAGER.m_strDeletedItems = m_pIEWSClient.GetWellKnownFolderUri("deleteditems");
+            m_objST_DEFAULT_FOLDER_MANAGER.m_strDrafts = m_pIEWSClient.GetWellKnownFolderUri("drafts");
+            m_objST_DEFAULT_FOLDER_MANAGER.m_strInbox = m_pIEWSClient.GetWellKnownFolderUri("inbox");
+            m_objST_DEFAULT_FOLDER_MANAGER.m_strJournal = m_pIEWSClient.GetWellKnownFolderUri("journal");
+            m_objST_DEFAULT_FOLDER_MANAGER.m_strJunkEmail = m_pIEWSClient.GetWellKnownFolderUri("junkemail");
+            m_objST_DEFAULT_FOLDER_MANAGER.m_strNotes = m_pIEWSClient.GetWellKnownFolderUri("notes");
+            m_objST_DEFAULT_FOLDER_MANAGER.m_strOutbox = m_pIEWSClient.GetWellKnownFolderUri("outbox");
+            m_objST_DEFAULT_FOLDER_MANAGER.m_strSentItems = m_pIEWSClient.GetWellKnownFolderUri("sentitems");
+            m_objST_DEFAULT_FOLDER_MANAGER.m_strSyncIssues = m_pIEWSClient.GetWellKnownFolderUri("syncissues");
+            m_objST_DEFAULT_FOLDER_MANAGER.m_strTasks = m_pIEWSClient.GetWellKnownFolderUri("tasks");
+            return true;
+        }
+        catch (Exception ex)
+        {
+            strError = ex.GetBaseException().Message;
+            CloseSession();
+            pTokenProvider?.Dispose();
+            return false;
         }
     }
 
-    public void Dispose()
+    public void CloseSession()
     {
-        Dispose(true);
-        GC.SuppressFinalize(this);
+        if (m_pIEWSClient != null)
+        {
+            m_pIEWSClient.Dispose();
+            m_pIEWSClient = null;
+        }
+        m_objExchangeRootFolderInfo = null;
+        m_CurrentExchangeFolderInfo = null;
+        m_CurrentFolderInfoForContect = null;
+        m_sAutoAcsessToken = null;
+        m_objST_DEFAULT_FOLDER_MANAGER.ReleseAllData();
+    }
+
+    // MSAL takes only an https authority: when the sign-in setting points elsewhere, its requests go there.
+    internal sealed class SignInRedirect : System.Net.Http.DelegatingHandler, IMsalHttpClientFactory
+    {
+        internal const string RealAuthority = "https://login.microsoftonline.com";
+        public SignInRedirect() : base(new System.Net.Http.HttpClientHandler()) { }
+        public System.Net.Http.HttpClient GetHttpClient() => new System.Net.Http.HttpClient(this, false);
+        protected override System.Threading.Tasks.Task<System.Net.Http.HttpResponseMessage> SendAsync(System.Net.Http.HttpRequestMessage pRequest, System.Threading.CancellationToken pCancel)
+        {
+            pRequest.RequestUri = new Uri(SignInStandIn.SignIn.Authority + pRequest.RequestUri.PathAndQuery);
+            return base.SendAsync(pRequest, pCancel);
+        }
+    }
+
+    // The child of that name under the parent, else a new one with the container class.
+    public ExchangeFolderInfo CreateFolder(ExchangeFolderInfo pParentFolder, string strFolderName, string strContainerClass, ref string strError)
+    {
+        if (pParentFolder == null || m_pIEWSClient == null)
+        {
+            return null;
+        }
+        try
+        {
+            foreach (ExchangeFolderInfo pChild in m_pIEWSClient.ListSubFolders(pParentFolder.Uri))
+            {
+                if (string.Equals(pChild.DisplayName, strFolderName, StringComparison.OrdinalIgnoreCase))
+                {
+                    return pChild;
+                }
+            }
+            return m_pIEWSClient.CreateFolder(pParentFolder.Uri, strFolderName, strContainerClass);
+        }
+        catch (Exception ex)
+        {
+            strError = ex.GetBaseException().Message;
+            return null;
+        }
+    }
+
+    // As CreateFolder, with no parent standing for the public folders' root.
+    public ExchangeFolderInfo CreatePublicFolder(ExchangeFolderInfo pParentFolder, string strFolderName, string strContainerClass, ref string strError)
+    {
+        try
+        {
+            return CreateFolder(pParentFolder ?? m_pIEWSClient.GetPublicFolderRoot(), strFolderName, strContainerClass, ref strError);
+        }
+        catch (Exception ex)
+        {
+            strError = ex.GetBaseException().Message;
+            return null;
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Microsoft.Exchange.WebServices.Data;
+namespace EWSEditor.Common; // joined with the fields of 003_EWSEditor/src/EWSEditor/Common
 
 partial class CExtendedKnownProperties
 {

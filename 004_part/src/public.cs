@@ -2,6 +2,10 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 
+// The same Graph records stand in 003_EWSEditor/src/Exchange__Office365_Structure.cs, which the program uses;
+// this part's copy keeps its lines in a namespace of its own.
+namespace Part004;
+
 public class UserDetail
 {
     public List<string> BusinessPhones;

@@ -23,12 +23,10 @@ namespace EvviNor
             UnInitializeAllPropertySet();
             ReleseAllData();
         }
-        private System.DateTime m_dtAccessTokenExpire;
 
         private string m_strAccessToken;       
         private string m_strWebAccessToken;
 
-        private bool m_bIsConnectionOnline;
 
         public void SetIsExchange2013OrUpper([MarshalAs(UnmanagedType.U1)] bool bIsExchange2013OrUpper)
         {
@@ -60,11 +58,8 @@ namespace EvviNor
         public FolderView m_pFolderView;
         public int m_iPageSize;
 
-        private Folder m_pCurrentExchangeFolderInfo;
         private Folder m_pRootExchangeFolderInfo;
-        public readonly ST_DEFAULT_FOLDER_MANAGER m_objST_DEFAULT_FOLDER_MANAGER;
 
-        public IPublicClientApplication m_pPublicClientApp;
 
         public int m_iServerReadAttamptCount;
         public int m_iServerSleepTime;
@@ -76,7 +71,6 @@ namespace EvviNor
 
         public string m_pStrItemCollectionError;
         public FindItemsResults<Item> m_pItemCollection;
-        public ExchangeService m_pExchaneService;
 
         //Release all allocated memmory pointer
         public void ReleseItemCollectionData()
@@ -243,7 +237,7 @@ namespace EvviNor
                     mapiDataType = PropertyDataType.Floating32;
                     break;
                 case MapiPropertyType.FloatArray:
-                    mapiDataType = PropertyDataType.MultipleFloating64;
+                    mapiDataType = PropertyDataType.MultipleFloating32;
                     break;
                 case MapiPropertyType.Integer:
                     mapiDataType = PropertyDataType.Integer32;
@@ -882,10 +876,10 @@ namespace EvviNor
             switch (iMapiValue)
             {
                 case 1:
-                    pExPhyAddIndex = PhysicalAddressIndex.Business;
+                    pExPhyAddIndex = PhysicalAddressIndex.Home;
                     break;
                 case 2:
-                    pExPhyAddIndex = PhysicalAddressIndex.Home;
+                    pExPhyAddIndex = PhysicalAddressIndex.Business;
                     break;
                 case 3:
                     pExPhyAddIndex = PhysicalAddressIndex.Other;
