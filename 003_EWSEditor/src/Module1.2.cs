@@ -847,7 +847,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         {
             return 0;
         }
-        uint num = GetLastError();
+        uint num = (uint)GetLastError();
         uint num2 = (int)num > 0 ? (((uint)num & 65535U) | 2147942400U) : ((uint)num);
         return (int)num2;
     }

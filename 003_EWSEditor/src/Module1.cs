@@ -120,15 +120,15 @@ internal static unsafe partial class Module1
 		// Each batch stays under int.MaxValue bytes. With 4-byte pointers, a batch is 536870911
 		// pointers, which is 2147483644 bytes. The raw pointer values themselves are what gets
 		// written or read.
-		uint maxBatch = (uint)int.MaxValue / (uint)sizeof(void*);
+		uint maxBatch = (uint)int.MaxValue / (uint)sizeof(int);
 		if ((ar->m_nMode & (uint)CArchive.Mode.load) == 0)
 		{
 			var count = (uint)(nCount);
-			var ptr = pElements;
+			var ptr = (int*)pElements;
 			while (count > 0)
 			{
 				uint batchSize = (count >= maxBatch) ? maxBatch : count;
-				bbo(ar, ptr, batchSize * (uint)sizeof(void*));
+				bbo(ar, ptr, batchSize * (uint)sizeof(int));
 				count -= batchSize;
 				ptr += batchSize;
 			}
@@ -136,11 +136,11 @@ internal static unsafe partial class Module1
 		else
 		{
 			var count = (uint)(nCount);
-			var ptr = pElements;
+			var ptr = (int*)pElements;
 			while (count > 0)
 			{
 				uint batchSize = (count >= maxBatch) ? maxBatch : count;
-				uint byteCount = batchSize * (uint)sizeof(void*);
+				uint byteCount = batchSize * (uint)sizeof(int);
 				// A short read means the file ended early, so it is reported as an end-of-file
 				// archive exception.
 				if (bbq(ar, ptr, byteCount) != byteCount)
@@ -561,15 +561,15 @@ internal static unsafe partial class Module1
 		}
 		// This uses the same batching and end-of-file rule as acl, applied to the date-range
 		// pointers.
-		uint maxBatch = (uint)int.MaxValue / (uint)sizeof(void*);
+		uint maxBatch = (uint)int.MaxValue / (uint)sizeof(int);
 		if ((ar->m_nMode & (uint)CArchive.Mode.load) == 0)
 		{
 			var count = (uint)(nCount);
-			var ptr = pElements;
+			var ptr = (int*)pElements;
 			while (count > 0)
 			{
 				uint batchSize = (count >= maxBatch) ? maxBatch : count;
-				bbo(ar, ptr, batchSize * (uint)sizeof(void*));
+				bbo(ar, ptr, batchSize * (uint)sizeof(int));
 				count -= batchSize;
 				ptr += batchSize;
 			}
@@ -577,11 +577,11 @@ internal static unsafe partial class Module1
 		else
 		{
 			var count = (uint)(nCount);
-			var ptr = pElements;
+			var ptr = (int*)pElements;
 			while (count > 0)
 			{
 				uint batchSize = (count >= maxBatch) ? maxBatch : count;
-				uint byteCount = batchSize * (uint)sizeof(void*);
+				uint byteCount = batchSize * (uint)sizeof(int);
 				if (bbq(ar, ptr, byteCount) != byteCount)
 				{
 					AfxThrowArchiveException((int)CArchiveException.endOfFile, null);
@@ -636,15 +636,15 @@ internal static unsafe partial class Module1
 		}
 		// This uses the same batching and end-of-file rule as acl, applied to the mailbox-name
 		// pointers.
-		uint maxBatch = (uint)int.MaxValue / (uint)sizeof(void*);
+		uint maxBatch = (uint)int.MaxValue / (uint)sizeof(int);
 		if ((ar->m_nMode & (uint)CArchive.Mode.load) == 0)
 		{
 			var count = (uint)(nCount);
-			var ptr = pElements;
+			var ptr = (int*)pElements;
 			while (count > 0)
 			{
 				uint batchSize = (count >= maxBatch) ? maxBatch : count;
-				bbo(ar, ptr, batchSize * (uint)sizeof(void*));
+				bbo(ar, ptr, batchSize * (uint)sizeof(int));
 				count -= batchSize;
 				ptr += batchSize;
 			}
@@ -652,11 +652,11 @@ internal static unsafe partial class Module1
 		else
 		{
 			var count = (uint)(nCount);
-			var ptr = pElements;
+			var ptr = (int*)pElements;
 			while (count > 0)
 			{
 				uint batchSize = (count >= maxBatch) ? maxBatch : count;
-				uint byteCount = batchSize * (uint)sizeof(void*);
+				uint byteCount = batchSize * (uint)sizeof(int);
 				if (bbq(ar, ptr, byteCount) != byteCount)
 				{
 					AfxThrowArchiveException((int)CArchiveException.endOfFile, null);
