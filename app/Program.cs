@@ -12,6 +12,7 @@ internal static unsafe class Program
     {
         ["store"] = ("TYPE FILE field=value ... [+ field=value ...]   store a record (see README for the types)", RecordCommand.Store),
         ["dialog"] = (DialogCommand.Usage, DialogCommand.Run),
+        ["export"] = (ExportCommand.Usage, ExportCommand.Run),
         ["ews"] = ("SERVER TENANT CLIENT-ID SECRET MAILBOX [ITEM-ID [TARGET-FOLDER-ID]] [--save FILE]   sign in over EWS, list folders and items, read or copy an item", EwsCommand.Run),
         ["select"] = ("ADDRESS=NAME ... [tick N | all | none | sort COLUMN [checked]] ...   pick mailboxes in the check-box grid", SelectCommand.Run),
         ["session"] = (SessionCommand.Usage, SessionCommand.Run),

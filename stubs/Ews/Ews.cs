@@ -34,7 +34,7 @@ namespace Microsoft.Exchange.WebServices.Data
     public enum ConflictResolutionMode { NeverOverwrite, AutoResolve, AlwaysOverwrite }
     public enum BodyType { HTML, Text }
     public enum ServiceResult { Success, Warning, Error }
-    public enum ServiceError { NoError, ErrorItemNotFound, ErrorFolderNotFound, ErrorInvalidIdMalformed, ErrorServerBusy, ErrorAccessDenied, ErrorInvalidPropertyRequest }
+    public enum ServiceError { NoError, ErrorItemNotFound, ErrorFolderNotFound, ErrorInvalidIdMalformed, ErrorServerBusy, ErrorAccessDenied, ErrorInvalidPropertyRequest, ErrorNonExistentMailbox }
 
     public abstract class PropertyDefinitionBase
     {
@@ -244,6 +244,8 @@ namespace Microsoft.Exchange.WebServices.Data
             string path = Url.LocalPath;
             if (!Directory.Exists(path)) throw new ServiceRequestException("The request failed. Unable to connect to the remote server " + Url + ".");
             if (ImpersonatedUserId?.Id is string user && Directory.Exists(Path.Combine(path, user))) path = Path.Combine(path, user);
+            else if (ImpersonatedUserId?.Id is string other && Directory.GetDirectories(path).Any(d => Path.GetFileName(d).Contains("@")))
+                throw ServiceResponseException.Of(ServiceError.ErrorNonExistentMailbox, "The SMTP address " + other + " has no mailbox associated with it.");
             return new MailboxStore(path);
         }
         // A token of the sign-in stand-in is a JWT whose exp claim says when it runs out.

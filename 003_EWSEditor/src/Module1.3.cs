@@ -1,0 +1,367 @@
+using System;
+using System.IO;
+using Aspose.Email.Mapi;
+using Microsoft.Exchange.WebServices.Data;
+
+// 003_EWSEditor's own functions no file holds: the send-report containers' store, load and
+// teardown, the duplicate data's teardowns, the log writer, the export dialogs' message maps and
+// message loops, and aph, the single-mailbox export its thread runs.
+internal static unsafe partial class Module1
+{
+    /// <summary>The job status every wait reads (1 stopped, 3 paused, anything else running); one global with the EWS manager's.</summary>
+    internal static uint g_dwJobRunningStatus
+    {
+        get => EvviNor.CDravilixEWSManager.g_dwJobRunningStatus;
+        set => EvviNor.CDravilixEWSManager.g_dwJobRunningStatus = value;
+    }
+
+    /// <summary>The log writer amx makes once.</summary>
+    internal static CLogWriter* pr;
+
+    internal static void abw(int pObject, CArchive* ar) => cgq(pObject, ar);
+    internal static CArchive* adh(CArchive* d, ATL.u* str) => adh(d, (ATL.w*)str);
+
+    /// <summary>The log writer holds no data, so constructing it is only giving its address back.</summary>
+    internal static CLogWriter* amw(CLogWriter* d) => d;
+
+    internal static AFX_MSGMAP* ani() => MessageMap((AFX_MSGMAP*)null, ("OnWindowPosChanging", (IntPtr)(delegate*<CDlgThreadExportAllMailboxes*, tagWINDOWPOS*, void>)&ant));
+    internal static AFX_MSGMAP* aoj() => MessageMap((AFX_MSGMAP*)null, ("OnWindowPosChanging", (IntPtr)(delegate*<CDlgThreadExportMailboxInO365*, tagWINDOWPOS*, void>)&apm));
+
+    // The send-report containers, stored as 001's report containers are: the header, the count, each child.
+    internal static void ajd(ST_SEND_MAILBOX_DETAIL* d, CArchive* ar)
+    {
+        adh(ar, &d->szMailbox);
+        StoreList(&d->lstFolders, ar, (delegate*<void*, CArchive*, void>)(delegate*<ST_SEND_FOLDER_DETAIL*, CArchive*, void>)&ajv);
+    }
+
+    internal static void ajj(ST_SEND_MAILBOX_DETAIL* d, CArchive* ar)
+    {
+        adr(ar, &d->szMailbox);
+        LoadList(&d->lstFolders, ar, (uint)sizeof(ST_SEND_FOLDER_DETAIL), (delegate*<void*, CArchive*, void>)(delegate*<ST_SEND_FOLDER_DETAIL*, CArchive*, void>)&akc);
+    }
+
+    internal static void ajv(ST_SEND_FOLDER_DETAIL* d, CArchive* ar)
+    {
+        adh(ar, &d->szFolderPath);
+        adg(ar, d->nExported);
+        adg(ar, d->nSkipped);
+        StoreList(&d->lstItems, ar, (delegate*<void*, CArchive*, void>)(delegate*<ST_SEND_FOLDER_ITEM_DETAIL*, CArchive*, void>)&ajl);
+    }
+
+    internal static void akc(ST_SEND_FOLDER_DETAIL* d, CArchive* ar)
+    {
+        adr(ar, &d->szFolderPath);
+        adj(ar, &d->nExported);
+        adj(ar, &d->nSkipped);
+        LoadList(&d->lstItems, ar, (uint)sizeof(ST_SEND_FOLDER_ITEM_DETAIL), (delegate*<void*, CArchive*, void>)(delegate*<ST_SEND_FOLDER_ITEM_DETAIL*, CArchive*, void>)&ajm);
+    }
+
+    /// <summary>Each child is torn down and freed, then the list is emptied.</summary>
+    private static void ReleaseList(CPtrList* list, delegate*<void*, void> teardown)
+    {
+        for (CPtrList.CNode* node = (CPtrList.CNode*)(nint)list->m_pNodeHead; node != null; node = (CPtrList.CNode*)(nint)node->pNext)
+        {
+            teardown((void*)(nint)node->data);
+            delete((void*)(nint)node->data);
+        }
+        ListRemoveAll(list);
+    }
+
+    private static void ReleaseSendItem(ST_SEND_FOLDER_ITEM_DETAIL* d)
+    {
+        for (int offset = 0; offset <= 32; offset += 4)
+        {
+            azv((ATL.w*)((nint)d + offset));
+        }
+    }
+
+    internal static void akm(ST_SEND_JOB_STATUS_DETAIL* d)
+    {
+        ReleaseList(&d->lstMailboxes, (delegate*<void*, void>)(delegate*<ST_SEND_MAILBOX_DETAIL*, void>)&aks);
+        azv(&d->szJobName);
+    }
+
+    internal static void aks(ST_SEND_MAILBOX_DETAIL* d)
+    {
+        ReleaseList(&d->lstFolders, (delegate*<void*, void>)(delegate*<ST_SEND_FOLDER_DETAIL*, void>)&aku);
+        azv(&d->szMailbox);
+    }
+
+    internal static void aku(ST_SEND_FOLDER_DETAIL* d)
+    {
+        ReleaseList(&d->lstItems, (delegate*<void*, void>)(delegate*<ST_SEND_FOLDER_ITEM_DETAIL*, void>)&ReleaseSendItem);
+        azv(&d->szFolderPath);
+        d->nExported = 0;
+        d->nSkipped = 0;
+    }
+
+    /// <summary>Destroys the hash map: its nodes and head are freed.</summary>
+    internal static void arg(ST_ALL_DUPLICATE_ITEM_DATA* d)
+    {
+        aem(&d->m_mapItems);
+        d->nDuplicateCount = 0;
+    }
+
+    /// <summary>Empties the hash map and keeps its head for reuse.</summary>
+    internal static void arh(ST_ALL_DUPLICATE_ITEM_DATA* d)
+    {
+        std.cb* tree = (std.cb*)&d->m_mapItems;
+        std.cd* head = tree->_Myhead;
+        if (head != null)
+        {
+            afd(tree, (std.cc*)tree, head->_Parent);
+            head->_Parent = head;
+            head->_Left = head;
+            head->_Right = head;
+        }
+        tree->_Mysize = 0;
+        d->nDuplicateCount = 0;
+    }
+
+    /// <summary>Releases the names of the mailboxes the manager compared.</summary>
+    internal static void arv(CSCDuplicateItemDataManager* d)
+    {
+        azv(&d->m_strSourceMailbox);
+        azv(&d->m_strTargetMailbox);
+    }
+
+    /// <summary>Waits for the insert workers, then frees their pool.</summary>
+    internal static void asc(CSCDuplicateItemDataManager* d)
+    {
+        asl(d);
+        CMultiProcess* pool = (CMultiProcess*)(nint)d->m_pMultiProcess;
+        if (pool != null)
+        {
+            free(pool->m_pSlots);
+            free(pool);
+        }
+        d->m_pMultiProcess = 0;
+    }
+
+    // The message loops keep the calling thread's windows answering while a job waits.
+    private static void PumpThreadMessages()
+    {
+        tagMSG* msg = (tagMSG*)malloc((uint)sizeof(tagMSG));
+        while (PeekMessageW(msg, 0, 0, 0, 1) != 0)
+        {
+            DispatchMessageW(msg);
+        }
+        free(msg);
+    }
+
+    internal static void AllMBExportMessageLoop(CDlgThreadExportAllMailboxes* d) => PumpThreadMessages();
+    internal static void SingleO365MBExportInPSTMessageLoop(CDlgThreadExportMailboxInO365* d) => PumpThreadMessages();
+
+    /// <summary>Sleeps iMiliSecond ms in 10 ms steps, pumping the thread's messages between them.</summary>
+    internal static void SimulatedSleepEMO365(int iMiliSecond)
+    {
+        int start = Environment.TickCount;
+        do
+        {
+            PumpThreadMessages();
+            Sleep((uint)Math.Min(10, Math.Max(0, iMiliSecond)));
+        }
+        while (Environment.TickCount - start < iMiliSecond);
+    }
+
+    /// <summary>The export dialog as the application makes it: its vtable, its holders and the mailbox, output folder and EWS manager.</summary>
+    internal static CDlgThreadExportMailboxInO365* ConstructExportMailboxDialog(CDlgThreadExportMailboxInO365* d, CDravilixEWSManager pManager, string strMailbox, string strPSTPath)
+    {
+        d->vfptr = VTable.Make((IntPtr)(delegate*<CRuntimeClass*>)&aob, (IntPtr)(delegate*<CDlgThreadExportMailboxInO365*, void>)&DestructExportMailboxDialog, IntPtr.Zero,
+            (IntPtr)(delegate*<CDlgThreadExportMailboxInO365*, CDataExchange*, void>)&aoh, (IntPtr)(delegate*<CDlgThreadExportMailboxInO365*, AFX_MSGMAP*>)&aoi);
+        apr(apt(&d->m_objEWSManager), pManager);
+        app(&d->m_objAsposeManager);
+        CStr.Set(&d->m_strMailbox, strMailbox);
+        CStr.Set(&d->m_strPSTPath, strPSTPath);
+        return d;
+    }
+
+    internal static void DestructExportMailboxDialog(CDlgThreadExportMailboxInO365* d)
+    {
+        aps(&d->m_objEWSManager);
+        apo(&d->m_objAsposeManager);
+        aks(&d->m_objSendMailbox);
+        azv(&d->m_strMailbox);
+        azv(&d->m_strPSTPath);
+        azv(&d->m_strError);
+        etx((CWnd*)d);
+    }
+
+    /// <summary>
+    /// Exports the dialog's mailbox into the PST stand-in under m_strPSTPath: a folder named after the
+    /// mailbox holding its folder tree, one MAPI message file per item. Each item is read through the
+    /// getter its class calls for; classes apb refuses are skipped; busy answers are waited out through
+    /// aoy; a stop (apj) ends the export. The folders and items go into m_objSendMailbox; a failure to
+    /// open the mailbox into m_strError.
+    /// </summary>
+    internal static void aph(CDlgThreadExportMailboxInO365* d)
+    {
+        CDravilixEWSManager pManager = apq(&d->m_objEWSManager);
+        pManager.m_bIsFromThread = true;
+        CStr.Set(&d->m_objSendMailbox.szMailbox, CStr.Get(&d->m_strMailbox));
+        if (!pManager.OpenRootFolder(&d->m_strError))
+        {
+            return;
+        }
+        string strRoot = Path.Combine(CStr.Get(&d->m_strPSTPath), PSTName(CStr.Get(&d->m_strMailbox)));
+        Directory.CreateDirectory(strRoot);
+        ExportFolderTree(d, pManager, pManager.GetRootFolderId(), "", strRoot);
+    }
+
+    internal static string PSTName(string strName)
+    {
+        foreach (char c in Path.GetInvalidFileNameChars())
+        {
+            strName = strName.Replace(c, '_');
+        }
+        return strName.Trim().Length == 0 ? "_" : strName.Trim();
+    }
+
+    /// <summary>Exports the folder's items, then each child folder's; false once the job is stopped.</summary>
+    private static bool ExportFolderTree(CDlgThreadExportMailboxInO365* d, CDravilixEWSManager pManager, string strFolderId, string strPath, string strDirectory)
+    {
+        if (strPath.Length > 0 && !ExportFolderItems(d, pManager, strFolderId, strPath, strDirectory))
+        {
+            return false;
+        }
+        ATL.w* strError = &d->m_strError;
+        for (int iOffset = 0; ;)
+        {
+            FindFoldersResults pFolders = pManager.GetChildFolders(strFolderId, iOffset, strError);
+            if (pFolders == null)
+            {
+                return true;
+            }
+            foreach (Folder pFolder in pFolders.Folders)
+            {
+                string strName = pFolder.DisplayName;
+                if (!ExportFolderTree(d, pManager, pFolder.Id.UniqueId, strPath.Length > 0 ? strPath + "/" + strName : strName, Path.Combine(strDirectory, PSTName(strName))))
+                {
+                    return false;
+                }
+            }
+            if (!pFolders.MoreAvailable || pFolders.NextPageOffset == null)
+            {
+                return true;
+            }
+            iOffset = pFolders.NextPageOffset.Value;
+        }
+    }
+
+    private static bool ExportFolderItems(CDlgThreadExportMailboxInO365* d, CDravilixEWSManager pManager, string strFolderId, string strPath, string strDirectory)
+    {
+        ST_SEND_FOLDER_DETAIL* pFolder = (ST_SEND_FOLDER_DETAIL*)@new((uint)sizeof(ST_SEND_FOLDER_DETAIL));
+        CStr.Set(&pFolder->szFolderPath, strPath);
+        ListAddTail(&d->m_objSendMailbox.lstFolders, (int)(nint)pFolder);
+        Directory.CreateDirectory(strDirectory);
+        ATL.w* strError = (ATL.w*)@new(4);
+        try
+        {
+            if (!pManager.OpenFolder(strFolderId, strError))
+            {
+                AddSendItem(pFolder, null, null, strPath, "Failed", CStr.Get(strError));
+                return true;
+            }
+            for (int iOffset = 0; ;)
+            {
+                if (!pManager.FillItemCollection(iOffset, strError))
+                {
+                    AddSendItem(pFolder, null, null, strPath, "Failed", CStr.Get(strError));
+                    return true;
+                }
+                FindItemsResults<Item> pItems = pManager.m_pItemCollection;
+                foreach (Item pItem in pItems.Items)
+                {
+                    if (apj(d) != 0)
+                    {
+                        return false;
+                    }
+                    string strItemClass = pItem.ItemClass;
+                    if (!apb(d, strItemClass))
+                    {
+                        AddSendItem(pFolder, pItem.Subject, pItem.Id.UniqueId, strPath, "Skipped", strItemClass);
+                        pFolder->nSkipped++;
+                        continue;
+                    }
+                    CStr.Set(strError, "");
+                    MapiMessage pMessage = ReadItemAsMapiMessage(d, pManager, pItem.Id.UniqueId, strItemClass, strError);
+                    if (pMessage == null)
+                    {
+                        if (apj(d) != 0)
+                        {
+                            return false;
+                        }
+                        AddSendItem(pFolder, pItem.Subject, pItem.Id.UniqueId, strPath, "Failed", CStr.Get(strError));
+                        continue;
+                    }
+                    string strFile = UniqueFile(strDirectory, PSTName(pMessage.Subject ?? pItem.Subject ?? "") + ".msg");
+                    pMessage.Save(strFile);
+                    ST_SEND_FOLDER_ITEM_DETAIL* pSent = AddSendItem(pFolder, pMessage.Subject ?? pItem.Subject, pItem.Id.UniqueId, strPath, "Exported", Path.GetFileName(strFile));
+                    CStr.Set(&pSent->szFrom, pMessage.Properties.Find(0x0C1A)?.GetString());
+                    CStr.Set(&pSent->szTo, pMessage.Properties.Find(0x0E04)?.GetString());
+                    CStr.Set(&pSent->szCc, pMessage.Properties.Find(0x0E03)?.GetString());
+                    CStr.Set(&pSent->szBcc, pMessage.Properties.Find(0x0E02)?.GetString());
+                    pSent->nItemSize = new FileInfo(strFile).Length;
+                    pFolder->nExported++;
+                }
+                if (!pItems.MoreAvailable || pItems.NextPageOffset == null)
+                {
+                    return true;
+                }
+                iOffset = pItems.NextPageOffset.Value;
+            }
+        }
+        finally
+        {
+            pManager.ReleseItemCollectionData();
+            azv(strError);
+            delete(strError);
+        }
+    }
+
+    private static ST_SEND_FOLDER_ITEM_DETAIL* AddSendItem(ST_SEND_FOLDER_DETAIL* pFolder, string strSubject, string strItemId, string strFolder, string strStatus, string strMessage)
+    {
+        ST_SEND_FOLDER_ITEM_DETAIL* pItem = (ST_SEND_FOLDER_ITEM_DETAIL*)@new((uint)sizeof(ST_SEND_FOLDER_ITEM_DETAIL));
+        CStr.Set(&pItem->szSubject, strSubject);
+        CStr.Set(&pItem->szHash, strItemId);
+        CStr.Set(&pItem->szFolder, strFolder);
+        CStr.Set(&pItem->szHashStatus, strStatus);
+        CStr.Set(&pItem->szMessage, strMessage);
+        ListAddTail(&pFolder->lstItems, (int)(nint)pItem);
+        return pItem;
+    }
+
+    private static string UniqueFile(string strDirectory, string strName)
+    {
+        string strFile = Path.Combine(strDirectory, strName);
+        for (int i = 2; File.Exists(strFile); i++)
+        {
+            strFile = Path.Combine(strDirectory, Path.GetFileNameWithoutExtension(strName) + " (" + i + ")" + Path.GetExtension(strName));
+        }
+        return strFile;
+    }
+
+    /// <summary>The item as a MAPI message through the manager's getter for its class; mail waits out busy answers.</summary>
+    private static MapiMessage ReadItemAsMapiMessage(CDlgThreadExportMailboxInO365* d, CDravilixEWSManager pManager, string strItemId, string strItemClass, ATL.w* strError)
+    {
+        string strClass = (strItemClass ?? "").ToLower();
+        if (strClass.StartsWith("ipm.post")) return pManager.GetMapiMessageByPostItem(strItemId, strError);
+        if (strClass.StartsWith("ipm.stickynote")) return pManager.GetMapiMessageByNotes(strItemId, strError);
+        if (strClass.StartsWith("ipm.contact") || strClass.StartsWith("ipm.distlist")) return pManager.GetMapiMessageByContact(strItemId, strError);
+        if (strClass.StartsWith("ipm.task")) return pManager.GetMapiMessageByTask(strItemId, strError);
+        if (strClass.StartsWith("ipm.activity")) return pManager.GetMapiMessageByJournal(strItemId, strError);
+        while (true)
+        {
+            int iBackOfMiliSecond = 0;
+            EmailMessage pMessage = pManager.GetEmailMessage(strItemId, &iBackOfMiliSecond, strError);
+            if (pMessage != null)
+            {
+                return pManager.GetMapiMessageByItem(pMessage, strError);
+            }
+            if (iBackOfMiliSecond <= 0 || !aoy(d, iBackOfMiliSecond))
+            {
+                return null;
+            }
+        }
+    }
+}
