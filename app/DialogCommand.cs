@@ -1,7 +1,7 @@
 // The dialog command: creates one of the program's dialog classes on the MFC stand-in as the
 // application would (record in the low heap, the class's vtable, its window, its data exchange or
 // OnInitDialog), sets control values, calls handlers as their clicks route through the class's
-// message map, takes the data back and prints the controls and the fields the exchange filled.
+// message map and prints the controls and the fields as the handlers left them.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -23,6 +23,7 @@ internal static unsafe class DialogCommand
         internal IntPtr[] Slots;
         internal (string name, IntPtr fn)[] FlagMembers;
         internal int VTable;
+        internal delegate*<CObject*> CreateObject;
     }
 
     private static DialogClass D<T>(delegate*<CRuntimeClass*> baseClass, delegate*<T*, CDataExchange*, void> doDataExchange, delegate*<T*, AFX_MSGMAP*> getMessageMap,
@@ -59,7 +60,16 @@ internal static unsafe class DialogCommand
         D<CDravilixExchangeMigratorMailboxMapPage>(&Module1.GetMailboxMapPageBaseClass, &Module1.DoDataExchange, &Module1.GetMessageMap, null, &Module1.OnKillActive),
         D<CDravilixExchangeMigratorSourcePage>(&Module1.GetSourcePageBaseClass, &Module1.DoDataExchange, &Module1.GetMessageMap, null, &Module1.OnKillActive),
         D<CAboutDlg>(null, &Module1.DoDataExchange, &Module1.GetMessageMap),
+        Dynamic(D<CDlgConnectSourceDeshboardConnectionList>(&Module1.dbz, null, null, null,
+            (delegate*<CDlgConnectSourceDeshboardConnectionList*, int>)(delegate*<CPropertyPage*, int>)&Module1.BaseOnKillActive), &Module1.dby),
     }.ToDictionary(c => c.Type.Name);
+
+    /// <summary>A class the framework creates through its runtime class's CreateObject.</summary>
+    private static DialogClass Dynamic(DialogClass c, delegate*<CObject*> createObject)
+    {
+        c.CreateObject = createObject;
+        return c;
+    }
 
     internal static int Run(string[] args)
     {
@@ -69,7 +79,7 @@ internal static unsafe class DialogCommand
             return 2;
         }
         if (c.VTable == 0) c.VTable = VTable.Make(c.Slots);
-        CWnd* dlg = (CWnd*)LowHeap.Alloc(c.Size);
+        CWnd* dlg = c.CreateObject != null ? (CWnd*)c.CreateObject() : (CWnd*)LowHeap.Alloc(c.Size);
         dlg->vfptr = c.VTable;
         lock (Module1.DialogResults) Module1.DialogResults.Remove((int)(nint)dlg);
         var results = new List<string>();
@@ -86,7 +96,6 @@ internal static unsafe class DialogCommand
                     return 2;
                 }
             }
-            Module1.UpdateData(dlg, 1);
             results.ForEach(Console.WriteLine);
             foreach (Window child in w.Children.Values)
                 Console.WriteLine("control " + child.Id + (child.Enabled ? " enabled" : " disabled") + (child.Text.Length > 0 ? " text \"" + child.Text + "\"" : "")
@@ -133,7 +142,7 @@ internal static unsafe class DialogCommand
             return null;
         }
         IntPtr getMap = VTable.Slot(dlg, VTable.GetMessageMap);
-        fn = Module1.FindHandler(((delegate*<CWnd*, AFX_MSGMAP*>)getMap)(dlg), name);
+        fn = Module1.FindHandler(getMap == IntPtr.Zero ? null : ((delegate*<CWnd*, AFX_MSGMAP*>)getMap)(dlg), name);
         if (fn == IntPtr.Zero && name == "OnKillActive") fn = VTable.Slot(dlg, OnKillActive);
         if (fn == IntPtr.Zero) return "dialog " + c.Type.Name + " has no handler " + name;
         switch (name)

@@ -48,7 +48,7 @@ internal static unsafe class SelectCommand
             CBCGPGridRow* row = Module1.etm((CBCGPGridCtrl*)grid, r);
             Console.WriteLine((Module1.euh(row) == 1 ? "[x] " : "[ ] ") + GridRows.Text(row, 0) + "  " + GridRows.Text(row, 1));
         }
-        Console.WriteLine("checked count: " + grid->m_iCheckedCount);
+        Console.WriteLine("checked count: " + Module1.czw(grid));
         Console.WriteLine(Module1.HasCheckedItem(grid) ? "some checked" : "none checked");
         return 0;
     }

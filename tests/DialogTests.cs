@@ -18,6 +18,12 @@ public class DialogTests
         string selection = Dialog("CDefultMailboxSelection", "1098.check=0", "1099.check=1", "ShowControlBarCBPCGtrl");
         Assert.Contains("field m_iMailboxSelection 1", selection);
         Assert.Contains("ended 1", selection);
+        string cancelled = Dialog("CDlgDravilixExchangeMigratorJobEditSettings", "2007=changed", "ShowControlBarTab");
+        Assert.Contains("field m_strText2007 \"\"", cancelled);
+        Assert.Contains("ended 2", cancelled);
+        string badNumber = Dialog("CDlgDravilixExchangeMigratorJobEditSettings", "1103=", "OnAutoDelay");
+        Assert.Contains("message box: control 1103: please enter an integer", badNumber);
+        Assert.Contains("field m_bModified 1", badNumber);
     }
 
     [Theory]

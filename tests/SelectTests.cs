@@ -9,6 +9,8 @@ public unsafe class SelectTests
         Assert.Equal(0, rc);
         Assert.StartsWith("[x] a@x.com  Ann\n[x] b@x.com  Bob\n[ ] c@x.com  Cat\n[ ] d@x.com  Dan\nchecked count: 2\nsome checked", output.Replace("\r", ""));
         Assert.Contains("none checked", Run.Program("select", "a@x.com=Ann").output);
+        Assert.Contains("checked count: 2\nsome", Run.Program("select", "a@x.com=Ann", "b@x.com=Bob", "all").output.Replace("\r", ""));
+        Assert.Contains("checked count: 0\nnone", Run.Program("select", "a@x.com=Ann", "b@x.com=Bob", "tick", "1", "none").output.Replace("\r", ""));
         Assert.NotEqual(0, Run.Program("select", "a@x.com=Ann", "tick", "2").rc);
     }
 

@@ -120,7 +120,14 @@ internal partial class Module1
         Window w = DialogWindow(pDX).Child(nIDC);
         if (pDX->m_bSaveAndValidate == 0) w.Text = (*value).ToString(CultureInfo.InvariantCulture);
         else if (int.TryParse(w.Text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int v)) *value = v;
-        else throw new FormatException("control " + nIDC + ": please enter an integer");
+        else Fail("control " + nIDC + ": please enter an integer");
+    }
+
+    /// <summary>A failed exchange, as MFC's: the message box shows the message, then CDataExchange::Fail ends the exchange.</summary>
+    internal static void Fail(string message)
+    {
+        Console.WriteLine("message box: " + message);
+        throw new CUserException();
     }
 
     /// <summary>DDX_Radio: the group is the consecutive controls from nIDC; the value is the index of the checked one, or -1.</summary>

@@ -18,6 +18,9 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Explicit, Size = 64)] internal struct CDialog { [FieldOffset(0)] public int vfptr; [FieldOffset(32)] public int m_hWnd; }
 [StructLayout(LayoutKind.Sequential, Size = 20)] internal struct CDWordArray { public int vfptr, m_pData, m_nSize, m_nMaxSize, m_nGrowBy; }
 
+/// <summary>The exception CDataExchange::Fail throws once the user has been told; UpdateData catches it.</summary>
+internal sealed class CUserException : Exception { }
+
 /// <summary>Native vtables: slot 0 of a CObject-derived record holds the address of one of these.</summary>
 internal static unsafe class VTable
 {
@@ -93,22 +96,32 @@ internal partial class Module1
         return Window.Of(dlg->m_hWnd);
     }
 
-    /// <summary>CWnd::UpdateData: runs the dialog's DoDataExchange through its vtable.</summary>
+    /// <summary>CWnd::UpdateData: runs the dialog's DoDataExchange through its vtable; 0 when the exchange failed.</summary>
     internal static unsafe int UpdateData(CWnd* pThis, int bSaveAndValidate)
     {
         CDataExchange* pDX = (CDataExchange*)LowHeap.Alloc((uint)sizeof(CDataExchange));
         pDX->m_bSaveAndValidate = bSaveAndValidate;
         pDX->m_pDlgWnd = (int)(nint)pThis;
         IntPtr fn = VTable.Slot(pThis, VTable.DoDataExchange);
-        if (fn != IntPtr.Zero) ((delegate*<void*, CDataExchange*, void>)fn)(pThis, pDX);
-        LowHeap.Free(pDX);
-        return 1;
+        try
+        {
+            if (fn != IntPtr.Zero) ((delegate*<void*, CDataExchange*, void>)fn)(pThis, pDX);
+            return 1;
+        }
+        catch (CUserException)
+        {
+            return 0;
+        }
+        finally
+        {
+            LowHeap.Free(pDX);
+        }
     }
 
     /// <summary>CBCGPDialog::OnInitDialog: fills the controls from the fields.</summary>
     internal static unsafe int ewa(CBCGPDialog* pThis) => UpdateData((CWnd*)pThis, 0);
 
-    /// <summary>CBCGPDialog::OnOK: takes the fields back from the controls and ends the dialog with IDOK.</summary>
+    /// <summary>CBCGPDialog::OnOK: takes the fields back from the controls and, when they are valid, ends the dialog with IDOK.</summary>
     internal static unsafe void ewj(CBCGPDialog* pThis)
     {
         if (UpdateData((CWnd*)pThis, 1) != 0) EndDialog((CWnd*)pThis, 1);
