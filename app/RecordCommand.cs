@@ -66,6 +66,11 @@ internal static unsafe class RecordCommand
         ["ST_FOLDER_FAILED_ITEMS_LOG"] = K<ST_FOLDER_FAILED_ITEMS_LOG>((d, ar) => Module1.cva((ST_FOLDER_FAILED_ITEMS_LOG*)d, (CArchive*)ar), "ST_FAILED_ITEMS_LOG_DETAIL"),
         ["ST_FAILED_ITEMS_PATH_DETAIL"] = K<ST_FAILED_ITEMS_PATH_DETAIL>((d, ar) => Module1.Store((ST_FAILED_ITEMS_PATH_DETAIL*)d, (CArchive*)ar), (d, ar) => Module1.Load((ST_FAILED_ITEMS_PATH_DETAIL*)d, (CArchive*)ar)),
         ["ST_FAILED_ITEMS_PATHS"] = K<ST_FAILED_ITEMS_PATHS>((d, ar) => Module1.Serialize((ST_FAILED_ITEMS_PATHS*)d, (CArchive*)ar), "ST_FAILED_ITEMS_PATH_DETAIL"),
+        ["ST_FOLDER_DUP_MAP_LIST"] = K<ST_FOLDER_DUP_MAP_LIST>((d, ar) => Module1.ait((ST_FOLDER_DUP_MAP_LIST*)d, (CArchive*)ar), (d, ar) => Module1.aiu((ST_FOLDER_DUP_MAP_LIST*)d, (CArchive*)ar)),
+        ["ST_FOLDER_DUP_MAP"] = K<ST_FOLDER_DUP_MAP>((d, ar) => Module1.aiw((ST_FOLDER_DUP_MAP*)d, (CArchive*)ar), (d, ar) => Module1.aix((ST_FOLDER_DUP_MAP*)d, (CArchive*)ar)),
+        ["ST_SEND_MAILBOX_DETAIL"] = K<ST_SEND_MAILBOX_DETAIL>((d, ar) => Module1.ajk((ST_SEND_MAILBOX_DETAIL*)d, (CArchive*)ar), "ST_SEND_FOLDER_DETAIL"),
+        ["ST_SEND_FOLDER_DETAIL"] = K<ST_SEND_FOLDER_DETAIL>((d, ar) => Module1.akd((ST_SEND_FOLDER_DETAIL*)d, (CArchive*)ar), "ST_SEND_FOLDER_ITEM_DETAIL"),
+        ["ST_SEND_FOLDER_ITEM_DETAIL"] = K<ST_SEND_FOLDER_ITEM_DETAIL>((d, ar) => Module1.ajn((ST_SEND_FOLDER_ITEM_DETAIL*)d, (CArchive*)ar)),
     };
 
     internal static IEnumerable<string> TypeNames => Kinds.Keys;
@@ -87,7 +92,7 @@ internal static unsafe class RecordCommand
             fields.Add(("strMailBoxName", 8, typeof(ATL.u), false));
             fields.Add(("bIsMapped", 12, typeof(int), false));
             Add(typeof(ST_O365_MAILBOX_DETAIL), "source.", 0, true);
-            Add(typeof(ST_O365_MAILBOX_DETAIL), "target.", 4, true);
+            Add(typeof(ST_O365_MAILBOX_DETAIL), "target.", 0, true);
             return fields;
         }
         Add(kind.Type, "", 0, false);
@@ -108,6 +113,7 @@ internal static unsafe class RecordCommand
         try
         {
             if (f.type == typeof(int)) *(int*)p = int.Parse(value, CultureInfo.InvariantCulture);
+            else if (f.type == typeof(uint)) *(uint*)p = uint.Parse(value, CultureInfo.InvariantCulture);
             else if (f.type == typeof(long)) *(long*)p = long.Parse(value, CultureInfo.InvariantCulture);
             else if (f.type == typeof(double)) *(double*)p = double.Parse(value, CultureInfo.InvariantCulture);
             else if (f.type == typeof(bool)) *p = value == "1" ? (byte)1 : value == "0" ? (byte)0 : throw new FormatException();
@@ -126,6 +132,7 @@ internal static unsafe class RecordCommand
     {
         byte* p = At(record, f);
         if (f.type == typeof(int)) return (*(int*)p).ToString(CultureInfo.InvariantCulture);
+        if (f.type == typeof(uint)) return (*(uint*)p).ToString(CultureInfo.InvariantCulture);
         if (f.type == typeof(long)) return (*(long*)p).ToString(CultureInfo.InvariantCulture);
         if (f.type == typeof(double)) return (*(double*)p).ToString("R", CultureInfo.InvariantCulture);
         if (f.type == typeof(bool)) return *p != 0 ? "1" : "0";

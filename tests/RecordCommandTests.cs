@@ -27,6 +27,16 @@ public class RecordCommandTests
         Assert.Contains("+ 2 ST_MAILBOX_REPORT_DETAIL", output);
         Assert.Contains("  str24 = b@x.com", output);
         Assert.Contains("  d48 = 1.5", output);
+        Assert.Equal(0, Run.Program("store", "ST_O365_TO_O365_MB_NAME", file, "strMailBoxName=alice", "source.strMailBox=a@src.com", "target.strDisplayName=AliceT", "target.strMailBox=a@dst.com", "target.strArchiveDisplayName=5", "target.archiveSize=7").rc);
+        output = Run.Program("show", "ST_O365_TO_O365_MB_NAME", file).output;
+        foreach (string line in new[] { "strMailBoxName = alice", "source.strMailBox = a@src.com", "target.strDisplayName = AliceT", "target.strMailBox = a@dst.com", "target.strArchiveDisplayName = 5", "target.archiveSize = 7" }) Assert.Contains(line, output);
+        Assert.Equal(0, Run.Program("store", "ST_SEND_FOLDER_DETAIL", file, "szFolderPath=Inbox", "+", "szSubject=a", "+", "szSubject=b", "nItemSize=9").rc);
+        output = Run.Program("show", "ST_SEND_FOLDER_DETAIL", file).output;
+        Assert.Contains("szFolderPath = Inbox", output);
+        Assert.Contains("+ 2 ST_SEND_FOLDER_ITEM_DETAIL", output);
+        Assert.Contains("  nItemSize = 9", output);
+        Assert.Equal(0, Run.Program("store", "ST_FOLDER_DUP_MAP", file, "unMissingParentFolderCount=3").rc);
+        Assert.Contains("unMissingParentFolderCount = 3", Run.Program("show", "ST_FOLDER_DUP_MAP", file).output);
         File.WriteAllBytes(file, new byte[] { 4, 106 });
         var shortRun = Run.Program("show", "ST_JOB_MAILBOXES_REPORT_DETAIL", file);
         Assert.NotEqual(0, shortRun.rc);
