@@ -31,8 +31,8 @@ internal static unsafe class EwsCommand
             if (!pManager.InitializeExchangeCredentials(pError))
                 return Fail("sign-in failed: " + CStr.Get(pError));
             long lExpire;
-            string strToken = pManager.GetAccessToken(&lExpire);
-            Console.WriteLine("Token expires " + DateTime.FromFileTime(lExpire).ToString("u"));
+            s_strToken = pManager.GetAccessToken(&lExpire);
+            Console.WriteLine("Token expires " + DateTime.FromFileTimeUtc(lExpire).ToString("u"));
 
             if (args.Length == 5)
             {
@@ -61,6 +61,8 @@ internal static unsafe class EwsCommand
                         return Fail("only a task or a distribution list can be written, not " + pMessage.MessageClass);
                     if (!bFilled)
                         return Fail("nothing to write: " + CStr.Get(pError));
+                    if (!pManager.CheckAndInitializeExpireAccessToken(pError))
+                        return Fail(CStr.Get(pError));
                     try
                     {
                         pNew.Save(new FolderId(args[6]));
@@ -74,10 +76,21 @@ internal static unsafe class EwsCommand
                         return Fail(CStr.Get(pError));
                 }
             }
-            if (pManager.GetAccessToken(&lExpire) != strToken)
-                Console.WriteLine("Token renewed, expires " + DateTime.FromFileTime(lExpire).ToString("u"));
+            PrintRenewal(pManager);
         }
         return 0;
+    }
+
+    // The token last printed; a request that renewed it is told before what it read.
+    private static string s_strToken;
+
+    private static void PrintRenewal(CDravilixEWSManager pManager)
+    {
+        long lExpire;
+        string strToken = pManager.GetAccessToken(&lExpire);
+        if (strToken != s_strToken)
+            Console.WriteLine("Token renewed, expires " + DateTime.FromFileTimeUtc(lExpire).ToString("u"));
+        s_strToken = strToken;
     }
 
     private static int Fail(string strMessage)
@@ -112,10 +125,12 @@ internal static unsafe class EwsCommand
         return true;
     }
 
-    // Reads the item through the getter its class calls for and prints it as a MAPI message.
+    // Reads the item through the getter its class calls for (the export's) and prints it as a MAPI message.
     internal static MapiMessage ReadItem(CDravilixEWSManager pManager, string strItemId, ATL.w* pError)
     {
         string strClass;
+        if (!pManager.CheckAndInitializeExpireAccessToken(pError))
+            return null;
         try
         {
             strClass = Item.Bind(pManager.m_pExchaneService, new ItemId(strItemId), CExtendedKnownProperties.GetItemClassPropertySet()).ItemClass ?? "IPM.Note";
@@ -130,16 +145,10 @@ internal static unsafe class EwsCommand
             CStr.Set(pError, "item class " + strClass + " is not migrated");
             return null;
         }
-        string c = strClass.ToUpperInvariant();
-        int iBackOff = 0;
-        MapiMessage pMessage = c.StartsWith("IPM.POST") ? pManager.GetMapiMessageByPostItem(strItemId, pError)
-            : c.StartsWith("IPM.CONTACT") || c.StartsWith("IPM.DISTLIST") ? pManager.GetMapiMessageByContact(strItemId, pError)
-            : c.StartsWith("IPM.TASK") ? pManager.GetMapiMessageByTask(strItemId, pError)
-            : c.StartsWith("IPM.ACTIVITY") ? pManager.GetMapiMessageByJournal(strItemId, pError)
-            : c.StartsWith("IPM.STICKYNOTE") ? pManager.GetMapiMessageByNotes(strItemId, pError)
-            : pManager.GetMapiMessageByItem(pManager.GetEmailMessage(strItemId, &iBackOff, pError), pError);
+        MapiMessage pMessage = Module1.ReadItemAsMapiMessage(null, pManager, strItemId, strClass, pError);
         if (pMessage == null)
             return null;
+        PrintRenewal(pManager);
         Console.WriteLine("Item " + strItemId + " (" + strClass + ") as a MAPI message:");
         foreach (MapiProperty p in pMessage.Properties.Values.OrderBy(p => p.Tag))
         {

@@ -12,7 +12,7 @@ using Xunit;
 [Collection("SignIn")]
 public unsafe class EwsTests : IDisposable
 {
-    const string Address = "00062004-0000-0000-C000-000000000046", Task = "00062003-0000-0000-C000-000000000046";
+    const string Address = "00062004-0000-0000-C000-000000000046", Task = "00062003-0000-0000-C000-000000000046", Appointment = "00062002-0000-0000-C000-000000000046";
     readonly string m_dir = Path.Combine(Path.GetTempPath(), "ews-" + Guid.NewGuid().ToString("N"));
     readonly string m_mailbox;
 
@@ -22,8 +22,11 @@ public unsafe class EwsTests : IDisposable
         Folder("Inbox", "IPF.Note");
         Folder("Contacts", "IPF.Contact");
         Folder("Tasks", "IPF.Task");
+        Folder("Calendar", "IPF.Appointment");
         Item("Inbox", "mail1", "IPM.Note", "Quarterly report", "{\"Tag\":\"0x1000\",\"Type\":\"String\",\"Value\":\"See attached.\"}," +
             "{\"Tag\":\"0x0039\",\"Type\":\"SystemTime\",\"Value\":\"2024-03-01T09:30:00Z\"}", ",\"Attachments\":[{\"Name\":\"r.txt\",\"Content\":\"UTE=\"}]");
+        Item("Inbox", "html1", "IPM.Note", "Launch", "{\"Tag\":\"0x1013\",\"Type\":\"String\",\"Value\":\"<p>On <b>Monday</b></p>\"},{\"Tag\":\"0x0017\",\"Type\":\"Integer\",\"Value\":2}");
+        Item("Calendar", "appt1", "IPM.Appointment", "Design review", "{\"Set\":\"" + Appointment + "\",\"Id\":\"0x8208\",\"Type\":\"String\",\"Value\":\"Room 4\"}");
         Item("Inbox", "post1", "IPM.Post", "Team news", "{\"Tag\":\"0x1000\",\"Type\":\"String\",\"Value\":\"Posted.\"}");
         Item("Inbox", "note1", "IPM.StickyNote", "Call Bob", "{\"Set\":\"0006200E-0000-0000-C000-000000000046\",\"Id\":\"0x8B00\",\"Type\":\"Integer\",\"Value\":3}");
         Item("Inbox", "journal1", "IPM.Activity", "Phone call", "{\"Set\":\"0006200A-0000-0000-C000-000000000046\",\"Id\":\"0x8707\",\"Type\":\"Integer\",\"Value\":25}");
@@ -87,6 +90,11 @@ public unsafe class EwsTests : IDisposable
             Assert.Contains("attachment r.txt (2 bytes)", mail);
             Assert.Contains("/0x8083 String = bob@example.com", Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "contact1").Item2);
             Assert.Contains("/0x8707 Integer32 = 25", Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "journal1").Item2);
+            Assert.Contains("/0x8208 String = Room 4", Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "appt1").Item2);
+            string html = Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "html1", "--save", Path.Combine(m_dir, "h.msg")).Item2;
+            foreach (string line in new[] { "0x0017 Integer32 = 2", "0x1000 String = On Monday", "0x1013 String = <p>On <b>Monday</b></p>" })
+                Assert.Contains(line, html);
+            Assert.DoesNotMatch("Number|\"Id\": null", File.ReadAllText(Path.Combine(m_dir, "h.msg")));
 
             var (rcCopy, copy, err) = Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "task1", "Tasks");
             Assert.True(rcCopy == 0, err);
@@ -104,18 +112,23 @@ public unsafe class EwsTests : IDisposable
     [Fact]
     public void ExpiredToken_IsRenewedBeforeTheNextRequest()
     {
-        using (SignInServer server = SignInFor(1))
+        using (SignInServer server = SignInFor(2))
         using (var manager = new CDravilixEWSManager())
         {
             manager.SetLoginDetails(new Uri(m_mailbox).AbsoluteUri, "contoso", "app-1", "s3cret", "u", "", 0);
             Assert.True(manager.InitializeExchangeCredentials((ATL.w*)null));
             long expire;
             string first = manager.GetAccessToken(&expire);
-            Thread.Sleep(1500);
+            Thread.Sleep(2100);
             Assert.Throws<ServiceRequestException>(() => Microsoft.Exchange.WebServices.Data.Folder.Bind(manager.m_pExchaneService, WellKnownFolderName.Root));
             Assert.True(manager.OpenRootFolder((ATL.w*)null));
             Assert.NotEqual(first, manager.GetAccessToken(&expire));
             Assert.Equal(2, server.Requests);
+            Thread.Sleep(2100);
+            Assert.NotNull(manager.GetMapiMessageByNotes("note1", (ATL.w*)null));
+            int backOff;
+            Assert.NotNull(manager.GetEmailMessage("mail1", &backOff, (ATL.w*)null));
+            Assert.Equal(4, server.Requests);
         }
     }
 

@@ -341,8 +341,9 @@ internal static unsafe partial class Module1
         return strFile;
     }
 
-    /// <summary>The item as a MAPI message through the manager's getter for its class; mail waits out busy answers.</summary>
-    private static MapiMessage ReadItemAsMapiMessage(CDlgThreadExportMailboxInO365* d, CDravilixEWSManager pManager, string strItemId, string strItemClass, ATL.w* strError)
+    /// <summary>The item as a MAPI message through the manager's getter for its class; mail waits out busy answers.
+    /// The ews command reads through here too, with no dialog (d null).</summary>
+    internal static MapiMessage ReadItemAsMapiMessage(CDlgThreadExportMailboxInO365* d, CDravilixEWSManager pManager, string strItemId, string strItemClass, ATL.w* strError)
     {
         string strClass = (strItemClass ?? "").ToLower();
         if (strClass.StartsWith("ipm.post")) return pManager.GetMapiMessageByPostItem(strItemId, strError);
@@ -350,6 +351,7 @@ internal static unsafe partial class Module1
         if (strClass.StartsWith("ipm.contact") || strClass.StartsWith("ipm.distlist")) return pManager.GetMapiMessageByContact(strItemId, strError);
         if (strClass.StartsWith("ipm.task")) return pManager.GetMapiMessageByTask(strItemId, strError);
         if (strClass.StartsWith("ipm.activity")) return pManager.GetMapiMessageByJournal(strItemId, strError);
+        if (strClass.StartsWith("ipm.appointment")) return pManager.GetMapiMessageByItem(pManager.GetAppointmentItem(strItemId, strError), strError);
         while (true)
         {
             int iBackOfMiliSecond = 0;

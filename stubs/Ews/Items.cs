@@ -6,7 +6,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using ExchangeStandIn;
 
 namespace Microsoft.Exchange.WebServices.Data
@@ -150,14 +152,20 @@ namespace Microsoft.Exchange.WebServices.Data
             return ps;
         }
 
-        // The item as an RFC 822 message, from its envelope and body properties.
+        // The item as an RFC 822 message, from its envelope, importance and body properties: an HTML body
+        // (0x1013) goes as a text/html part beside the text one, which is its text when there is no 0x1000.
         MimeContent Mime()
         {
             var b = new StringBuilder();
             void H(string name, object v) { if (v != null) b.Append(name).Append(": ").Append(v is DateTime d ? d.ToString("r") : v).Append("\r\n"); }
             H("From", Tagged(0x0C1A) ?? Tagged(0x0042)); H("To", Tagged(0x0E04)); H("Cc", Tagged(0x0E03));
             H("Subject", Stored.Subject); H("Date", Tagged(0x0039)); H("Message-ID", Tagged(0x1035));
-            b.Append("MIME-Version: 1.0\r\nContent-Type: text/plain; charset=utf-8\r\n\r\n").Append(Tagged(0x1000) as string ?? "");
+            H("Importance", Tagged(0x0017) is int i ? (i == 0 ? "low" : i == 2 ? "high" : "normal") : null);
+            string html = Tagged(0x1013) as string, text = Tagged(0x1000) as string ?? (html == null ? "" : WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", "")));
+            string Part(string type, string body) => "Content-Type: " + type + "; charset=utf-8\r\n\r\n" + body;
+            string boundary = "=_" + Guid.NewGuid().ToString("N");
+            b.Append("MIME-Version: 1.0\r\n").Append(html == null ? Part("text/plain", text) : "Content-Type: multipart/alternative; boundary=\"" + boundary + "\"\r\n\r\n--" +
+                boundary + "\r\n" + Part("text/plain", text) + "\r\n--" + boundary + "\r\n" + Part("text/html", html) + "\r\n--" + boundary + "--\r\n");
             return new MimeContent { CharacterSet = "utf-8", Content = Encoding.UTF8.GetBytes(b.ToString()) };
         }
 

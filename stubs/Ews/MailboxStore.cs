@@ -20,8 +20,8 @@ namespace ExchangeStandIn
         public string Type;
         public JToken Value;
 
-        public int? TagNumber => Num(Tag);
-        public int? IdNumber => Num(Id);
+        [JsonIgnore] public int? TagNumber => Num(Tag);
+        [JsonIgnore] public int? IdNumber => Num(Id);
         public bool Is(int? tag, Guid? set, int? id, string name) =>
             tag != null ? TagNumber == tag : (set != null && Guid.TryParse(Set, out Guid g) && g == set &&
             (name != null ? Name == name : IdNumber == id));
@@ -87,7 +87,8 @@ namespace ExchangeStandIn
 
     public class StoredItem
     {
-        public string Id, ItemClass, Subject;
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)] public string Id;
+        public string ItemClass, Subject;
         public List<StoredProperty> Properties = new List<StoredProperty>();
         public List<StoredAttachment> Attachments = new List<StoredAttachment>();
         [JsonIgnore] public string FolderId, FilePath;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Http;
 using System.Runtime.InteropServices;
 using Microsoft.Exchange.WebServices.Data;
@@ -154,6 +155,8 @@ namespace EvviNor
 
         private unsafe T BindItem<T>(Func<T> pBind, ATL.w* strError) where T : Item
         {
+            if (!CheckAndInitializeExpireAccessToken(strError))
+                return null;
             try
             {
                 return pBind();
@@ -179,6 +182,8 @@ namespace EvviNor
 
         public unsafe EmailMessage GetEmailMessage(string strItemId, PropertySet pPropertySet, int* iBackOfMiliSecond, ATL.w* strError)
         {
+            if (!CheckAndInitializeExpireAccessToken(strError))
+                return null;
             try
             {
                 return EmailMessage.Bind(m_pExchaneService, new ItemId(strItemId), pPropertySet);
@@ -205,6 +210,9 @@ namespace EvviNor
 
         public unsafe Item GetNotesItem(string strItemId, ATL.w* strError) =>
             BindItem(() => Item.Bind(m_pExchaneService, new ItemId(strItemId), WithItemParts(CExtendedKnownProperties.GetNotesPropertyList())), strError);
+
+        public unsafe Item GetAppointmentItem(string strItemId, ATL.w* strError) =>
+            BindItem(() => Item.Bind(m_pExchaneService, new ItemId(strItemId), WithItemParts(CExtendedKnownProperties.GetAppointmentPropertyList())), strError);
 
         // Contacts and distribution lists alike.
         public unsafe Item GetContactItem(string strItemId, ATL.w* strError) =>
@@ -261,20 +269,60 @@ namespace EvviNor
             }
         }
 
-        // A mail's envelope and text body come in its MIME content: each header the message lacks as its property.
+        // A mail's envelope, importance and bodies (text, and HTML as 0x1013) come in its MIME content:
+        // each one the message lacks as its property.
         private static void FillFromMime(MapiMessage pMapiMessage, string strMime)
         {
-            int iBody = strMime.IndexOf("\r\n\r\n", StringComparison.Ordinal);
-            string strHeaders = (iBody < 0 ? strMime : strMime.Substring(0, iBody)).Replace("\r\n ", " ").Replace("\r\n\t", " ");
+            Dictionary<string, string> pHeaders = ReadMimeHeaders(strMime, out string strBody);
             var pTags = new Dictionary<string, int> { { "subject", 0x0037 }, { "from", 0x0C1A }, { "to", 0x0E04 }, { "cc", 0x0E03 }, { "message-id", 0x1035 } };
-            foreach (string strLine in strHeaders.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (KeyValuePair<string, string> pHeader in pHeaders)
+                if (pTags.TryGetValue(pHeader.Key, out int iTag) && pMapiMessage.Properties.Find(iTag) == null)
+                    pMapiMessage.SetProperty(new MapiProperty(((long)iTag << 16) | (long)PropertyDataType.String, pHeader.Value));
+            if (pHeaders.TryGetValue("importance", out string strImportance) && pMapiMessage.Properties.Find(0x0017) == null)
+                pMapiMessage.SetProperty(new MapiProperty((0x0017L << 16) | (long)PropertyDataType.Integer32,
+                    strImportance.ToLowerInvariant() == "low" ? 0 : strImportance.ToLowerInvariant() == "high" ? 2 : 1));
+            if (strBody == null)
+                return;
+            pHeaders.TryGetValue("content-type", out string strType);
+            int iBoundary = (strType ?? "").IndexOf("boundary=", StringComparison.OrdinalIgnoreCase);
+            if (iBoundary < 0)
+            {
+                SetMimeBody(pMapiMessage, strType, strBody);
+                return;
+            }
+            string strBoundary = "--" + strType.Substring(iBoundary + 9).Split(';')[0].Trim().Trim('"');
+            foreach (string strPart in strBody.Split(new[] { strBoundary }, StringSplitOptions.None).Skip(1).Where(p => !p.StartsWith("--")))
+            {
+                string strText = strPart.StartsWith("\r\n") ? strPart.Substring(2) : strPart;
+                Dictionary<string, string> pPartHeaders = ReadMimeHeaders(strText.EndsWith("\r\n") ? strText.Substring(0, strText.Length - 2) : strText, out string strPartBody);
+                pPartHeaders.TryGetValue("content-type", out string strPartType);
+                if (strPartBody != null)
+                    SetMimeBody(pMapiMessage, strPartType, strPartBody);
+            }
+        }
+
+        // The headers (by lower-case name, unfolded, the first of each) and the body after them.
+        private static Dictionary<string, string> ReadMimeHeaders(string strMime, out string strBody)
+        {
+            int iBody = strMime.IndexOf("\r\n\r\n", StringComparison.Ordinal);
+            strBody = iBody < 0 ? null : strMime.Substring(iBody + 4);
+            var pHeaders = new Dictionary<string, string>();
+            foreach (string strLine in (iBody < 0 ? strMime : strMime.Substring(0, iBody)).Replace("\r\n ", " ").Replace("\r\n\t", " ").Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries))
             {
                 int iColon = strLine.IndexOf(':');
-                if (iColon > 0 && pTags.TryGetValue(strLine.Substring(0, iColon).Trim().ToLowerInvariant(), out int iTag) && pMapiMessage.Properties.Find(iTag) == null)
-                    pMapiMessage.SetProperty(new MapiProperty(((long)iTag << 16) | (long)PropertyDataType.String, strLine.Substring(iColon + 1).Trim()));
+                if (iColon > 0 && !pHeaders.ContainsKey(strLine.Substring(0, iColon).Trim().ToLowerInvariant()))
+                    pHeaders[strLine.Substring(0, iColon).Trim().ToLowerInvariant()] = strLine.Substring(iColon + 1).Trim();
             }
-            if (iBody >= 0 && pMapiMessage.Properties.Find(0x1000) == null)
-                pMapiMessage.Body = strMime.Substring(iBody + 4);
+            return pHeaders;
+        }
+
+        // A text part is the body (0x1000), an HTML part the HTML body (0x1013); other parts are not bodies.
+        private static void SetMimeBody(MapiMessage pMapiMessage, string strType, string strBody)
+        {
+            string strMediaType = (strType ?? "text/plain").Split(';')[0].Trim().ToLowerInvariant();
+            int iTag = strMediaType == "text/plain" ? 0x1000 : strMediaType == "text/html" ? 0x1013 : 0;
+            if (iTag != 0 && pMapiMessage.Properties.Find(iTag) == null)
+                pMapiMessage.SetProperty(new MapiProperty(((long)iTag << 16) | (long)PropertyDataType.String, strBody));
         }
 
         public override void FillItemAttachment(Item pItem, MapiAttachmentCollection pAttachments)
