@@ -125,7 +125,7 @@ internal static unsafe class EwsCommand
         return true;
     }
 
-    // Reads the item through the getter its class calls for (the export's) and prints it as a MAPI message.
+    // Reads the item as export does (the getter its class calls for) and prints it as a MAPI message.
     internal static MapiMessage ReadItem(CDravilixEWSManager pManager, string strItemId, ATL.w* pError)
     {
         string strClass;
