@@ -9,7 +9,7 @@ using Aspose.Email.Mapi;
 
 internal static class SessionCommand
 {
-    internal const string Usage = "session --server URI --tenant T --client-id ID (--secret S | --token-cache FILE) --mailbox M --folder PATH [--class CLASSES] [--public] [--add FILE]...";
+    internal const string Usage = "--server URI --tenant T --client-id ID (--secret S | --token-cache FILE) --mailbox M --folder PATH [--class CLASSES] [--public] [--add FILE]...";
 
     internal static unsafe int Run(string[] args)
     {
@@ -21,10 +21,16 @@ internal static class SessionCommand
             if (args[i] == "--public") isPublic = true;
             else if (args[i] == "--add" && i + 1 < args.Length) adds.Add(args[++i]);
             else if (args[i].StartsWith("--") && i + 1 < args.Length) opts[args[i].Substring(2)] = args[++i];
-            else return Fail("unexpected argument " + args[i] + "\nusage: " + Usage, 2);
+            else return Fail("unexpected argument " + args[i] + "\nusage: session " + Usage, 2);
         }
         string O(string k) => opts.TryGetValue(k, out string v) ? v : "";
-        if (O("server") == "" || O("folder") == "") return Fail("usage: " + Usage, 2);
+        if (O("server") == "" || O("folder") == "") return Fail("usage: session " + Usage, 2);
+        // GetFolderHandele moves a level down only while both strings hold a separator: one class per level, empty when omitted.
+        string[] sep = { "<<DravilixTagX12>>" };
+        int Levels(string s) => s.Split(sep, StringSplitOptions.None).Length;
+        if (!opts.ContainsKey("class")) opts["class"] = string.Join(sep[0], new string[Levels(O("folder"))]);
+        else if (Levels(O("class")) != Levels(O("folder")))
+            return Fail("--class has " + Levels(O("class")) + " levels, --folder " + Levels(O("folder")) + "\nusage: session " + Usage, 2);
 
         ATL.CString* pError = (ATL.CString*)LowHeap.Alloc(4);
         var pManager = new CAsposeEmailOffice365Manager();

@@ -81,6 +81,11 @@ public unsafe class SessionTests : IDisposable
         (rc, output, error) = Run("--secret", "s3cret", "--public", "--folder", "Shared" + Sep + "Team", "--class", "IPM.Note" + Sep + "IPM.Contact");
         Assert.True(rc == 0, error);
         Assert.Contains("folder: Root > Public > Shared (IPF.Note) > Team (IPF.Contact)", output);
+
+        (rc, output, error) = Run("--secret", "s3cret", "--folder", "Loose" + Sep + "Ends");
+        Assert.True(rc == 0, error);
+        Assert.Contains("folder: Root > Loose () > Ends ()", output);
+        Assert.Equal(2, Run("--secret", "s3cret", "--folder", "Loose" + Sep + "Ends", "--class", "IPF.Note").Item1);
     }
 
     [Fact]
