@@ -253,8 +253,8 @@ partial class CAsposeEmailOffice365Manager : IDisposable
             else
             {
                 m_sAccountId = m_sLoginUserName;
-                PublicClientApplicationBuilder pBuilder = PublicClientApplicationBuilder.Create(m_sAutoClientID).WithAuthority(SignInRedirect.RealAuthority + "/" + m_sAutoTenentID);
-                m_pPublicClientApp = (SignInStandIn.SignIn.Authority == SignInRedirect.RealAuthority ? pBuilder : pBuilder.WithHttpClientFactory(new SignInRedirect())).Build();
+                PublicClientApplicationBuilder pBuilder = PublicClientApplicationBuilder.Create(m_sAutoClientID).WithAuthority(SignInStandIn.MsalRedirect.RealAuthority + "/" + m_sAutoTenentID);
+                m_pPublicClientApp = (SignInStandIn.SignIn.Authority == SignInStandIn.MsalRedirect.RealAuthority ? pBuilder : pBuilder.WithHttpClientFactory(new SignInStandIn.MsalRedirect())).Build();
                 m_pPublicClientApp.UserTokenCache.SetBeforeAccess(pArgs => { if (System.IO.File.Exists(m_sAccessTokenFilePath)) pArgs.TokenCache.DeserializeMsalV3(System.IO.File.ReadAllBytes(m_sAccessTokenFilePath)); });
                 m_pPublicClientApp.UserTokenCache.SetAfterAccess(pArgs => { if (pArgs.HasStateChanged && m_bAccsessTokanWriteFalse == 0) System.IO.File.WriteAllBytes(m_sAccessTokenFilePath, pArgs.TokenCache.SerializeMsalV3()); });
                 pTokenProvider = new PublicClientTokenProvider(m_sAutoTenentID, m_sAccountId, m_pPublicClientApp);
@@ -302,19 +302,6 @@ partial class CAsposeEmailOffice365Manager : IDisposable
         m_CurrentFolderInfoForContect = null;
         m_sAutoAcsessToken = null;
         m_objST_DEFAULT_FOLDER_MANAGER.ReleseAllData();
-    }
-
-    // MSAL takes only an https authority: when the sign-in setting points elsewhere, its requests go there.
-    internal sealed class SignInRedirect : System.Net.Http.DelegatingHandler, IMsalHttpClientFactory
-    {
-        internal const string RealAuthority = "https://login.microsoftonline.com";
-        public SignInRedirect() : base(new System.Net.Http.HttpClientHandler()) { }
-        public System.Net.Http.HttpClient GetHttpClient() => new System.Net.Http.HttpClient(this, false);
-        protected override System.Threading.Tasks.Task<System.Net.Http.HttpResponseMessage> SendAsync(System.Net.Http.HttpRequestMessage pRequest, System.Threading.CancellationToken pCancel)
-        {
-            pRequest.RequestUri = new Uri(SignInStandIn.SignIn.Authority + pRequest.RequestUri.PathAndQuery);
-            return base.SendAsync(pRequest, pCancel);
-        }
     }
 
     // The child of that name under the parent, else a new one with the container class.

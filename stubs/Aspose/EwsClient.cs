@@ -1,14 +1,17 @@
 // Stands for: Aspose.Email's EWS client and its mail types (Aspose.Email.Clients.*, MailMessage,
 // TaskCollection; the package is paid and not served). The client works on the mailbox folder of
 // the Exchange stand-in (stubs/Ews/MailboxStore.cs): a file: mailbox URI opens that folder (the
-// impersonated user's sub-folder when there is one); any other address fails as an unreachable
-// server does. Every request first asks the token provider for its token, so a refused sign-in
-// fails the request.
+// sub-folder of the impersonated user, else of the user the token was issued to, when there is one;
+// an impersonated address without one, where other mailboxes stand, is refused as a non-existent
+// mailbox); any other address fails as an unreachable server does. Every request first asks the
+// token provider for its token, so a refused sign-in fails the request.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Text;
+using Newtonsoft.Json.Linq;
 using Aspose.Email.Clients;
 using Aspose.Email.Clients.Exchange;
 using Aspose.Email.Mapi;
@@ -125,11 +128,24 @@ namespace Aspose.Email.Clients.Exchange.WebService
 
             internal MailboxStore Store()
             {
-                if (m_tokens.GetAccessToken()?.Token == null) throw new WebException("The remote server returned an error: (401) Unauthorized.");
+                string token = m_tokens.GetAccessToken()?.Token;
+                if (token == null) throw new WebException("The remote server returned an error: (401) Unauthorized.");
                 if (!MailboxUri.StartsWith("file:", StringComparison.OrdinalIgnoreCase) || !Directory.Exists(new Uri(MailboxUri).LocalPath))
                     throw new WebException("Unable to connect to the remote server " + MailboxUri, WebExceptionStatus.ConnectFailure);
-                string path = new Uri(MailboxUri).LocalPath;
-                return new MailboxStore(m_user != null && Directory.Exists(Path.Combine(path, m_user)) ? Path.Combine(path, m_user) : path);
+                string path = new Uri(MailboxUri).LocalPath, user = m_user ?? TokenUser(token);
+                if (user != null && Directory.Exists(Path.Combine(path, user))) return new MailboxStore(Path.Combine(path, user));
+                if (m_user != null && Directory.GetDirectories(path).Any(d => Path.GetFileName(d).Contains("@")))
+                    throw new InvalidOperationException("ErrorNonExistentMailbox: The SMTP address " + m_user + " has no mailbox associated with it.");
+                return new MailboxStore(path);
+            }
+
+            // The user a token was issued to: the upn claim of the sign-in stand-in's JWT (an app's token has none).
+            static string TokenUser(string token)
+            {
+                string[] parts = token.Split('.');
+                string p = parts.Length < 2 ? "" : parts[1].Replace('-', '+').Replace('_', '/');
+                try { return (string)JObject.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(p.PadRight(p.Length + (4 - p.Length % 4) % 4, '='))))["upn"]; }
+                catch (Exception e) when (e is FormatException || e is Newtonsoft.Json.JsonException) { return null; }
             }
 
             public void ImpersonateUser(string userPrincipalName) => m_user = userPrincipalName;

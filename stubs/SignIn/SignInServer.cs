@@ -3,9 +3,10 @@
 // file, a JSON array of {"tenant", "client_id", "client_secret", "username"?, "password"?,
 // "expires_in"? (seconds, default 3600)}, and refuses others with the platform's error JSON.
 // Grants: client_credentials, password (ROPC), refresh_token. It also answers the OpenID
-// configuration and instance discovery documents MSAL reads first.
+// configuration, instance discovery and user realm documents MSAL reads first.
 // SignIn.Authority is the setting: MIGRATOR_SIGNIN_URL, when set, points the program's sign-in at
-// such an endpoint (e.g. http://127.0.0.1:5000); by default the real one is used.
+// such an endpoint (e.g. http://127.0.0.1:5000), MSAL's through the MsalRedirect hook; by default
+// the real one is used.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -27,6 +28,19 @@ namespace SignInStandIn
         public static string Authority =>
             (Environment.GetEnvironmentVariable(Setting) is string s && s != "" ? s : "https://login.microsoftonline.com").TrimEnd('/');
         public static string TokenEndpoint(string tenant) => Authority + "/" + tenant + "/oauth2/v2.0/token";
+    }
+
+    // MSAL takes only an https authority: when the sign-in setting points elsewhere, its requests go there.
+    public sealed class MsalRedirect : System.Net.Http.DelegatingHandler, Microsoft.Identity.Client.IMsalHttpClientFactory
+    {
+        public const string RealAuthority = "https://login.microsoftonline.com";
+        public MsalRedirect() : base(new System.Net.Http.HttpClientHandler()) { }
+        public System.Net.Http.HttpClient GetHttpClient() => new System.Net.Http.HttpClient(this, false);
+        protected override System.Threading.Tasks.Task<System.Net.Http.HttpResponseMessage> SendAsync(System.Net.Http.HttpRequestMessage pRequest, CancellationToken pCancel)
+        {
+            pRequest.RequestUri = new Uri(SignIn.Authority + pRequest.RequestUri.PathAndQuery);
+            return base.SendAsync(pRequest, pCancel);
+        }
     }
 
     public sealed class SignInServer : IDisposable
@@ -79,6 +93,13 @@ namespace SignInStandIn
                 Reply(c, 200, new JObject { ["tenant_discovery_endpoint"] = Url + "/" + tenant + "/v2.0/.well-known/openid-configuration",
                     ["api-version"] = "1.1", ["metadata"] = new JArray(new JObject { ["preferred_network"] = host, ["preferred_cache"] = host,
                     ["aliases"] = new JArray(host) }) });
+                return;
+            }
+            if (path.Length > 2 && path[1] == "userrealm")
+            {
+                // Every user signs in here with a password (a managed, not a federated, account).
+                Reply(c, 200, new JObject { ["ver"] = "1.0", ["account_type"] = "Managed", ["domain_name"] = path[2].Split('@').Last(),
+                    ["cloud_instance_name"] = "microsoftonline.com", ["cloud_audience_urn"] = "urn:federation:MicrosoftOnline" });
                 return;
             }
             if (c.Request.HttpMethod != "POST" || !c.Request.Url.AbsolutePath.EndsWith("/oauth2/v2.0/token"))
