@@ -17,7 +17,7 @@ internal static unsafe class ExportCommand
         for (int i = 0; i + 1 < args.Length; i += 2) options[args[i]] = args[i + 1];
         foreach (string name in new[] { "--server", "--tenant", "--client-id", "--secret", "--mailbox", "--out" })
         {
-            if (!options.ContainsKey(name))
+            if (!options.TryGetValue(name, out string value) || value.Length == 0)
             {
                 Console.Error.WriteLine("export: missing " + name + "\nusage: export " + Usage);
                 return 2;

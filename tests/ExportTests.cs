@@ -25,6 +25,7 @@ public unsafe class ExportTests : IDisposable
 
     (int rc, string output, string error) Export(string mailbox)
     {
+        Item("Inbox", "l1", "IPM.Note", new string('L', 300));
         Item("Inbox", "m1", "IPM.Note", "Hello");
         Item("Inbox", "r1", "IPM.Recall.Request", "Recall: Hello");
         Item("Inbox/Projects", "t1", "IPM.Task", "Plan");
@@ -39,8 +40,9 @@ public unsafe class ExportTests : IDisposable
     public void ExportWritesEveryItemButTheSkippedClass()
     {
         var (rc, output, error) = Export("alice@contoso.com");
-        Assert.True(rc == 0, error);
-        Assert.Contains("Inbox: 1 exported, 1 skipped\n  skipped: Recall: Hello (IPM.Recall.Request)", output.Replace("\r", ""));
+        Assert.True(rc == 1, error);
+        Assert.Contains("Inbox: 1 exported, 1 skipped\n  failed: " + new string('L', 300) + " (", output.Replace("\r", ""));
+        Assert.Contains("\n  skipped: Recall: Hello (IPM.Recall.Request)", output.Replace("\r", ""));
         Assert.Contains("Inbox/Projects: 1 exported, 0 skipped", output);
         Assert.Contains("Notes: 1 exported, 0 skipped", output);
         string pst = Path.Combine(m_dir, "out", "alice@contoso.com");

@@ -191,8 +191,8 @@ internal static unsafe partial class Module1
     /// Exports the dialog's mailbox into the PST stand-in under m_strPSTPath: a folder named after the
     /// mailbox holding its folder tree, one MAPI message file per item. Each item is read through the
     /// getter its class calls for; classes apb refuses are skipped; busy answers are waited out through
-    /// aoy; a stop (apj) ends the export. The folders and items go into m_objSendMailbox; a failure to
-    /// open the mailbox into m_strError.
+    /// aoy; a stop (apj) ends the export. The folders and items go into m_objSendMailbox, an item that
+    /// can't be saved as failed; a failure to open the mailbox or make a folder into m_strError.
     /// </summary>
     internal static void aph(CDlgThreadExportMailboxInO365* d)
     {
@@ -203,9 +203,16 @@ internal static unsafe partial class Module1
         {
             return;
         }
-        string strRoot = Path.Combine(CStr.Get(&d->m_strPSTPath), PSTName(CStr.Get(&d->m_strMailbox)));
-        Directory.CreateDirectory(strRoot);
-        ExportFolderTree(d, pManager, pManager.GetRootFolderId(), "", strRoot);
+        try
+        {
+            string strRoot = Path.Combine(CStr.Get(&d->m_strPSTPath), PSTName(CStr.Get(&d->m_strMailbox)));
+            Directory.CreateDirectory(strRoot);
+            ExportFolderTree(d, pManager, pManager.GetRootFolderId(), "", strRoot);
+        }
+        catch (Exception e)
+        {
+            CStr.Set(&d->m_strError, e.Message);
+        }
     }
 
     internal static string PSTName(string strName)
@@ -295,7 +302,15 @@ internal static unsafe partial class Module1
                         continue;
                     }
                     string strFile = UniqueFile(strDirectory, PSTName(pMessage.Subject ?? pItem.Subject ?? "") + ".msg");
-                    pMessage.Save(strFile);
+                    try
+                    {
+                        pMessage.Save(strFile);
+                    }
+                    catch (Exception e)
+                    {
+                        AddSendItem(pFolder, pMessage.Subject ?? pItem.Subject, pItem.Id.UniqueId, strPath, "Failed", e.Message);
+                        continue;
+                    }
                     ST_SEND_FOLDER_ITEM_DETAIL* pSent = AddSendItem(pFolder, pMessage.Subject ?? pItem.Subject, pItem.Id.UniqueId, strPath, "Exported", Path.GetFileName(strFile));
                     CStr.Set(&pSent->szFrom, pMessage.Properties.Find(0x0C1A)?.GetString());
                     CStr.Set(&pSent->szTo, pMessage.Properties.Find(0x0E04)?.GetString());
