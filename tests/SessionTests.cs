@@ -23,7 +23,7 @@ public unsafe class SessionTests : IDisposable
         File.WriteAllText(Path.Combine(m_mbx, "Inbox", "folder.json"), "{\"DisplayName\":\"Inbox\",\"FolderClass\":\"IPF.Note\",\"WellKnownName\":\"inbox\"}");
         Directory.CreateDirectory(Path.Combine(m_mbx, "Public"));
         File.WriteAllText(Path.Combine(m_mbx, "Public", "folder.json"), "{\"DisplayName\":\"Public\",\"WellKnownName\":\"publicfoldersroot\"}");
-        File.WriteAllText(Path.Combine(m_dir, "creds.json"), "[{\"tenant\":\"contoso\",\"client_id\":\"app\",\"client_secret\":\"s3cret\"},{\"tenant\":\"contoso\",\"client_id\":\"short\",\"client_secret\":\"s3cret\",\"expires_in\":0}]");
+        File.WriteAllText(Path.Combine(m_dir, "creds.json"), "[{\"tenant\":\"contoso\",\"client_id\":\"app\",\"client_secret\":\"s3cret\"},{\"tenant\":\"contoso\",\"client_id\":\"short\",\"client_secret\":\"s3cret\",\"expires_in\":0},{\"tenant\":\"contoso\",\"client_id\":\"desk\",\"username\":\"ada@contoso.com\",\"password\":\"Pa55\"}]");
         m_signIn = new SignInServer(Path.Combine(m_dir, "creds.json"));
         Environment.SetEnvironmentVariable(SignIn.Setting, m_signIn.Url);
     }
@@ -86,6 +86,23 @@ public unsafe class SessionTests : IDisposable
         Assert.True(rc == 0, error);
         Assert.Contains("folder: Root > Loose () > Ends ()", output);
         Assert.Equal(2, Run("--secret", "s3cret", "--folder", "Loose" + Sep + "Ends", "--class", "IPF.Note").Item1);
+    }
+
+    [Fact]
+    public void TokenCacheSession_OpensTheTokenUsersMailbox()
+    {
+        Directory.CreateDirectory(Path.Combine(m_mbx, "ada@contoso.com", "Notes"));
+        File.WriteAllText(Path.Combine(m_mbx, "ada@contoso.com", "Notes", "n1.json"), "{\"ItemClass\":\"IPM.StickyNote\",\"Subject\":\"Call Bob\"}");
+        string cache = Path.Combine(m_dir, "ada.cache");
+        Microsoft.Identity.Client.IPublicClientApplication app = Microsoft.Identity.Client.PublicClientApplicationBuilder.Create("desk")
+            .WithAuthority(MsalRedirect.RealAuthority + "/contoso").WithHttpClientFactory(new MsalRedirect()).Build();
+        app.UserTokenCache.SetAfterAccess(a => File.WriteAllBytes(cache, a.TokenCache.SerializeMsalV3()));
+        app.AcquireTokenByUsernamePassword(new[] { "https://outlook.office365.com/EWS.AccessAsUser.All" }, "ada@contoso.com", "Pa55").ExecuteAsync().Wait();
+
+        var (rc, output, error) = Run("--client-id", "desk", "--token-cache", cache, "--folder", "Notes");
+        Assert.True(rc == 0, error);
+        Assert.Contains("message n1: IPM.StickyNote \"Call Bob\"", output);
+        Assert.False(Directory.Exists(Path.Combine(m_mbx, "Notes")));
     }
 
     [Fact]
