@@ -13,9 +13,6 @@ internal static unsafe class DialogCommand
 {
     internal const string Usage = "CLASS [HANDLER[:VALUE] | ID=TEXT | ID.check=N | ID.sel=N ...]   open a dialog, set controls, call handlers, print controls and fields";
 
-    /// <summary>CPropertyPage::OnKillActive's slot, after the CDialog ones.</summary>
-    private const int OnKillActive = 8;
-
     private sealed class DialogClass
     {
         internal Type Type;
@@ -60,11 +57,10 @@ internal static unsafe class DialogCommand
         D<CDravilixExchangeMigratorMailboxMapPage>(&Module1.GetMailboxMapPageBaseClass, &Module1.DoDataExchange, &Module1.GetMessageMap, null, &Module1.OnKillActive),
         D<CDravilixExchangeMigratorSourcePage>(&Module1.GetSourcePageBaseClass, &Module1.DoDataExchange, &Module1.GetMessageMap, null, &Module1.OnKillActive),
         D<CAboutDlg>(null, &Module1.DoDataExchange, &Module1.GetMessageMap),
-        Dynamic(D<CDlgConnectSourceDeshboardConnectionList>(&Module1.dbz, null, null, null,
-            (delegate*<CDlgConnectSourceDeshboardConnectionList*, int>)(delegate*<CPropertyPage*, int>)&Module1.BaseOnKillActive), &Module1.dby),
+        Dynamic(D<CDlgConnectSourceDeshboardConnectionList>(&Module1.dbz, null, null), &Module1.dby),
     }.ToDictionary(c => c.Type.Name);
 
-    /// <summary>A class the framework creates through its runtime class's CreateObject.</summary>
+    /// <summary>A class the framework creates through its runtime class's CreateObject, which gives the object its vtable.</summary>
     private static DialogClass Dynamic(DialogClass c, delegate*<CObject*> createObject)
     {
         c.CreateObject = createObject;
@@ -78,9 +74,14 @@ internal static unsafe class DialogCommand
             Console.Error.WriteLine(args.Length == 0 ? "usage: dialog " + Usage + "\nclasses: " + string.Join(" ", Classes.Keys) : "unknown dialog class: " + args[0]);
             return 2;
         }
-        if (c.VTable == 0) c.VTable = VTable.Make(c.Slots);
-        CWnd* dlg = c.CreateObject != null ? (CWnd*)c.CreateObject() : (CWnd*)LowHeap.Alloc(c.Size);
-        dlg->vfptr = c.VTable;
+        CWnd* dlg;
+        if (c.CreateObject != null) dlg = (CWnd*)c.CreateObject();
+        else
+        {
+            if (c.VTable == 0) c.VTable = VTable.Make(c.Slots);
+            dlg = (CWnd*)LowHeap.Alloc(c.Size);
+            dlg->vfptr = c.VTable;
+        }
         lock (Module1.DialogResults) Module1.DialogResults.Remove((int)(nint)dlg);
         var results = new List<string>();
         try
@@ -143,7 +144,7 @@ internal static unsafe class DialogCommand
         }
         IntPtr getMap = VTable.Slot(dlg, VTable.GetMessageMap);
         fn = Module1.FindHandler(getMap == IntPtr.Zero ? null : ((delegate*<CWnd*, AFX_MSGMAP*>)getMap)(dlg), name);
-        if (fn == IntPtr.Zero && name == "OnKillActive") fn = VTable.Slot(dlg, OnKillActive);
+        if (fn == IntPtr.Zero && name == "OnKillActive") fn = VTable.Slot(dlg, VTable.OnKillActive);
         if (fn == IntPtr.Zero) return "dialog " + c.Type.Name + " has no handler " + name;
         switch (name)
         {

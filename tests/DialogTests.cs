@@ -24,6 +24,10 @@ public class DialogTests
         string badNumber = Dialog("CDlgDravilixExchangeMigratorJobEditSettings", "1103=", "OnAutoDelay");
         Assert.Contains("message box: control 1103: please enter an integer", badNumber);
         Assert.Contains("field m_bModified 1", badNumber);
+        string filter = Dialog("CDlgDravilixExchangeMigratorEditFilter", "1020=2024-01-02 00:00:00", "1021=2024-03-04 10:30:00", "OnOK");
+        Assert.Contains("field m_dtFrom 2024-01-02 00:00:00", filter);
+        Assert.Contains("field m_dtTo 2024-03-04 10:30:00", filter);
+        Assert.Contains("ended 1", filter);
     }
 
     [Theory]

@@ -99,18 +99,28 @@ unsafe partial class Module1
         }
     }
 
-    /// <summary>Constructs the connection-list page: the record is cleared and given its class's vtable.</summary>
+    private static int _connectionListVTable;
+
+    /// <summary>Constructs the connection-list page: the record gets its class's vtable (runtime class, destructor, OnKillActive).</summary>
     internal static CDlgConnectSourceDeshboardConnectionList* dcc(CDlgConnectSourceDeshboardConnectionList* pThis)
     {
-        *(int*)pThis = VTable.Make((IntPtr)(delegate*<CRuntimeClass*>)&dbz);
+        if (_connectionListVTable == 0)
+        {
+            IntPtr[] slots = new IntPtr[VTable.OnKillActive + 1];
+            slots[VTable.GetRuntimeClass] = (IntPtr)(delegate*<CRuntimeClass*>)&dbz;
+            slots[VTable.Destructor] = (IntPtr)(delegate*<CWnd*, void>)&etx;
+            slots[VTable.OnKillActive] = (IntPtr)(delegate*<CPropertyPage*, int>)&BaseOnKillActive;
+            _connectionListVTable = VTable.Make(slots);
+        }
+        *(int*)pThis = _connectionListVTable;
         return pThis;
     }
 
-    internal static AFX_MSGMAP* dar() => MessageMap((AFX_MSGMAP*)null);
+    internal static AFX_MSGMAP* dar() => MessageMap(GetBcgDialogMessageMap());
 
-    internal static AFX_MSGMAP* dbb() => MessageMap((AFX_MSGMAP*)null, ("OnBnClickedOk", (IntPtr)(delegate*<CDlgAddMailboxManualy*, void>)&dbf));
+    internal static AFX_MSGMAP* dbb() => MessageMap(GetBcgDialogMessageMap(), ("OnBnClickedOk", (IntPtr)(delegate*<CDlgAddMailboxManualy*, void>)&dbf));
 
-    internal static AFX_MSGMAP* dbn() => MessageMap((AFX_MSGMAP*)null, ("dbr", (IntPtr)(delegate*<CDlgConnectSourceDeshboard*, void>)&dbr), ("dbs", (IntPtr)(delegate*<CDlgConnectSourceDeshboard*, void>)&dbs));
+    internal static AFX_MSGMAP* dbn() => MessageMap(GetBcgDialogMessageMap(), ("dbr", (IntPtr)(delegate*<CDlgConnectSourceDeshboard*, void>)&dbr), ("dbs", (IntPtr)(delegate*<CDlgConnectSourceDeshboard*, void>)&dbs));
 
     private static void StoreList(CPtrList* list, CArchive* ar, delegate*<void*, CArchive*, void> store)
     {

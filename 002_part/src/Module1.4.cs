@@ -61,52 +61,52 @@ internal partial class Module1
         @this->m_bModified = 1;
     }
 
-    // The message maps: each lists its dialog's handlers by name.
-    internal static unsafe AFX_MSGMAP* GetMailboxSelectionMessageMap() => MessageMap(null,
+    // The message maps: each lists its dialog's handlers by name, on its base class's map (OK and Cancel).
+    internal static unsafe AFX_MSGMAP* GetMailboxSelectionMessageMap() => MessageMap(GetBcgDialogMessageMap(),
         ("ShowControlBarCBPCGtrl", (IntPtr)(delegate*<CDefultMailboxSelection*, void>)&ShowControlBarCBPCGtrl),
         ("ShowControlBarTab", (IntPtr)(delegate*<CDefultMailboxSelection*, void>)&ShowControlBarTab));
-    internal static unsafe AFX_MSGMAP* GetSourceTypeMessageMap() => MessageMap(null,
+    internal static unsafe AFX_MSGMAP* GetSourceTypeMessageMap() => MessageMap(GetBcgDialogMessageMap(),
         ("ShowControlBarCBPCGtrl", (IntPtr)(delegate*<CDlgDefultMigrationSourceTpye*, void>)&ShowControlBarCBPCGtrl),
         ("ShowControlBarTab", (IntPtr)(delegate*<CDlgDefultMigrationSourceTpye*, void>)&ShowControlBarTab));
-    internal static unsafe AFX_MSGMAP* GetProjectMessageMap() => MessageMap(null,
+    internal static unsafe AFX_MSGMAP* GetProjectMessageMap() => MessageMap(GetBcgDialogMessageMap(),
         ("ShowControlBarCBPCGtrl", (IntPtr)(delegate*<CDlgOpenCreateEditO365Project*, void>)&ShowControlBarCBPCGtrl),
         ("ShowControlBarTab", (IntPtr)(delegate*<CDlgOpenCreateEditO365Project*, void>)&ShowControlBarTab),
         ("OnWindowPosChanged", (IntPtr)(delegate*<CDlgOpenCreateEditO365Project*, tagWINDOWPOS*, void>)&OnWindowPosChanged));
-    internal static unsafe AFX_MSGMAP* GetSchedulerMessageMap() => MessageMap(null,
+    internal static unsafe AFX_MSGMAP* GetSchedulerMessageMap() => MessageMap(GetBcgDialogMessageMap(),
         ("OnAfterCreate", (IntPtr)(delegate*<CDlgOpenJobScheduler*, uint, int, int>)&OnAfterCreate),
         ("ShowControlBarCBPCGtrl", (IntPtr)(delegate*<CDlgOpenJobScheduler*, void>)&ShowControlBarCBPCGtrl),
         ("ShowControlBarTab", (IntPtr)(delegate*<CDlgOpenJobScheduler*, void>)&ShowControlBarTab),
         ("OnWindowPosChanged", (IntPtr)(delegate*<CDlgOpenJobScheduler*, tagWINDOWPOS*, void>)&OnWindowPosChanged));
-    internal static unsafe AFX_MSGMAP* GetEditFilterMessageMap() => MessageMap(null,
+    internal static unsafe AFX_MSGMAP* GetEditFilterMessageMap() => MessageMap(GetBcgDialogMessageMap(),
         ("OnSenderNameCheck", (IntPtr)(delegate*<CDlgDravilixExchangeMigratorEditFilter*, void>)&OnSenderNameCheck),
         ("OnSubjectCheck", (IntPtr)(delegate*<CDlgDravilixExchangeMigratorEditFilter*, void>)&OnSubjectCheck),
         ("ShowControlBarTab", (IntPtr)(delegate*<CDlgDravilixExchangeMigratorEditFilter*, void>)&ShowControlBarTab));
-    internal static unsafe AFX_MSGMAP* GetEditJobMessageMap() => MessageMap(null,
+    internal static unsafe AFX_MSGMAP* GetEditJobMessageMap() => MessageMap(GetBcgDialogMessageMap(),
         ("ShowControlBarCBPCGtrl", (IntPtr)(delegate*<CDlgDravilixExchangeMigratorEditJob*, void>)&ShowControlBarCBPCGtrl));
-    internal static unsafe AFX_MSGMAP* GetJobSettingsMessageMap() => MessageMap(null,
+    internal static unsafe AFX_MSGMAP* GetJobSettingsMessageMap() => MessageMap(GetBcgDialogMessageMap(),
         ("OnManualDelay", (IntPtr)(delegate*<CDlgDravilixExchangeMigratorJobEditSettings*, void>)&OnManualDelay),
         ("OnAutoDelay", (IntPtr)(delegate*<CDlgDravilixExchangeMigratorJobEditSettings*, void>)&OnAutoDelay),
         ("ShowControlBarTab", (IntPtr)(delegate*<CDlgDravilixExchangeMigratorJobEditSettings*, void>)&ShowControlBarTab));
-    internal static unsafe AFX_MSGMAP* GetEditJobTmpMessageMap() => MessageMap(null);
-    internal static unsafe AFX_MSGMAP* GetMapMailboxMessageMap() => MessageMap(null,
+    internal static unsafe AFX_MSGMAP* GetEditJobTmpMessageMap() => MessageMap(GetBcgDialogMessageMap());
+    internal static unsafe AFX_MSGMAP* GetMapMailboxMessageMap() => MessageMap(GetBcgDialogMessageMap(),
         ("ShowControlBarCBPCGtrl", (IntPtr)(delegate*<CDlgDravilixMapExchangeMigratorMailbox*, void>)&ShowControlBarCBPCGtrl));
-    internal static unsafe AFX_MSGMAP* GetOneDriveFilterMessageMap() => MessageMap(null,
+    internal static unsafe AFX_MSGMAP* GetOneDriveFilterMessageMap() => MessageMap(GetBcgDialogMessageMap(),
         ("OnSenderNameCheck", (IntPtr)(delegate*<CDlgDravilixEditOneDriveFilter*, void>)&OnSenderNameCheck),
         ("OnFilterSenderMail", (IntPtr)(delegate*<CDlgDravilixEditOneDriveFilter*, void>)&OnFilterSenderMail),
         ("OnSubjectCheck", (IntPtr)(delegate*<CDlgDravilixEditOneDriveFilter*, void>)&OnSubjectCheck),
         ("OnMultiDataCheck", (IntPtr)(delegate*<CDlgDravilixEditOneDriveFilter*, void>)&OnMultiDataCheck),
         ("ShowControlBarTab", (IntPtr)(delegate*<CDlgDravilixEditOneDriveFilter*, void>)&ShowControlBarTab));
-    internal static unsafe AFX_MSGMAP* GetOneDriveJobMessageMap() => MessageMap(null,
+    internal static unsafe AFX_MSGMAP* GetOneDriveJobMessageMap() => MessageMap(GetBcgDialogMessageMap(),
         ("ShowControlBarCBPCGtrl", (IntPtr)(delegate*<CDlgDravilixEditOneDriveJob*, void>)&ShowControlBarCBPCGtrl));
-    internal static unsafe AFX_MSGMAP* GetOneDriveSettingMessageMap() => MessageMap(null,
+    internal static unsafe AFX_MSGMAP* GetOneDriveSettingMessageMap() => MessageMap(GetBcgDialogMessageMap(),
         ("OnManualDelay", (IntPtr)(delegate*<CDlgDravilixEditOneDriveSetting*, void>)&OnManualDelay),
         ("OnAutoDelay", (IntPtr)(delegate*<CDlgDravilixEditOneDriveSetting*, void>)&OnAutoDelay),
         ("ShowControlBarTab", (IntPtr)(delegate*<CDlgDravilixEditOneDriveSetting*, void>)&ShowControlBarTab));
-    internal static unsafe AFX_MSGMAP* GetMailboxMapPageMessageMap() => MessageMap(null);
-    internal static unsafe AFX_MSGMAP* GetSourcePageMessageMap() => MessageMap(null);
+    internal static unsafe AFX_MSGMAP* GetMailboxMapPageMessageMap() => MessageMap(GetBcgDialogMessageMap());
+    internal static unsafe AFX_MSGMAP* GetSourcePageMessageMap() => MessageMap(GetBcgDialogMessageMap());
     internal static unsafe AFX_MSGMAP* GetAppMessageMap() => MessageMap(null,
         ("OnFileNew", (IntPtr)(delegate*<CDrareRiaApp*, CWnd*, void>)&OnFileNew));
-    internal static unsafe AFX_MSGMAP* GetAboutMessageMap() => MessageMap(null,
+    internal static unsafe AFX_MSGMAP* GetAboutMessageMap() => MessageMap(GetBcgDialogMessageMap(),
         ("OnSysCommand", (IntPtr)(delegate*<CAboutDlg*, void>)&OnSysCommand));
 
     /// <summary>Reads the record StoreO365MigrationJob writes, in its file order.</summary>

@@ -24,7 +24,7 @@ internal sealed class CUserException : Exception { }
 /// <summary>Native vtables: slot 0 of a CObject-derived record holds the address of one of these.</summary>
 internal static unsafe class VTable
 {
-    internal const int GetRuntimeClass = 0, Destructor = 1, Serialize = 2, DoDataExchange = 3, GetMessageMap = 4, OnInitDialog = 5, OnOK = 6, OnCancel = 7;
+    internal const int GetRuntimeClass = 0, Destructor = 1, Serialize = 2, DoDataExchange = 3, GetMessageMap = 4, OnInitDialog = 5, OnOK = 6, OnCancel = 7, OnKillActive = 8;
 
     internal static int Make(params IntPtr[] slots)
     {
@@ -175,6 +175,18 @@ internal partial class Module1
         map->pfnGetBaseMap = (int)(nint)pBase;
         map->lpEntries = (int)(nint)GCHandle.ToIntPtr(GCHandle.Alloc(entries));
         return map;
+    }
+
+    private static unsafe AFX_MSGMAP* _bcgDialogMessageMap;
+
+    /// <summary>CBCGPDialog's message map (its CDialog part): IDOK to OnOK, IDCANCEL to OnCancel; made once.</summary>
+    internal static unsafe AFX_MSGMAP* GetBcgDialogMessageMap()
+    {
+        if (_bcgDialogMessageMap == null)
+        {
+            _bcgDialogMessageMap = MessageMap(null, ("OnOK", (IntPtr)(delegate*<CBCGPDialog*, void>)&ewj), ("OnCancel", (IntPtr)(delegate*<CBCGPDialog*, void>)&BaseOnCancel));
+        }
+        return _bcgDialogMessageMap;
     }
 
     /// <summary>The handler a message map (or one of its bases) lists under name, or zero.</summary>
