@@ -80,23 +80,23 @@ public unsafe class EwsTests : IDisposable
             Assert.Equal(0, rc);
             Assert.Contains("Token expires", tree);
             Assert.Contains("Contacts [IPF.Contact] (Contacts)", tree);
-            foreach (string line in new[] { "mail1  IPM.Note  Quarterly report", "post1  IPM.Post", "note1  IPM.StickyNote", "journal1  IPM.Activity", "contact1  IPM.Contact", "dl1  IPM.DistList", "task1  IPM.Task" })
+            foreach (string line in new[] { "Inbox/mail1  IPM.Note  Quarterly report", "Inbox/post1  IPM.Post", "Inbox/note1  IPM.StickyNote", "Inbox/journal1  IPM.Activity", "Contacts/contact1  IPM.Contact", "Contacts/dl1  IPM.DistList", "Contacts/task1  IPM.Task" })
                 Assert.Contains(line, tree);
 
-            var (rcMail, mail, _) = Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "mail1");
+            var (rcMail, mail, _) = Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "Inbox/mail1");
             Assert.Equal(0, rcMail);
             Assert.Contains("0x0037 String = Quarterly report", mail);
             Assert.Contains("0x1000 String = See attached.", mail);
             Assert.Contains("attachment r.txt (2 bytes)", mail);
-            Assert.Contains("/0x8083 String = bob@example.com", Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "contact1").Item2);
-            Assert.Contains("/0x8707 Integer32 = 25", Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "journal1").Item2);
-            Assert.Contains("/0x8208 String = Room 4", Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "appt1").Item2);
-            string html = Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "html1", "--save", Path.Combine(m_dir, "h.msg")).Item2;
+            Assert.Contains("/0x8083 String = bob@example.com", Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "Contacts/contact1").Item2);
+            Assert.Contains("/0x8707 Integer32 = 25", Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "Inbox/journal1").Item2);
+            Assert.Contains("/0x8208 String = Room 4", Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "Calendar/appt1").Item2);
+            string html = Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "Inbox/html1", "--save", Path.Combine(m_dir, "h.msg")).Item2;
             foreach (string line in new[] { "0x0017 Integer32 = 2", "0x1000 String = On Monday", "0x1013 String = <p>On <b>Monday</b></p>" })
                 Assert.Contains(line, html);
             Assert.DoesNotMatch("Number|\"Id\": null", File.ReadAllText(Path.Combine(m_dir, "h.msg")));
 
-            var (rcCopy, copy, err) = Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "task1", "Tasks");
+            var (rcCopy, copy, err) = Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "Contacts/task1", "Tasks");
             Assert.True(rcCopy == 0, err);
             string newId = copy.Split('\n').First(l => l.StartsWith("Written as ")).Split(' ')[2];
             Assert.True(File.Exists(Path.Combine(m_mailbox, "Tasks", newId + ".json")));
@@ -125,9 +125,9 @@ public unsafe class EwsTests : IDisposable
             Assert.NotEqual(first, manager.GetAccessToken(&expire));
             Assert.Equal(2, server.Requests);
             Thread.Sleep(2100);
-            Assert.NotNull(manager.GetMapiMessageByNotes("note1", (ATL.w*)null));
+            Assert.NotNull(manager.GetMapiMessageByNotes("Inbox/note1", (ATL.w*)null));
             int backOff;
-            Assert.NotNull(manager.GetEmailMessage("mail1", &backOff, (ATL.w*)null));
+            Assert.NotNull(manager.GetEmailMessage("Inbox/mail1", &backOff, (ATL.w*)null));
             Assert.Equal(4, server.Requests);
         }
     }

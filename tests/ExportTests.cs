@@ -25,11 +25,13 @@ public unsafe class ExportTests : IDisposable
 
     (int rc, string output, string error) Export(string mailbox)
     {
+        Item("Inbox", "1", "IPM.Note", "In one");
         Item("Inbox", "l1", "IPM.Note", new string('L', 300));
         Item("Inbox", "m1", "IPM.Note", "Hello");
         Item("Inbox", "r1", "IPM.Recall.Request", "Recall: Hello");
         Item("Inbox/Projects", "t1", "IPM.Task", "Plan");
         Item("Notes", "p1", "IPM.Post", "News");
+        Item("Notes", "1", "IPM.Post", "Notes one");
         File.WriteAllText(Path.Combine(m_dir, "creds.json"), "[{\"tenant\":\"contoso\",\"client_id\":\"app-1\",\"client_secret\":\"s3cret\"}]");
         Environment.SetEnvironmentVariable(SignIn.Setting, new SignInServer(Path.Combine(m_dir, "creds.json")).Url);
         return Run.Program("export", "--server", new Uri(Path.Combine(m_dir, "mb")).AbsoluteUri, "--tenant", "contoso", "--client-id", "app-1",
@@ -41,13 +43,14 @@ public unsafe class ExportTests : IDisposable
     {
         var (rc, output, error) = Export("alice@contoso.com");
         Assert.True(rc == 1, error);
-        Assert.Contains("Inbox: 1 exported, 1 skipped\n  failed: " + new string('L', 300) + " (", output.Replace("\r", ""));
+        Assert.Contains("Inbox: 2 exported, 1 skipped\n  failed: " + new string('L', 300) + " (", output.Replace("\r", ""));
         Assert.Contains("\n  skipped: Recall: Hello (IPM.Recall.Request)", output.Replace("\r", ""));
         Assert.Contains("Inbox/Projects: 1 exported, 0 skipped", output);
-        Assert.Contains("Notes: 1 exported, 0 skipped", output);
+        Assert.Contains("Notes: 2 exported, 0 skipped", output);
         string pst = Path.Combine(m_dir, "out", "alice@contoso.com");
-        Assert.Equal(3, Directory.GetFiles(pst, "*.msg", SearchOption.AllDirectories).Length);
+        Assert.Equal(5, Directory.GetFiles(pst, "*.msg", SearchOption.AllDirectories).Length);
         Assert.Equal("body of t1", Aspose.Email.Mapi.MapiMessage.Load(Path.Combine(pst, "Inbox", "Projects", "Plan.msg")).Body);
+        Assert.True(File.Exists(Path.Combine(pst, "Inbox", "In one.msg")) && File.Exists(Path.Combine(pst, "Notes", "Notes one.msg")));
     }
 
     [Fact]

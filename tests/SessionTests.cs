@@ -101,7 +101,7 @@ public unsafe class SessionTests : IDisposable
 
         var (rc, output, error) = Run("--client-id", "desk", "--token-cache", cache, "--folder", "Notes");
         Assert.True(rc == 0, error);
-        Assert.Contains("message n1: IPM.StickyNote \"Call Bob\"", output);
+        Assert.Contains("message Notes/n1: IPM.StickyNote \"Call Bob\"", output);
         Assert.False(Directory.Exists(Path.Combine(m_mbx, "Notes")));
     }
 
@@ -153,15 +153,15 @@ public unsafe class SessionTests : IDisposable
             Assert.True(m.GetFolderHandele("Inbox", "IPF.Note", ref e));
             ExchangeMessageInfo Info(string id) => m.m_pIEWSClient.ListMessages(m.m_CurrentExchangeFolderInfo.Uri).Single(i => i.UniqueUri == id);
 
-            Assert.Equal("Contact", m.GetMapiMessageUsingFetchItems(Info("c"), err).Subject);
+            Assert.Equal("Contact", m.GetMapiMessageUsingFetchItems(Info("Inbox/c"), err).Subject);
 
-            Assert.Null(m.GetMapiMessageUsingFetchItems(Info("m"), err));
-            Assert.Equal("kept", m.GetMAPIMailMessageFromExchangeMessageInfo(Info("m"), err).Properties.Find(0x3A06).GetString());
+            Assert.Null(m.GetMapiMessageUsingFetchItems(Info("Inbox/m"), err));
+            Assert.Equal("kept", m.GetMAPIMailMessageFromExchangeMessageInfo(Info("Inbox/m"), err).Properties.Find(0x3A06).GetString());
 
-            Assert.Null(m.GetMapiMessageUsingFetchMapiMessages(Info("d"), err));
+            Assert.Null(m.GetMapiMessageUsingFetchMapiMessages(Info("Inbox/d"), err));
             Assert.NotEqual("", CStr.Get(err));
-            Assert.Null(m.GetNoneMailMessageFromExchangeMessageInfo(Info("d"), err));
-            MapiMessage d = m.GetMAPIMailMessageFromExchangeMessageInfo(Info("d"), err);
+            Assert.Null(m.GetNoneMailMessageFromExchangeMessageInfo(Info("Inbox/d"), err));
+            MapiMessage d = m.GetMAPIMailMessageFromExchangeMessageInfo(Info("Inbox/d"), err);
             Assert.Equal("body", d.Body);
             Assert.Null(d.Properties.Find(0x3009));
         }

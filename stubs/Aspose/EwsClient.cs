@@ -2,9 +2,9 @@
 // TaskCollection; the package is paid and not served). The client works on the mailbox folder of
 // the Exchange stand-in (stubs/Ews/MailboxStore.cs): a file: mailbox URI opens that folder (the
 // sub-folder of the impersonated user, else of the user the token was issued to, when there is one;
-// an impersonated address without one, where other mailboxes stand, is refused as a non-existent
-// mailbox); any other address fails as an unreachable server does. Every request first asks the
-// token provider for its token, so a refused sign-in fails the request.
+// such a user without one, where other mailboxes stand, is refused as a non-existent mailbox); any
+// other address fails as an unreachable server does. Every request first asks the token provider
+// for its token, so a refused sign-in fails the request.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -134,8 +134,8 @@ namespace Aspose.Email.Clients.Exchange.WebService
                     throw new WebException("Unable to connect to the remote server " + MailboxUri, WebExceptionStatus.ConnectFailure);
                 string path = new Uri(MailboxUri).LocalPath, user = m_user ?? TokenUser(token);
                 if (user != null && Directory.Exists(Path.Combine(path, user))) return new MailboxStore(Path.Combine(path, user));
-                if (m_user != null && Directory.GetDirectories(path).Any(d => Path.GetFileName(d).Contains("@")))
-                    throw new InvalidOperationException("ErrorNonExistentMailbox: The SMTP address " + m_user + " has no mailbox associated with it.");
+                if (user != null && Directory.GetDirectories(path).Any(d => Path.GetFileName(d).Contains("@")))
+                    throw new InvalidOperationException("ErrorNonExistentMailbox: The SMTP address " + user + " has no mailbox associated with it.");
                 return new MailboxStore(path);
             }
 

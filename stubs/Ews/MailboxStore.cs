@@ -200,7 +200,7 @@ namespace ExchangeStandIn
         StoredItem LoadItem(string file, string folderId)
         {
             StoredItem i = JsonConvert.DeserializeObject<StoredItem>(File.ReadAllText(file), new JsonSerializerSettings { DateParseHandling = DateParseHandling.None });
-            i.Id = i.Id ?? System.IO.Path.GetFileNameWithoutExtension(file);
+            i.Id = i.Id ?? System.IO.Path.ChangeExtension(file.Substring(RootPath.Length + 1), null).Replace('\\', '/');
             i.FolderId = folderId;
             i.FilePath = file;
             i.Normalize();
