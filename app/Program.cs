@@ -10,7 +10,7 @@ internal static unsafe class Program
 
     private static readonly Dictionary<string, (string usage, Func<string[], int> run)> Commands = new Dictionary<string, (string, Func<string[], int>)>
     {
-        ["store"] = ("TYPE FILE field=value ... [+ field=value ...]   store a record (see README for the types)", RecordCommand.Store),
+        ["store"] = ("TYPE FILE field=value ... [+ field=value ... [++ field=value ...]]   store a record (see README for the types)", RecordCommand.Store),
         ["dialog"] = (DialogCommand.Usage, DialogCommand.Run),
         ["export"] = (ExportCommand.Usage, ExportCommand.Run),
         ["ews"] = ("SERVER TENANT CLIENT-ID SECRET MAILBOX [ITEM-ID [TARGET-FOLDER-ID]] [--save FILE]   sign in over EWS, list folders and items, read or copy an item", EwsCommand.Run),

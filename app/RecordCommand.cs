@@ -149,12 +149,12 @@ internal static unsafe class RecordCommand
 
     private static IntPtr New(Kind kind) => kind.New((IntPtr)Module1.@new((uint)kind.Type.StructLayoutAttribute.Size));
 
-    /// <summary>store TYPE FILE field=value ... [+ field=value ...]</summary>
+    /// <summary>store TYPE FILE field=value ... [+ field=value ... [++ field=value ...]]</summary>
     internal static int Store(string[] args)
     {
-        if (args.Length < 2) throw new ArgumentException("usage: store TYPE FILE field=value ... [+ field=value ...]");
+        if (args.Length < 2) throw new ArgumentException("usage: store TYPE FILE field=value ... [+ field=value ... [++ field=value ...]]");
         Kind kind = KindOf(args[0]);
-        IntPtr record = New(kind), current = record;
+        IntPtr record = New(kind), current = record, child = IntPtr.Zero;
         Kind currentKind = kind;
         foreach (string a in args.Skip(2))
         {
@@ -162,11 +162,21 @@ internal static unsafe class RecordCommand
             {
                 if (kind.Child == null) throw new ArgumentException(args[0] + " holds no child records");
                 currentKind = Kinds[kind.Child];
-                current = New(currentKind);
+                current = child = New(currentKind);
                 Module1.ListAddTail((byte*)record + 4, (int)current);
+            }
+            else if (a == "++")
+            {
+                // A child of the last '+' child, in that child's own list.
+                if (child == IntPtr.Zero) throw new ArgumentException("'++' comes after a '+' child");
+                if (Kinds[kind.Child].Child == null) throw new ArgumentException(kind.Child + " holds no child records");
+                currentKind = Kinds[Kinds[kind.Child].Child];
+                current = New(currentKind);
+                Module1.ListAddTail((byte*)child + 4, (int)current);
             }
             else Set(current, currentKind, a);
         }
+        if (Directory.Exists(args[1])) throw new IOException("cannot store to " + args[1] + ": it is a folder");
         string temp = args[1] + ".tmp";
         CArchive* ar = CArchive.Open(temp, false);
         try { kind.Store(record, (IntPtr)ar); }
@@ -188,14 +198,21 @@ internal static unsafe class RecordCommand
         catch (CArchiveException e) when (e.m_cause == CArchiveException.endOfFile) { throw new InvalidDataException(args[1] + " is too short for " + args[0]); }
         finally { CArchive.Close(ar); }
         foreach (var f in Fields(kind)) Console.WriteLine(f.name + " = " + Get(record, f));
-        if (kind.Child == null) return 0;
+        ShowChildren(record, kind, "");
+        return 0;
+    }
+
+    /// <summary>Prints the record's children, numbered, each with its own children indented under it.</summary>
+    private static void ShowChildren(IntPtr record, Kind kind, string indent)
+    {
+        if (kind.Child == null) return;
         Kind child = Kinds[kind.Child];
         int n = 0;
         for (var node = (CPtrList.CNode*)(nint)((CPtrList*)((byte*)record + 4))->m_pNodeHead; node != null; node = (CPtrList.CNode*)(nint)node->pNext)
         {
-            Console.WriteLine("+ " + ++n + " " + kind.Child);
-            foreach (var f in Fields(child)) Console.WriteLine("  " + f.name + " = " + Get((IntPtr)node->data, f));
+            Console.WriteLine(indent + "+ " + ++n + " " + kind.Child);
+            foreach (var f in Fields(child)) Console.WriteLine(indent + "  " + f.name + " = " + Get((IntPtr)node->data, f));
+            ShowChildren((IntPtr)node->data, child, indent + "  ");
         }
-        return 0;
     }
 }

@@ -14,6 +14,9 @@ public class RecordCommandTests
         Assert.Contains("iThread3Count", bad.error);
         Assert.False(File.Exists(file + "b") || File.Exists(file + "b.tmp"));
         Assert.NotEqual(0, Run.Program("store", "ST_MIGRATION_JOB_THREAD_COUNT", file + "b", "iThread1Count=x").rc);
+        Directory.CreateDirectory(file + "d");
+        Assert.NotEqual(0, Run.Program("store", "ST_MIGRATION_JOB_THREAD_COUNT", file + "d", "iThread1Count=1").rc);
+        Assert.Empty(Directory.GetFileSystemEntries(file + "d"));
     }
 
     [Fact]
@@ -30,11 +33,11 @@ public class RecordCommandTests
         Assert.Equal(0, Run.Program("store", "ST_O365_TO_O365_MB_NAME", file, "strMailBoxName=alice", "source.strMailBox=a@src.com", "target.strDisplayName=AliceT", "target.strMailBox=a@dst.com", "target.strArchiveDisplayName=5", "target.archiveSize=7").rc);
         output = Run.Program("show", "ST_O365_TO_O365_MB_NAME", file).output;
         foreach (string line in new[] { "strMailBoxName = alice", "source.strMailBox = a@src.com", "target.strDisplayName = AliceT", "target.strMailBox = a@dst.com", "target.strArchiveDisplayName = 5", "target.archiveSize = 7" }) Assert.Contains(line, output);
-        Assert.Equal(0, Run.Program("store", "ST_SEND_FOLDER_DETAIL", file, "szFolderPath=Inbox", "+", "szSubject=a", "+", "szSubject=b", "nItemSize=9").rc);
-        output = Run.Program("show", "ST_SEND_FOLDER_DETAIL", file).output;
-        Assert.Contains("szFolderPath = Inbox", output);
-        Assert.Contains("+ 2 ST_SEND_FOLDER_ITEM_DETAIL", output);
-        Assert.Contains("  nItemSize = 9", output);
+        Assert.Equal(0, Run.Program("store", "ST_SEND_MAILBOX_DETAIL", file, "szMailbox=a@x.com", "+", "szFolderPath=Inbox", "nExported=2", "++", "szSubject=a", "++", "szSubject=b", "nItemSize=9", "+", "szFolderPath=Sent").rc);
+        output = Run.Program("show", "ST_SEND_MAILBOX_DETAIL", file).output.Replace("\r", "");
+        Assert.Contains("+ 1 ST_SEND_FOLDER_DETAIL\n  szFolderPath = Inbox\n  nExported = 2\n", output);
+        Assert.Contains("  + 2 ST_SEND_FOLDER_ITEM_DETAIL\n    szSubject = b\n", output);
+        Assert.Contains("    nItemSize = 9\n+ 2 ST_SEND_FOLDER_DETAIL\n  szFolderPath = Sent", output);
         Assert.Equal(0, Run.Program("store", "ST_FOLDER_DUP_MAP", file, "unMissingParentFolderCount=3").rc);
         Assert.Contains("unMissingParentFolderCount = 3", Run.Program("show", "ST_FOLDER_DUP_MAP", file).output);
         File.WriteAllBytes(file, new byte[] { 4, 106 });
