@@ -24,7 +24,7 @@ internal static class SessionCommand
             else return Fail("unexpected argument " + args[i] + "\nusage: session " + Usage, 2);
         }
         string O(string k) => opts.TryGetValue(k, out string v) ? v : "";
-        if (O("server") == "" || O("folder") == "") return Fail("usage: session " + Usage, 2);
+        if (O("server") == "" || O("mailbox") == "" || O("folder") == "") return Fail("usage: session " + Usage, 2);
         // GetFolderHandele moves a level down only while both strings hold a separator: one class per level, empty when omitted.
         string[] sep = { "<<DravilixTagX12>>" };
         int Levels(string s) => s.Split(sep, StringSplitOptions.None).Length;

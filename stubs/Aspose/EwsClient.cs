@@ -133,7 +133,7 @@ namespace Aspose.Email.Clients.Exchange.WebService
                 if (!MailboxUri.StartsWith("file:", StringComparison.OrdinalIgnoreCase) || !Directory.Exists(new Uri(MailboxUri).LocalPath))
                     throw new WebException("Unable to connect to the remote server " + MailboxUri, WebExceptionStatus.ConnectFailure);
                 string path = new Uri(MailboxUri).LocalPath, user = m_user ?? TokenUser(token);
-                if (user != null && Directory.Exists(Path.Combine(path, user))) return new MailboxStore(Path.Combine(path, user));
+                if (user != null && MailboxStore.UserFolder(path, user) is string mine) return new MailboxStore(mine);
                 if (user != null && Directory.GetDirectories(path).Any(d => Path.GetFileName(d).Contains("@")))
                     throw new InvalidOperationException("ErrorNonExistentMailbox: The SMTP address " + user + " has no mailbox associated with it.");
                 return new MailboxStore(path);

@@ -243,7 +243,7 @@ namespace Microsoft.Exchange.WebServices.Data
                 throw new ServiceRequestException("The request failed. The remote server returned an error: (401) Unauthorized.");
             string path = Url.LocalPath;
             if (!Directory.Exists(path)) throw new ServiceRequestException("The request failed. Unable to connect to the remote server " + Url + ".");
-            if (ImpersonatedUserId?.Id is string user && Directory.Exists(Path.Combine(path, user))) path = Path.Combine(path, user);
+            if (ImpersonatedUserId?.Id is string user && MailboxStore.UserFolder(path, user) is string mine) path = mine;
             else if (ImpersonatedUserId?.Id is string other && Directory.GetDirectories(path).Any(d => Path.GetFileName(d).Contains("@")))
                 throw ServiceResponseException.Of(ServiceError.ErrorNonExistentMailbox, "The SMTP address " + other + " has no mailbox associated with it.");
             return new MailboxStore(path);

@@ -134,8 +134,12 @@ namespace ExchangeStandIn
         public MailboxStore(string rootPath)
         {
             if (!Directory.Exists(rootPath)) throw new DirectoryNotFoundException("Mailbox folder not found: " + rootPath);
-            RootPath = System.IO.Path.GetFullPath(rootPath);
+            RootPath = System.IO.Path.GetFullPath(rootPath).TrimEnd(System.IO.Path.DirectorySeparatorChar);
         }
+
+        // The sub-folder of a store folder holding a user's mailbox: named by the address, in any letter case.
+        public static string UserFolder(string path, string user) =>
+            Directory.GetDirectories(path).FirstOrDefault(d => string.Equals(System.IO.Path.GetFileName(d), user, StringComparison.OrdinalIgnoreCase));
 
         // A file: URI or a plain path.
         public static MailboxStore Open(string uriOrPath) =>
