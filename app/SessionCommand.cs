@@ -25,11 +25,10 @@ internal static class SessionCommand
         }
         string O(string k) => opts.TryGetValue(k, out string v) ? v : "";
         if (O("server") == "" || O("mailbox") == "" || O("folder") == "") return Fail("usage: session " + Usage, 2);
-        // GetFolderHandele moves a level down only while both strings hold a separator: one class per level, empty when omitted.
+        // GetFolderHandele gives each level its class; levels past the last class take the remaining one (empty when omitted).
         string[] sep = { "<<DravilixTagX12>>" };
         int Levels(string s) => s.Split(sep, StringSplitOptions.None).Length;
-        if (!opts.ContainsKey("class")) opts["class"] = string.Join(sep[0], new string[Levels(O("folder"))]);
-        else if (Levels(O("class")) != Levels(O("folder")))
+        if (Levels(O("class")) > Levels(O("folder")))
             return Fail("--class has " + Levels(O("class")) + " levels, --folder " + Levels(O("folder")) + "\nusage: session " + Usage, 2);
 
         ATL.CString* pError = (ATL.CString*)LowHeap.Alloc(4);

@@ -30,7 +30,7 @@ public unsafe class EwsTests : IDisposable
         Item("Inbox", "post1", "IPM.Post", "Team news", "{\"Tag\":\"0x1000\",\"Type\":\"String\",\"Value\":\"Posted.\"}");
         Item("Inbox", "note1", "IPM.StickyNote", "Call Bob", "{\"Set\":\"0006200E-0000-0000-C000-000000000046\",\"Id\":\"0x8B00\",\"Type\":\"Integer\",\"Value\":3}");
         Item("Inbox", "journal1", "IPM.Activity", "Phone call", "{\"Set\":\"0006200A-0000-0000-C000-000000000046\",\"Id\":\"0x8707\",\"Type\":\"Integer\",\"Value\":25}");
-        Item("Contacts", "contact1", "IPM.Contact", "Bob Jones", "{\"Tag\":\"0x3A06\",\"Type\":\"String\",\"Value\":\"Bob\"},{\"Set\":\"" + Address + "\",\"Id\":\"0x8083\",\"Type\":\"String\",\"Value\":\"bob@example.com\"}");
+        Item("Contacts", "contact1", "IPM.Contact", "Bob Jones", "{\"Tag\":\"0x3A06\",\"Type\":\"String\",\"Value\":\"Bob\"},{\"Tag\":\"0x3A1B\",\"Type\":\"String\",\"Value\":\"555 0101\"},{\"Tag\":\"0x3A2F\",\"Type\":\"String\",\"Value\":\"555 0201\"},{\"Set\":\"" + Address + "\",\"Id\":\"0x8083\",\"Type\":\"String\",\"Value\":\"bob@example.com\"}");
         Item("Contacts", "dl1", "IPM.DistList", "Team", "{\"Set\":\"" + Address + "\",\"Id\":\"0x8053\",\"Type\":\"String\",\"Value\":\"Team\"}");
         Item("Contacts", "task1", "IPM.Task", "Send the report", "{\"Set\":\"" + Task + "\",\"Id\":\"0x8102\",\"Type\":\"Double\",\"Value\":0.5}," +
             "{\"Set\":\"" + Task + "\",\"Id\":\"0x8105\",\"Type\":\"SystemTime\",\"Value\":\"2024-03-08T17:00:00Z\"}");
@@ -88,7 +88,9 @@ public unsafe class EwsTests : IDisposable
             Assert.Contains("0x0037 String = Quarterly report", mail);
             Assert.Contains("0x1000 String = See attached.", mail);
             Assert.Contains("attachment r.txt (2 bytes)", mail);
-            Assert.Contains("/0x8083 String = bob@example.com", Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "Contacts/contact1").Item2);
+            string contact = Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "Contacts/contact1").Item2;
+            foreach (string line in new[] { "/0x8083 String = bob@example.com", "0x3A1B String = 555 0101", "0x3A2F String = 555 0201" })
+                Assert.Contains(line, contact);
             Assert.Contains("/0x8707 Integer32 = 25", Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "Inbox/journal1").Item2);
             Assert.Contains("/0x8208 String = Room 4", Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "Calendar/appt1").Item2);
             string html = Run(url, "contoso", "app-1", "s3cret", "user@contoso.com", "Inbox/html1", "--save", Path.Combine(m_dir, "h.msg")).Item2;
@@ -223,10 +225,13 @@ public unsafe class EwsTests : IDisposable
             Assert.True(watch.ElapsedMilliseconds < 5000);
 
             EvviNor.CDravilixEWSManager.g_dwJobRunningStatus = 0;
-            new Thread(() => { Thread.Sleep(700); EvviNor.CDravilixEWSManager.g_dwJobRunningStatus = 1; }).Start();
+            int iSeenBackOf = 0; // what the other threads' WaitBusyBackOfMiliSecond sees during the back-off
+            new Thread(() => { Thread.Sleep(700); iSeenBackOf = manager.m_iBackOfMiliSecond; EvviNor.CDravilixEWSManager.g_dwJobRunningStatus = 1; }).Start();
             watch.Restart();
             Assert.False(manager.EWSBusyBackOfMiliSecond(30000));
             Assert.True(watch.ElapsedMilliseconds < 5000);
+            Assert.Equal(30000, iSeenBackOf);
+            Assert.Equal(0, manager.m_iBackOfMiliSecond);
         }
     }
 }

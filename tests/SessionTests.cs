@@ -82,10 +82,19 @@ public unsafe class SessionTests : IDisposable
         Assert.True(rc == 0, error);
         Assert.Contains("folder: Root > Public > Shared (IPF.Note) > Team (IPF.Contact)", output);
 
-        (rc, output, error) = Run("--secret", "s3cret", "--folder", "Loose" + Sep + "Ends");
-        Assert.True(rc == 0, error);
-        Assert.Contains("folder: Root > Loose () > Ends ()", output);
-        Assert.Equal(2, Run("--secret", "s3cret", "--folder", "Loose" + Sep + "Ends", "--class", "IPF.Note").Item1);
+        Assert.Equal(2, Run("--secret", "s3cret", "--folder", "Loose" + Sep + "Ends", "--class", "IPF.Note" + Sep + "IPF.Note" + Sep + "IPF.Note").Item1);
+
+        // Levels past the last class (or with none given) take that class, on both paths (the walk once never ended).
+        var deeper = new string[3];
+        var walk = new System.Threading.Thread(() => {
+            deeper[0] = Run("--secret", "s3cret", "--folder", "Loose" + Sep + "Ends").Item2;
+            deeper[1] = Run("--secret", "s3cret", "--folder", "Deep" + Sep + "Ends" + Sep + "Tail", "--class", "IPF.Note").Item2;
+            deeper[2] = Run("--secret", "s3cret", "--public", "--folder", "Shared" + Sep + "Team" + Sep + "Leads", "--class", "IPM.Note" + Sep + "IPM.Contact").Item2; }) { IsBackground = true };
+        walk.Start();
+        Assert.True(walk.Join(30000), "a path deeper than its classes never ends");
+        Assert.Contains("folder: Root > Loose () > Ends ()", deeper[0]);
+        Assert.Contains("folder: Root > Deep (IPF.Note) > Ends (IPF.Note) > Tail (IPF.Note)", deeper[1]);
+        Assert.Contains("folder: Root > Public > Shared (IPF.Note) > Team (IPF.Contact) > Leads (IPF.Contact)", deeper[2]);
     }
 
     [Fact]

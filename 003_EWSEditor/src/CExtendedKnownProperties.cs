@@ -247,7 +247,7 @@ internal partial class CExtendedKnownProperties
         pFolderPropertySet.Add(FolderSchema.FolderClass);
         pFolderPropertySet.Add(FolderSchema.TotalCount);
 
-        var pFolderView = new FolderView(1000)
+        var pFolderView = new FolderView(iPageSize)
         {
             PropertySet = pFolderPropertySet
         };

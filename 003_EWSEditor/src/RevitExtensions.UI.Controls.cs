@@ -75,7 +75,7 @@ internal partial class CExtendedKnownProperties {
         propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagBody);
         propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagBodyContentId);
         propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagBodyContentLocation);
-        propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagBusinessTelephoneNumber);
+        propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagBusiness2TelephoneNumber);
         propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagBusinessFaxNumber);
         propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagBusinessHomePage);
         propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagBusinessTelephoneNumber);
@@ -172,7 +172,7 @@ internal partial class CExtendedKnownProperties {
         propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagHasRules);
         propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagHierarchyChangeNumber);
         propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagHobbies);
-        propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagHomeTelephoneNumber);
+        propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagHome2TelephoneNumber);
         propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagHomeAddressCity);
         propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagHomeAddressCountry);
         propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagHomeAddressPostalCode);
@@ -396,7 +396,7 @@ internal partial class CExtendedKnownProperties {
         propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagScheduleInfoAppointmentTombstone);
         propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagScheduleInfoAutoAcceptAppointments);
         propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagScheduleInfoDelegateNames);
-        propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagScheduleInfoDelegateNames);
+        propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagScheduleInfoDelegateEntryIds);
         propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagScheduleInfoDelegatorWantsCopy);
         propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagScheduleInfoDelegatorWantsInfo);
         propertySet1.Add((PropertyDefinitionBase) CExtendedKnownProperties.PidTagScheduleInfoDisallowOverlappingAppts);

@@ -493,7 +493,7 @@ internal partial class CDravilixEWSManager : IDisposable
         {
             List<object> list = (List<object>)pMapiProperty.GetValue();
 
-            tempArray = System.Array.CreateInstance(list[0].GetType(), list.Count);
+            tempArray = System.Array.CreateInstance(typeof(byte[]), list.Count);
 
             for (int count = 0; count < list.Count; count++)
             {

@@ -89,15 +89,15 @@ partial class CAsposeEmailOffice365Manager : IDisposable
         {
             do
             {
-                if (m_nSeparatorIndex != -1 && m_nSeparatorIndex1 != -1)
+                if (m_nSeparatorIndex != -1) // a level past the last class separator takes the remaining class
                 {
                     sSearchStringFolderName = strFolderName.Substring(0, m_nSeparatorIndex);
 
                     strFolderName = strFolderName.Substring(m_nSeparatorIndex + nLen);
 
-                    sSearchStringContainerClass = strContainerClass.Substring(0, m_nSeparatorIndex1);
+                    sSearchStringContainerClass = m_nSeparatorIndex1 != -1 ? strContainerClass.Substring(0, m_nSeparatorIndex1) : strContainerClass;
 
-                    strContainerClass = strContainerClass.Substring(m_nSeparatorIndex1 + nLen);
+                    strContainerClass = strContainerClass.Substring(m_nSeparatorIndex1 != -1 ? m_nSeparatorIndex1 + nLen : 0);
                 }
 
                 if (sSearchStringFolderName != "")
@@ -173,15 +173,15 @@ partial class CAsposeEmailOffice365Manager : IDisposable
         {
             do
             {
-                if (m_nSeparatorIndex != -1 && m_nSeparatorIndex1 != -1)
+                if (m_nSeparatorIndex != -1) // a level past the last class separator takes the remaining class
                 {
                     sSearchStringFolderName = strFolderName.Substring(0, m_nSeparatorIndex);
 
                     strFolderName = strFolderName.Substring(m_nSeparatorIndex + nLen);
 
-                    sSearchStringContainerClass = strContainerClass.Substring(0, m_nSeparatorIndex1);
+                    sSearchStringContainerClass = m_nSeparatorIndex1 != -1 ? strContainerClass.Substring(0, m_nSeparatorIndex1) : strContainerClass;
 
-                    strContainerClass = strContainerClass.Substring(m_nSeparatorIndex1 + nLen);
+                    strContainerClass = strContainerClass.Substring(m_nSeparatorIndex1 != -1 ? m_nSeparatorIndex1 + nLen : 0);
                 }
 
                 if (sSearchStringFolderName != "")

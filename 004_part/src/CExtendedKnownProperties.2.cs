@@ -53,7 +53,7 @@ internal partial class CExtendedKnownProperties
         set.Add(PidTagBody);
         set.Add(PidTagBodyContentId);
         set.Add(PidTagBodyContentLocation);
-        set.Add(PidTagBusinessTelephoneNumber);
+        set.Add(PidTagBusiness2TelephoneNumber);
         set.Add(PidTagBusinessFaxNumber);
         set.Add(PidTagBusinessHomePage);
         set.Add(PidTagBusinessTelephoneNumber);
@@ -146,7 +146,7 @@ internal partial class CExtendedKnownProperties
         set.Add(PidTagHasRules);
         set.Add(PidTagHierarchyChangeNumber);
         set.Add(PidTagHobbies);
-        set.Add(PidTagHomeTelephoneNumber);
+        set.Add(PidTagHome2TelephoneNumber);
         set.Add(PidTagHomeAddressCity);
         set.Add(PidTagHomeAddressCountry);
         set.Add(PidTagHomeAddressPostalCode);
@@ -359,7 +359,7 @@ internal partial class CExtendedKnownProperties
         set.Add(PidTagScheduleInfoAppointmentTombstone);
         set.Add(PidTagScheduleInfoAutoAcceptAppointments);
         set.Add(PidTagScheduleInfoDelegateNames);
-        set.Add(PidTagScheduleInfoDelegateNames);
+        set.Add(PidTagScheduleInfoDelegateEntryIds);
         set.Add(PidTagScheduleInfoDelegatorWantsCopy);
         set.Add(PidTagScheduleInfoDelegatorWantsInfo);
         set.Add(PidTagScheduleInfoDisallowOverlappingAppts);

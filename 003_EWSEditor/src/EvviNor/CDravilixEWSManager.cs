@@ -469,7 +469,7 @@ namespace EvviNor
                 return false;
             }
 
-            if (this.m_iBackOfMiliSecond > iBackOfMiliSecond)
+            if (this.m_iBackOfMiliSecond < iBackOfMiliSecond)
             {
                 this.m_iBackOfMiliSecond = iBackOfMiliSecond;
             }
@@ -1099,7 +1099,7 @@ namespace EvviNor
                 int i;
                 List<Object> value = (List<Object>)pMapiProperty.GetValue();
                 int iCount = value.Count;
-                pResult = Array.CreateInstance(value[0].GetType(), iCount);
+                pResult = Array.CreateInstance(typeof(byte[]), iCount);
                 for (i = 0; i < iCount; i++)
                 {
                     Object pObject = value[i];
