@@ -1,9 +1,9 @@
 using Microsoft.Exchange.WebServices.Data;
 using Aspose.Email.Mapi;
 
-namespace EvviNor.Part004;
+namespace EvviNor.Base;
 
-// This part's members that only 003's EvviNor.CDravilixEWSManager (which derives from this one) holds.
+// Members that only EvviNor.CDravilixEWSManager, which derives from this base, holds.
 internal abstract partial class CDravilixEWSManager
 {
     public abstract unsafe bool InitializeExchangeCredentials(byte* strError);

@@ -20,7 +20,7 @@ using System.Xml;
 using System.Diagnostics.Eventing.Reader;
 using MapiPropertyType = Microsoft.Exchange.WebServices.Data.MapiPropertyType;
 
-namespace EvviNor.Part004;
+namespace EvviNor.Base;
 
 internal partial class CDravilixEWSManager : IDisposable
 {

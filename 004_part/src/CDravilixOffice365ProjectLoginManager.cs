@@ -5,7 +5,7 @@ using Microsoft.Identity.Client;
 using System;
 using System.Runtime.ExceptionServices;
 
-// One class under two names: 003's CAsposeEmailOffice365Manager (held by Module1.2) is this login manager.
+// One class under two names: CAsposeEmailOffice365Manager, which Module1 holds, is this login manager.
 class CDravilixOffice365ProjectLoginManager : CAsposeEmailOffice365Manager { }
 
 partial class CAsposeEmailOffice365Manager : IDisposable

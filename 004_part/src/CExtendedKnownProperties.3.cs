@@ -1,5 +1,5 @@
 using Microsoft.Exchange.WebServices.Data;
-namespace EWSEditor.Common; // joined with the fields of 003_EWSEditor/src/EWSEditor/Common
+namespace EWSEditor.Common; // joined with the property fields declared in CExtendedKnownProperties.cs
 
 
 internal partial class CExtendedKnownProperties

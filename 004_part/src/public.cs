@@ -2,9 +2,9 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 
-// The same Graph records stand in 003_EWSEditor/src/Exchange__Office365_Structure.cs, which the program uses;
-// this part's copy keeps its lines in a namespace of its own.
-namespace Part004;
+// The program uses the global namespace's copies of these Graph records; this copy stands apart in a
+// namespace of its own.
+namespace Graph;
 
 public class UserDetail
 {
