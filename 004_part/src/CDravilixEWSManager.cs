@@ -708,43 +708,43 @@ internal partial class CDravilixEWSManager : IDisposable
         if (null == strItemClass)
             return true;
 
-        bool bIsTaskMigrate = true;
+        bool bIsMigrate = true;
         strItemClass = strItemClass.ToLower();
 
         if (strItemClass.IndexOf("ipm.abchperson") != -1)
         {
-            bIsTaskMigrate = false;
+            bIsMigrate = false;
         }
         else if (strItemClass.IndexOf("ipm.calendarsharing") != -1)
         {
-            bIsTaskMigrate = false;
+            bIsMigrate = false;
         }
         else if (strItemClass.IndexOf("ipm.controlflowmessage") != -1)
         {
-            bIsTaskMigrate = false;
+            bIsMigrate = false;
         }
         else if (strItemClass.IndexOf("ipm.file") != -1)
         {
-            bIsTaskMigrate = false;
+            bIsMigrate = false;
         }
         else if (strItemClass.IndexOf("ipm.groupmailbox") != -1)
         {
-            bIsTaskMigrate = false;
+            bIsMigrate = false;
         }
         else if (strItemClass.IndexOf("ipm.recall") != -1)
         {
-            bIsTaskMigrate = false;
+            bIsMigrate = false;
         }
         else if (strItemClass.IndexOf("ipm.taskrequest") != -1)
         {
-            bIsTaskMigrate = false;
+            bIsMigrate = false;
         }
         else if (strItemClass.IndexOf("report.ipm.schedule.meeting") != -1)
         {
-            bIsTaskMigrate = false;
+            bIsMigrate = false;
         }
 
-        return bIsTaskMigrate;
+        return bIsMigrate;
     }
 
     public string GetValidXmlContent(string strContent)
