@@ -54,9 +54,9 @@ partial class CAsposeEmailOffice365Manager : IDisposable
     {
         bool bIsCall;
 
-        int m_nSeparatorIndex;
+        int nFolderSeparatorIndex;
 
-        int m_nSeparatorIndex1;
+        int nClassSeparatorIndex;
 
         string sSearchStringContainerClass;
 
@@ -81,23 +81,23 @@ partial class CAsposeEmailOffice365Manager : IDisposable
 
         nLen = strSeparatorString.Length;
 
-        m_nSeparatorIndex = strFolderName.IndexOf(strSeparatorString);
+        nFolderSeparatorIndex = strFolderName.IndexOf(strSeparatorString);
 
-        m_nSeparatorIndex1 = strContainerClass.IndexOf(strSeparatorString);
+        nClassSeparatorIndex = strContainerClass.IndexOf(strSeparatorString);
 
-        if (m_nSeparatorIndex != -1)
+        if (nFolderSeparatorIndex != -1)
         {
             do
             {
-                if (m_nSeparatorIndex != -1) // a level past the last class separator takes the remaining class
+                if (nFolderSeparatorIndex != -1) // a level past the last class separator takes the remaining class
                 {
-                    sSearchStringFolderName = strFolderName.Substring(0, m_nSeparatorIndex);
+                    sSearchStringFolderName = strFolderName.Substring(0, nFolderSeparatorIndex);
 
-                    strFolderName = strFolderName.Substring(m_nSeparatorIndex + nLen);
+                    strFolderName = strFolderName.Substring(nFolderSeparatorIndex + nLen);
 
-                    sSearchStringContainerClass = m_nSeparatorIndex1 != -1 ? strContainerClass.Substring(0, m_nSeparatorIndex1) : strContainerClass;
+                    sSearchStringContainerClass = nClassSeparatorIndex != -1 ? strContainerClass.Substring(0, nClassSeparatorIndex) : strContainerClass;
 
-                    strContainerClass = strContainerClass.Substring(m_nSeparatorIndex1 != -1 ? m_nSeparatorIndex1 + nLen : 0);
+                    strContainerClass = strContainerClass.Substring(nClassSeparatorIndex != -1 ? nClassSeparatorIndex + nLen : 0);
                 }
 
                 if (sSearchStringFolderName != "")
@@ -105,11 +105,11 @@ partial class CAsposeEmailOffice365Manager : IDisposable
                     m_CurrentExchangeFolderInfo = CreateFolder(m_CurrentExchangeFolderInfo, sSearchStringFolderName, sSearchStringContainerClass, ref strError);
                 }
 
-                m_nSeparatorIndex = strFolderName.IndexOf(strSeparatorString);
+                nFolderSeparatorIndex = strFolderName.IndexOf(strSeparatorString);
 
-                m_nSeparatorIndex1 = strContainerClass.IndexOf(strSeparatorString);
+                nClassSeparatorIndex = strContainerClass.IndexOf(strSeparatorString);
 
-            } while (m_nSeparatorIndex != -1);
+            } while (nFolderSeparatorIndex != -1);
         }
 
         if (strFolderName != "")
@@ -138,9 +138,9 @@ partial class CAsposeEmailOffice365Manager : IDisposable
     {
         bool bIsCall;
 
-        int m_nSeparatorIndex;
+        int nFolderSeparatorIndex;
 
-        int m_nSeparatorIndex1;
+        int nClassSeparatorIndex;
 
         string sSearchStringContainerClass;
 
@@ -165,23 +165,23 @@ partial class CAsposeEmailOffice365Manager : IDisposable
 
         nLen = strSeparatorString.Length;
 
-        m_nSeparatorIndex = strFolderName.IndexOf(strSeparatorString);
+        nFolderSeparatorIndex = strFolderName.IndexOf(strSeparatorString);
 
-        m_nSeparatorIndex1 = strContainerClass.IndexOf(strSeparatorString);
+        nClassSeparatorIndex = strContainerClass.IndexOf(strSeparatorString);
 
-        if (m_nSeparatorIndex != -1)
+        if (nFolderSeparatorIndex != -1)
         {
             do
             {
-                if (m_nSeparatorIndex != -1) // a level past the last class separator takes the remaining class
+                if (nFolderSeparatorIndex != -1) // a level past the last class separator takes the remaining class
                 {
-                    sSearchStringFolderName = strFolderName.Substring(0, m_nSeparatorIndex);
+                    sSearchStringFolderName = strFolderName.Substring(0, nFolderSeparatorIndex);
 
-                    strFolderName = strFolderName.Substring(m_nSeparatorIndex + nLen);
+                    strFolderName = strFolderName.Substring(nFolderSeparatorIndex + nLen);
 
-                    sSearchStringContainerClass = m_nSeparatorIndex1 != -1 ? strContainerClass.Substring(0, m_nSeparatorIndex1) : strContainerClass;
+                    sSearchStringContainerClass = nClassSeparatorIndex != -1 ? strContainerClass.Substring(0, nClassSeparatorIndex) : strContainerClass;
 
-                    strContainerClass = strContainerClass.Substring(m_nSeparatorIndex1 != -1 ? m_nSeparatorIndex1 + nLen : 0);
+                    strContainerClass = strContainerClass.Substring(nClassSeparatorIndex != -1 ? nClassSeparatorIndex + nLen : 0);
                 }
 
                 if (sSearchStringFolderName != "")
@@ -196,11 +196,11 @@ partial class CAsposeEmailOffice365Manager : IDisposable
                     m_CurrentExchangeFolderInfo = CreatePublicFolder(m_CurrentExchangeFolderInfo, sSearchStringFolderName, sSearchStringContainerClass, ref strError);
                 }
 
-                m_nSeparatorIndex = strFolderName.IndexOf(strSeparatorString);
+                nFolderSeparatorIndex = strFolderName.IndexOf(strSeparatorString);
 
-                m_nSeparatorIndex1 = strContainerClass.IndexOf(strSeparatorString);
+                nClassSeparatorIndex = strContainerClass.IndexOf(strSeparatorString);
 
-            } while (m_nSeparatorIndex != -1);
+            } while (nFolderSeparatorIndex != -1);
         }
 
         if (strFolderName != "")
