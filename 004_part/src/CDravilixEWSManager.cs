@@ -326,8 +326,7 @@ internal partial class CDravilixEWSManager : IDisposable
         if (null == strItemId)
             return null;
 
-        PropertySet propertySet = null;
-        propertySet = CExtendedKnownProperties.GetEmailExceptMimeContentPropertyList();
+        PropertySet propertySet = CExtendedKnownProperties.GetEmailExceptMimeContentPropertyList();
         propertySet.Add(ItemSchema.Attachments);
         propertySet.Add(ItemSchema.HasAttachments);
         propertySet.Add(ItemSchema.ItemClass);
@@ -346,9 +345,8 @@ internal partial class CDravilixEWSManager : IDisposable
         string strProperty = string.Empty;
         if (exPropDef.Tag != null)
         {
-            object objectTag = exPropDef.Tag;
             strProperty = string.Format(CultureInfo.CurrentCulture,
-               "[Tag:] 0x{0}, 0n{1}", Convert.ToString(Convert.ToInt32(exPropDef.Tag), 16), Convert.ToString(objectTag));
+               "[Tag:] 0x{0}, 0n{1}", Convert.ToString(Convert.ToInt32(exPropDef.Tag), 16), Convert.ToString(exPropDef.Tag));
         }
         else if (exPropDef.Name != null)
         {
@@ -410,8 +408,7 @@ internal partial class CDravilixEWSManager : IDisposable
                 {
                     if (def.GetType() == typeof(ExtendedPropertyDefinition))
                     {
-                        ExtendedPropertyDefinition extDef = (ExtendedPropertyDefinition)def;
-                        message.AppendLine(GetPropertyName(extDef));
+                        message.AppendLine(GetPropertyName((ExtendedPropertyDefinition)def));
                     }
                     else
                     {
@@ -422,8 +419,7 @@ internal partial class CDravilixEWSManager : IDisposable
                             {
                                 if (null != propDef.Name && null != propDef.Type)
                                 {
-                                    string finalData = "Name: " + propDef.Name + ", Type: " + propDef.Type;
-                                    message.AppendLine(finalData);
+                                    message.AppendLine("Name: " + propDef.Name + ", Type: " + propDef.Type);
                                 }
                             }
                         }
@@ -485,8 +481,7 @@ internal partial class CDravilixEWSManager : IDisposable
 
             for (int count = 0; count < iListCount; count++)
             {
-                string str = (string)list[count];
-                tempArray.SetValue(str, count);
+                tempArray.SetValue(list[count], count);
             }
         }
         else if (iType == PropertyDataType.MultipleBinary)
@@ -497,8 +492,7 @@ internal partial class CDravilixEWSManager : IDisposable
 
             for (int count = 0; count < list.Count; count++)
             {
-                object str = (object)list[count];
-                tempArray.SetValue(str, count);
+                tempArray.SetValue(list[count], count);
             }
         }
 
@@ -771,7 +765,7 @@ internal partial class CDravilixEWSManager : IDisposable
             }
 
             //Write Properties
-            FillItemProperties(pAppointment, (MapiPropertyCollection)pMapiMessage.Properties, pMapiMessage.MessageClass);
+            FillItemProperties(pAppointment, pMapiMessage.Properties, pMapiMessage.MessageClass);
 
             if (pAppointment.ExtendedProperties.Count != 0)
                 return true;
@@ -792,7 +786,7 @@ internal partial class CDravilixEWSManager : IDisposable
             }
 
             //Write Properties
-            FillItemProperties(pContactGroup, (MapiPropertyCollection)pMapiMessage.Properties, pMapiMessage.MessageClass);
+            FillItemProperties(pContactGroup, pMapiMessage.Properties, pMapiMessage.MessageClass);
 
             if (pContactGroup.ExtendedProperties.Count != 0)
                 return true;
