@@ -80,7 +80,7 @@ public unsafe class ExportTests : IDisposable
     private static void Range001(ST_FILTER_DATE_RANGE* d, CArchive* ar) => Module1.cwy(d, ar);
     private static void Range002(ST_FILTER_DATE_RANGE* d, CArchive* ar) => Module1.SerializeDateRange(d, ar);
     private static void Pointers003(int* d, CArchive* ar) => Module1.acl(ar, (ST_O365_PROJECT_DETAILS**)d, 2);
-    private static void Pointers001(int* d, CArchive* ar) => Module1.chq(ar, (ST_O365_PROJECT_DETAILS**)d, 2);
+    private static void Pointers001(int* d, CArchive* ar) => Module1.SerializeElements(ar, (ST_O365_PROJECT_DETAILS**)d, 2);
     private static void SendMailbox(ST_SEND_MAILBOX_DETAIL* d, CArchive* ar) => Module1.ajk(d, ar);
     private static void SendFolder(ST_SEND_FOLDER_DETAIL* d, CArchive* ar) => Module1.akd(d, ar);
     private static void SendItem(ST_SEND_FOLDER_ITEM_DETAIL* d, CArchive* ar) => Module1.ajn(d, ar);
@@ -88,9 +88,9 @@ public unsafe class ExportTests : IDisposable
     [Fact]
     public void WritersOf003GiveTheBytesOf001And002()
     {
-        Same<ST_O365_PROJECT_DETAILS>(&Module1.adi, &Module1.cif, &Module1.ave);
-        Same<ST_O365_MAILBOX_DETAIL>(&Module1.abu, &Module1.cgo, &Module1.atf, &Module1.abv);
-        Same<ST_LIST_O365_PROJECT_DETAILS>(&Module1.acp, &Module1.chu, &Module1.aun, &Module1.acq);
+        Same<ST_O365_PROJECT_DETAILS>(&Module1.adi, &Module1.Store, &Module1.ave);
+        Same<ST_O365_MAILBOX_DETAIL>(&Module1.abu, &Module1.Store, &Module1.atf, &Module1.abv);
+        Same<ST_LIST_O365_PROJECT_DETAILS>(&Module1.acp, &Module1.Store, &Module1.aun, &Module1.acq);
         Same<ST_O365_TO_O365_MIGRATION_JOB>(&Module1.als, &Module1.cwl, &Module1.StoreO365MigrationJob);
         Same<ST_O365_TO_O365_FILTER>(&Module1.alu, &Module1.cwn, &Module1.StoreO365Filter);
         Same<ST_MIGRATION_JOB_THREAD_COUNT>(&Module1.alz, &Module1.cws, &Module1.StoreThreadCount, &Module1.amb);

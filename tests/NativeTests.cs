@@ -48,7 +48,7 @@ public unsafe class NativeTests
         a->iPort = 443;
         a->lArchiveCount = 1L << 40;
         a->dAverageSpeed = 2.5;
-        RoundTrip(a, b, &Module1.ciq);
+        RoundTrip(a, b, &Module1.Serialize);
         Assert.Equal("Contoso", CStr.Get(&b->strProjectName));
         Assert.Equal("contoso.onmicrosoft.com", CStr.Get(&b->strTenant));
         Assert.Equal(300, CStr.Get(&b->strNativePassword).Length);
@@ -71,7 +71,7 @@ public unsafe class NativeTests
         monthly->down = 1 << 3;
         CStr.Set(&monthly->strStratTime, "02:00");
         ((ST_MIGRATION_DURATION_JOB_SCHEDULER*)((byte*)a + 376))->iMins = 30;
-        RoundTrip(a, b, &Module1.clg);
+        RoundTrip(a, b, &Module1.Serialize);
         Assert.Equal("nightly", CStr.Get(&b->strJobName));
         Assert.Equal(1.5, b->dExecutionTime);
         var loaded = (ST_MIGRATION_MONTHLY_JOB_SCHEDULER*)((byte*)b + 208);

@@ -64,9 +64,9 @@ public unsafe class PartsAgreeTests
     [Fact]
     public void StoreLoadPairsOf001And002Agree()
     {
-        Agree<ST_O365_PROJECT_DETAILS>(&Module1.cif, &Module1.ave, &Module1.cip, &Module1.avo);
-        Agree<ST_O365_MAILBOX_DETAIL>(&Module1.cgo, &Module1.atf, &Module1.cgp, &Module1.atg);
-        Agree<ST_LIST_O365_PROJECT_DETAILS>(&Module1.chu, &Module1.aun, &Module1.chv, &Module1.auo);
+        Agree<ST_O365_PROJECT_DETAILS>(&Module1.Store, &Module1.ave, &Module1.Load, &Module1.avo);
+        Agree<ST_O365_MAILBOX_DETAIL>(&Module1.Store, &Module1.atf, &Module1.Load, &Module1.atg);
+        Agree<ST_LIST_O365_PROJECT_DETAILS>(&Module1.Store, &Module1.aun, &Module1.Load, &Module1.auo);
         Agree<ST_JOB_NAME>(&Module1.cwh, &Module1.StoreJobName, &Module1.cwi, &Module1.LoadJobName);
         Agree<ST_LIST_JOB_NAME>(&Module1.cwd, &Module1.StoreListJobName, &Module1.cwe, &Module1.LoadListJobName);
         Agree<ST_MIGRATION_JOB_THREAD_COUNT>(&Module1.cws, &Module1.StoreThreadCount, &Module1.cwu, &Module1.LoadThreadCount);
@@ -97,10 +97,10 @@ public unsafe class PartsAgreeTests
         name->pTargetMailBox = (int)(nint)Module1.ConstructMailboxDetail(Filled<ST_O365_MAILBOX_DETAIL>(2));
         bytes = Bytes(name, &StoreName001);
         Assert.Equal(bytes, Bytes(name, &StoreName002));
-        Assert.Equal(Bytes((ST_O365_MAILBOX_DETAIL*)(nint)name->pTargetMailBox, &Module1.cgo), bytes.Skip(bytes.Length - Bytes((ST_O365_MAILBOX_DETAIL*)(nint)name->pTargetMailBox, &Module1.cgo).Length).ToArray());
+        Assert.Equal(Bytes((ST_O365_MAILBOX_DETAIL*)(nint)name->pTargetMailBox, &Module1.Store), bytes.Skip(bytes.Length - Bytes((ST_O365_MAILBOX_DETAIL*)(nint)name->pTargetMailBox, &Module1.Store).Length).ToArray());
     }
 
-    private static void StoreScheduler001(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar) => Module1.clg(d, ar);
+    private static void StoreScheduler001(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar) => Module1.Serialize(d, ar);
     private static void StoreScheduler002(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar) => Module1.SerializeJobScheduler(d, ar);
     private static void StoreRange001(ST_FILTER_DATE_RANGE* d, CArchive* ar) => Module1.cwy(d, ar);
     private static void StoreRange002(ST_FILTER_DATE_RANGE* d, CArchive* ar) => Module1.SerializeDateRange(d, ar);

@@ -4,10 +4,10 @@ using System.Runtime.InteropServices;
 unsafe partial class Module1
 {
     /// <summary>
-    /// Loads the project settings written by cif, in the same order and with the same widths; each
+    /// Loads the project settings written by Store, in the same order and with the same widths; each
     /// flag is one byte.
     /// </summary>
-    internal static void cip(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    internal static void Load(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
     {
         cio(ar, (ATL.x*)d);
         cio(ar, (ATL.x*)((nint)d + 4));
@@ -192,16 +192,16 @@ unsafe partial class Module1
 
 unsafe partial class Module1
 {
-    /// <summary>The mailbox detail's Serialize, which its vtable holds: cgo when storing, cgp when loading.</summary>
+    /// <summary>The mailbox detail's Serialize, which its vtable holds: Store when storing, Load when loading.</summary>
     internal static void SerializeMailboxDetail(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
     {
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            cgo(d, ar);
+            Store(d, ar);
         }
         else
         {
-            cgp(d, ar);
+            Load(d, ar);
         }
     }
 

@@ -56,7 +56,7 @@ internal partial class Module1
         AfxThrowOleException(hr);
     }
 
-    internal static unsafe void cgo(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
+    internal static unsafe void Store(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
     {
         cie(ar, (x*)((nint)d + 8));
         cie(ar, (x*)((nint)d + 4));
@@ -75,7 +75,7 @@ internal partial class Module1
         cid(ar, *(long*)((nint)d + 64));
     }
 
-    internal static unsafe void cgp(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
+    internal static unsafe void Load(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
     {
         cio(ar, (x*)((nint)d + 8));
         cio(ar, (x*)((nint)d + 4));
@@ -94,7 +94,7 @@ internal partial class Module1
         cig(ar, (long*)((nint)d + 64));
     }
 
-    internal static unsafe void cgx(cb* d)
+    internal static unsafe void RemoveAllElements(cb* d)
     {
         cb.CNode* value = (cb.CNode*)(*(int*)((nint)d + 4));
         cb.CNode* ptr = value;
@@ -115,7 +115,7 @@ internal partial class Module1
         *(int*)((nint)d + 20) = 0;
     }
 
-    internal static unsafe void chc(ca* d)
+    internal static unsafe void RemoveAllElements(ca* d)
     {
         ca.CNode* value = (ca.CNode*)(*(int*)((nint)d + 4));
         ca.CNode* ptr = value;
@@ -135,7 +135,7 @@ internal partial class Module1
         *(int*)((nint)d + 20) = 0;
     }
 
-    internal static unsafe void chf(CArchive* ar, ST_O365_MAILBOX_DETAIL** pElements, int nCount)
+    internal static unsafe void SerializeElements(CArchive* ar, ST_O365_MAILBOX_DETAIL** pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -200,7 +200,7 @@ internal partial class Module1
         while (num3 > 0u);
     }
 
-    internal static unsafe void chn(ch* d)
+    internal static unsafe void RemoveAllElements(ch* d)
     {
         ch.CNode* value = (ch.CNode*)(*(int*)((nint)d + 4));
         ch.CNode* ptr = value;
@@ -220,7 +220,7 @@ internal partial class Module1
         *(int*)((nint)d + 20) = 0;
     }
 
-    internal static unsafe void chq(CArchive* ar, ST_O365_PROJECT_DETAILS** pElements, int nCount)
+    internal static unsafe void SerializeElements(CArchive* ar, ST_O365_PROJECT_DETAILS** pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -285,7 +285,7 @@ internal partial class Module1
         while (num3 > 0u);
     }
 
-    internal static unsafe void chu(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    internal static unsafe void Store(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
     {
         cie(ar, (x*)((nint)d + 4));
         cie(ar, (x*)((nint)d + 8));
@@ -299,7 +299,7 @@ internal partial class Module1
         cid(ar, *(double*)((nint)d + 56));
     }
 
-    internal static unsafe void chv(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    internal static unsafe void Load(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
     {
         cio(ar, (x*)((nint)d + 4));
         cio(ar, (x*)((nint)d + 8));
@@ -328,7 +328,7 @@ internal partial class Module1
         return d;
     }
 
-    internal static unsafe void cif(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    internal static unsafe void Store(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
     {
         cie(ar, (x*)d);
         cie(ar, (x*)((nint)d + 4));
@@ -450,15 +450,15 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ciq(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    internal static unsafe bool Serialize(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
     {
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            cif(d, ar);
+            Store(d, ar);
         }
         else
         {
-            cip(d, ar);
+            Load(d, ar);
         }
         return false;
     }
@@ -602,7 +602,7 @@ internal partial class Module1
         return false;
     }
 
-    internal static unsafe void cks(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void StoreSchedulerOptions(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
     {
         cid(ar, *(int*)d);
         cie(ar, (x*)((nint)d + 4));
@@ -626,7 +626,7 @@ internal partial class Module1
         cid(ar, *(double*)((nint)d + 456));
     }
 
-    internal static unsafe void ckt(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void LoadSchedulerOptions(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
     {
         cig(ar, (int*)d);
         cio(ar, (x*)((nint)d + 4));
@@ -650,7 +650,7 @@ internal partial class Module1
         cig(ar, (double*)((nint)d + 456));
     }
 
-    internal static unsafe void cku(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Store(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar)
     {
         cid(ar, *(double*)d);
         cie(ar, (x*)((nint)d + 8));
@@ -665,7 +665,7 @@ internal partial class Module1
         cid(ar, *(double*)((nint)d + 56));
     }
 
-    internal static unsafe void ckv(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Load(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar)
     {
         cig(ar, (double*)d);
         cio(ar, (x*)((nint)d + 8));
@@ -680,7 +680,7 @@ internal partial class Module1
         cig(ar, (double*)((nint)d + 56));
     }
 
-    internal static unsafe void ckw(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Store(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar)
     {
         cid(ar, *(int*)d);
         cie(ar, (x*)((nint)d + 4));
@@ -695,7 +695,7 @@ internal partial class Module1
         cid(ar, *(double*)((nint)d + 56));
     }
 
-    internal static unsafe void ckx(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Load(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar)
     {
         cig(ar, (int*)d);
         cio(ar, (x*)((nint)d + 4));
@@ -710,7 +710,7 @@ internal partial class Module1
         cig(ar, (double*)((nint)d + 56));
     }
 
-    internal static unsafe void cky(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Store(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar)
     {
         cid(ar, *(int*)d);
         cid(ar, *(int*)((nint)d + 4));
@@ -726,7 +726,7 @@ internal partial class Module1
         cid(ar, *(double*)((nint)d + 56));
     }
 
-    internal static unsafe void ckz(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Load(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar)
     {
         cig(ar, (int*)d);
         cig(ar, (int*)((nint)d + 4));
@@ -742,7 +742,7 @@ internal partial class Module1
         cig(ar, (double*)((nint)d + 56));
     }
 
-    internal static unsafe void cla(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Store(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar)
     {
         cid(ar, *(int*)d);
         cid(ar, *(int*)((nint)d + 4));
@@ -762,7 +762,7 @@ internal partial class Module1
         cid(ar, *(double*)((nint)d + 80));
     }
 
-    internal static unsafe void clb(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Load(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar)
     {
         cig(ar, (int*)d);
         cig(ar, (int*)((nint)d + 4));
@@ -782,7 +782,7 @@ internal partial class Module1
         cig(ar, (double*)((nint)d + 80));
     }
 
-    internal static unsafe void clc(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Store(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar)
     {
         cid(ar, *(int*)d);
         cid(ar, *(int*)((nint)d + 4));
@@ -800,7 +800,7 @@ internal partial class Module1
         cid(ar, *(double*)((nint)d + 72));
     }
 
-    internal static unsafe void cld(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Load(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar)
     {
         cig(ar, (int*)d);
         cig(ar, (int*)((nint)d + 4));
@@ -818,7 +818,7 @@ internal partial class Module1
         cig(ar, (double*)((nint)d + 72));
     }
 
-    internal static unsafe void cle(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Store(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar)
     {
         cid(ar, *(int*)d);
         cid(ar, *(double*)((nint)d + 8));
@@ -835,7 +835,7 @@ internal partial class Module1
         cid(ar, *(double*)((nint)d + 72));
     }
 
-    internal static unsafe void clf(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Load(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar)
     {
         cig(ar, (int*)d);
         cig(ar, (double*)((nint)d + 8));
@@ -853,69 +853,69 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool clg(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe bool Serialize(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
     {
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            cks(d, ar);
+            StoreSchedulerOptions(d, ar);
         }
         else
         {
-            ckt(d, ar);
+            LoadSchedulerOptions(d, ar);
         }
         ST_MIGRATION_ONCE_JOB_SCHEDULER* ptr = (ST_MIGRATION_ONCE_JOB_SCHEDULER*)((nint)d + 16);
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            cku(ptr, ar);
+            Store(ptr, ar);
         }
         else
         {
-            ckv(ptr, ar);
+            Load(ptr, ar);
         }
         ST_MIGRATION_DAILY_JOB_SCHEDULER* d2 = (ST_MIGRATION_DAILY_JOB_SCHEDULER*)((nint)d + 80);
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            ckw(d2, ar);
+            Store(d2, ar);
         }
         else
         {
-            ckx(d2, ar);
+            Load(d2, ar);
         }
         ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d3 = (ST_MIGRATION_WEEKLY_JOB_SCHEDULER*)((nint)d + 144);
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            cky(d3, ar);
+            Store(d3, ar);
         }
         else
         {
-            ckz(d3, ar);
+            Load(d3, ar);
         }
         ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d4 = (ST_MIGRATION_MONTHLY_JOB_SCHEDULER*)((nint)d + 208);
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            cla(d4, ar);
+            Store(d4, ar);
         }
         else
         {
-            clb(d4, ar);
+            Load(d4, ar);
         }
         ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d5 = (ST_MIGRATION_FREQUENCY_JOB_SCHEDULER*)((nint)d + 296);
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            clc(d5, ar);
+            Store(d5, ar);
         }
         else
         {
-            cld(d5, ar);
+            Load(d5, ar);
         }
         ST_MIGRATION_DURATION_JOB_SCHEDULER* d6 = (ST_MIGRATION_DURATION_JOB_SCHEDULER*)((nint)d + 376);
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            cle(d6, ar);
+            Store(d6, ar);
         }
         else
         {
-            clf(d6, ar);
+            Load(d6, ar);
         }
         return false;
     }
@@ -934,7 +934,7 @@ internal partial class Module1
         return (*(int*)d == 183) ? 1 : 0;
     }
 
-    internal static unsafe void cnb(cb* d, cb.CNode* A_0)
+    internal static unsafe void FreeNode(cb* d, cb.CNode* A_0)
     {
         eqm((x*)((nint)A_0 + 8));
         *(int*)A_0 = *(int*)((nint)d + 16);
@@ -942,7 +942,7 @@ internal partial class Module1
         *(int*)((nint)d + 12) = *(int*)((nint)d + 12) + -1;
         if (*(int*)((nint)d + 12) == 0)
         {
-            cgx(d);
+            RemoveAllElements(d);
         }
     }
 }

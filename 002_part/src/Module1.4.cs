@@ -20,8 +20,8 @@ internal partial class Module1
     internal static unsafe void StoreDurationJobScheduler(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar) => ayf(d, ar);
     internal static unsafe void LoadDurationJobScheduler(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar) => ayg(d, ar);
 
-    /// <summary>Loads the project settings ave writes (001's cip reads the same layout).</summary>
-    internal static unsafe void avo(ST_O365_PROJECT_DETAILS* d, CArchive* ar) => cip(d, ar);
+    /// <summary>Loads the project settings ave writes (001's Load reads the same layout).</summary>
+    internal static unsafe void avo(ST_O365_PROJECT_DETAILS* d, CArchive* ar) => Load(d, ar);
 
     /// <summary>Tears a job scheduler down (001's clv).</summary>
     internal static unsafe void ayw(ST_MIGRATION_JOB_SCHEDULER* d) => clv(d);
