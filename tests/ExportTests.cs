@@ -77,7 +77,7 @@ public unsafe class ExportTests : IDisposable
     }
 
     private static void Range003(ST_FILTER_DATE_RANGE* d, CArchive* ar) => Module1.amf(d, ar);
-    private static void Range001(ST_FILTER_DATE_RANGE* d, CArchive* ar) => Module1.cwy(d, ar);
+    private static void Range001(ST_FILTER_DATE_RANGE* d, CArchive* ar) => Module1.Serialize(d, ar);
     private static void Range002(ST_FILTER_DATE_RANGE* d, CArchive* ar) => Module1.SerializeDateRange(d, ar);
     private static void Pointers003(int* d, CArchive* ar) => Module1.acl(ar, (ST_O365_PROJECT_DETAILS**)d, 2);
     private static void Pointers001(int* d, CArchive* ar) => Module1.SerializeElements(ar, (ST_O365_PROJECT_DETAILS**)d, 2);
@@ -91,10 +91,10 @@ public unsafe class ExportTests : IDisposable
         Same<ST_O365_PROJECT_DETAILS>(&Module1.adi, &Module1.Store, &Module1.ave);
         Same<ST_O365_MAILBOX_DETAIL>(&Module1.abu, &Module1.Store, &Module1.atf, &Module1.abv);
         Same<ST_LIST_O365_PROJECT_DETAILS>(&Module1.acp, &Module1.Store, &Module1.aun, &Module1.acq);
-        Same<ST_O365_TO_O365_MIGRATION_JOB>(&Module1.als, &Module1.cwl, &Module1.StoreO365MigrationJob);
-        Same<ST_O365_TO_O365_FILTER>(&Module1.alu, &Module1.cwn, &Module1.StoreO365Filter);
-        Same<ST_MIGRATION_JOB_THREAD_COUNT>(&Module1.alz, &Module1.cws, &Module1.StoreThreadCount, &Module1.amb);
-        Same<ST_ONE_DRIVE_MIGRATION_FILTER>(&Module1.amc, &Module1.cwv, &Module1.StoreOneDriveFilter);
+        Same<ST_O365_TO_O365_MIGRATION_JOB>(&Module1.als, &Module1.Store, &Module1.StoreO365MigrationJob);
+        Same<ST_O365_TO_O365_FILTER>(&Module1.alu, &Module1.Store, &Module1.StoreO365Filter);
+        Same<ST_MIGRATION_JOB_THREAD_COUNT>(&Module1.alz, &Module1.Store, &Module1.StoreThreadCount, &Module1.amb);
+        Same<ST_ONE_DRIVE_MIGRATION_FILTER>(&Module1.amc, &Module1.Store, &Module1.StoreOneDriveFilter);
         ST_FILTER_DATE_RANGE* range = Filled<ST_FILTER_DATE_RANGE>(0);
         range->FromDate.m_dt = -2.75;
         range->ToDate.m_status = ATL.COleDateTime.DateTimeStatus.invalid;

@@ -92,17 +92,17 @@ public unsafe class NativeTests
         ST_MIGRATION_JOB_THREAD_COUNT* a = New<ST_MIGRATION_JOB_THREAD_COUNT>();
         a->iThread1Count = 0;
         a->iThread2Count = 12;
-        Module1.cwt(a);
+        Module1.ValidateThreadCounts(a);
         Assert.Equal(5, a->iThread1Count);
         Assert.Equal(5, a->iThread2Count);
         a->iThread1Count = 10;
         a->iThread2Count = 1;
-        Module1.cwt(a);
+        Module1.ValidateThreadCounts(a);
         Assert.Equal(10, a->iThread1Count);
         Assert.Equal(1, a->iThread2Count);
         a->iThread1Count = -3;
         a->iThread2Count = 11;
-        Module1.cwt(a);
+        Module1.ValidateThreadCounts(a);
         Assert.Equal(5, a->iThread1Count);
         Assert.Equal(5, a->iThread2Count);
     }
@@ -119,7 +119,7 @@ public unsafe class NativeTests
             *(double*)((byte*)child + 48) = i + 0.5;
             Module1.ListAddTail(&a->lstMailboxReport, (int)(nint)child);
         }
-        RoundTrip(a, b, &Module1.cur);
+        RoundTrip(a, b, &Module1.Serialize);
         Assert.Equal("job", CStr.Get(&b->strJobName));
         Assert.Equal(2, b->lstMailboxReport.m_nCount);
         var second = (CPtrList.CNode*)(nint)((CPtrList.CNode*)(nint)b->lstMailboxReport.m_pNodeHead)->pNext;

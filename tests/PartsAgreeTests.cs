@@ -67,12 +67,12 @@ public unsafe class PartsAgreeTests
         Agree<ST_O365_PROJECT_DETAILS>(&Module1.Store, &Module1.ave, &Module1.Load, &Module1.avo);
         Agree<ST_O365_MAILBOX_DETAIL>(&Module1.Store, &Module1.atf, &Module1.Load, &Module1.atg);
         Agree<ST_LIST_O365_PROJECT_DETAILS>(&Module1.Store, &Module1.aun, &Module1.Load, &Module1.auo);
-        Agree<ST_JOB_NAME>(&Module1.cwh, &Module1.StoreJobName, &Module1.cwi, &Module1.LoadJobName);
-        Agree<ST_LIST_JOB_NAME>(&Module1.cwd, &Module1.StoreListJobName, &Module1.cwe, &Module1.LoadListJobName);
-        Agree<ST_MIGRATION_JOB_THREAD_COUNT>(&Module1.cws, &Module1.StoreThreadCount, &Module1.cwu, &Module1.LoadThreadCount);
-        Agree<ST_O365_TO_O365_MIGRATION_JOB>(&Module1.cwl, &Module1.StoreO365MigrationJob, null, null);
-        Agree<ST_O365_TO_O365_FILTER>(&Module1.cwn, &Module1.StoreO365Filter, null, null);
-        Agree<ST_ONE_DRIVE_MIGRATION_FILTER>(&Module1.cwv, &Module1.StoreOneDriveFilter, null, null);
+        Agree<ST_JOB_NAME>(&Module1.Store, &Module1.StoreJobName, &Module1.Load, &Module1.LoadJobName);
+        Agree<ST_LIST_JOB_NAME>(&Module1.Store, &Module1.StoreListJobName, &Module1.Load, &Module1.LoadListJobName);
+        Agree<ST_MIGRATION_JOB_THREAD_COUNT>(&Module1.Store, &Module1.StoreThreadCount, &Module1.Load, &Module1.LoadThreadCount);
+        Agree<ST_O365_TO_O365_MIGRATION_JOB>(&Module1.Store, &Module1.StoreO365MigrationJob, null, null);
+        Agree<ST_O365_TO_O365_FILTER>(&Module1.Store, &Module1.StoreO365Filter, null, null);
+        Agree<ST_ONE_DRIVE_MIGRATION_FILTER>(&Module1.Store, &Module1.StoreOneDriveFilter, null, null);
     }
 
     [Fact]
@@ -102,9 +102,9 @@ public unsafe class PartsAgreeTests
 
     private static void StoreScheduler001(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar) => Module1.Serialize(d, ar);
     private static void StoreScheduler002(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar) => Module1.SerializeJobScheduler(d, ar);
-    private static void StoreRange001(ST_FILTER_DATE_RANGE* d, CArchive* ar) => Module1.cwy(d, ar);
+    private static void StoreRange001(ST_FILTER_DATE_RANGE* d, CArchive* ar) => Module1.Serialize(d, ar);
     private static void StoreRange002(ST_FILTER_DATE_RANGE* d, CArchive* ar) => Module1.SerializeDateRange(d, ar);
-    private static void StoreName001(ST_O365_TO_O365_MB_NAME* d, CArchive* ar) => Module1.cwr(d, ar);
+    private static void StoreName001(ST_O365_TO_O365_MB_NAME* d, CArchive* ar) => Module1.Serialize(d, ar);
     private static void StoreName002(ST_O365_TO_O365_MB_NAME* d, CArchive* ar) => Module1.SerializeO365MailboxName(d, ar);
 
     [Fact]

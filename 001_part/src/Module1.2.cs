@@ -911,19 +911,19 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The result is false in both modes, so it reports nothing about success. Storing runs ctr and
-    /// loading runs cty.
+    /// The result is false in both modes, so it reports nothing about success. Storing runs Store and
+    /// loading runs Load.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool Serialize(ST_FAILED_ITEMS_PATHS* self, CArchive* ar)
     {
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            ctr(self, ar);
+            Store(self, ar);
         }
         else
         {
-            cty(self, ar);
+            Load(self, ar);
         }
         return false;
     }
@@ -1004,7 +1004,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same shape as the ST_FAILED_ITEMS_PATHS overload: cua when storing, cuh when loading, and
+    /// Same shape as the ST_FAILED_ITEMS_PATHS overload: Store when storing, Load when loading, and
     /// false in both cases.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1012,11 +1012,11 @@ internal partial class Module1
     {
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            cua(self, ar);
+            Store(self, ar);
         }
         else
         {
-            cuh(self, ar);
+            Load(self, ar);
         }
         return false;
     }

@@ -4,11 +4,11 @@ using System.Runtime.InteropServices;
 unsafe partial class Module1
 {
     /// <summary>
-    /// Writes one mailbox report detail to the archive. The field order must match cup exactly,
+    /// Writes one mailbox report detail to the archive. The field order must match Load exactly,
     /// because the archive carries no field tags. The string at offset 40 is followed by the double
     /// at 48, so offsets 44–47 are never written.
     /// </summary>
-    internal static void cuo(ST_MAILBOX_REPORT_DETAIL* d, CArchive* ar)
+    internal static void Store(ST_MAILBOX_REPORT_DETAIL* d, CArchive* ar)
     {
         cid(ar, *(int*)d);
         cid(ar, *(int*)((nint)d + 4));
@@ -31,10 +31,10 @@ unsafe partial class Module1
         cie(ar, (ATL.x*)((nint)d + 84));
     }
     /// <summary>
-    /// Reads the record written by cuo, in the same order and with the same types. Adding or
-    /// reordering a field here without the same change in cuo shifts every later value.
+    /// Reads the record written by Store, in the same order and with the same types. Adding or
+    /// reordering a field here without the same change in Store shifts every later value.
     /// </summary>
-    internal static void cup(ST_MAILBOX_REPORT_DETAIL* d, CArchive* ar)
+    internal static void Load(ST_MAILBOX_REPORT_DETAIL* d, CArchive* ar)
     {
         cig(ar, (int*)d);
         cig(ar, (int*)((nint)d + 4));
@@ -61,23 +61,23 @@ unsafe partial class Module1
     /// always calls the pointer-taking readers. This method always returns false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool cur(ST_JOB_MAILBOXES_REPORT_DETAIL* d, CArchive* ar)
+    internal static bool Serialize(ST_JOB_MAILBOXES_REPORT_DETAIL* d, CArchive* ar)
     {
         if (((*(int*)((nint)ar + 24)) & 1) != 0)
         {
-            cuq(d, ar);
+            Load(d, ar);
         }
         else
         {
-            cum(d, ar);
+            Store(d, ar);
         }
         return false;
     }
     /// <summary>
     /// Writes a failed-item log entry: four strings, two ints, two 64-bit values, then two ints.
-    /// cuw must read in this same order.
+    /// Load must read in this same order.
     /// </summary>
-    internal static void cuv(ST_FAILED_ITEMS_LOG_DETAIL* d, CArchive* ar)
+    internal static void Store(ST_FAILED_ITEMS_LOG_DETAIL* d, CArchive* ar)
     {
         cie(ar, (ATL.x*)d);
         cie(ar, (ATL.x*)((nint)d + 4));
@@ -90,7 +90,7 @@ unsafe partial class Module1
         cid(ar, *(int*)((nint)d + 40));
         cid(ar, *(int*)((nint)d + 44));
     }
-    internal static void cuw(ST_FAILED_ITEMS_LOG_DETAIL* d, CArchive* ar)
+    internal static void Load(ST_FAILED_ITEMS_LOG_DETAIL* d, CArchive* ar)
     {
         cio(ar, (ATL.x*)d);
         cio(ar, (ATL.x*)((nint)d + 4));
@@ -104,18 +104,19 @@ unsafe partial class Module1
         cig(ar, (int*)((nint)d + 44));
     }
     /// <summary>
-    /// Chooses the load or save routine by the same archive bit as cur. It always returns false.
+    /// Chooses the load or save routine by the same archive bit as the ST_JOB_MAILBOXES_REPORT_DETAIL
+    /// overload. It always returns false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool cva(ST_FOLDER_FAILED_ITEMS_LOG* d, CArchive* ar)
+    internal static bool Serialize(ST_FOLDER_FAILED_ITEMS_LOG* d, CArchive* ar)
     {
         if (((*(int*)((nint)ar + 24)) & 1) != 0)
         {
-            cuz(d, ar);
+            Load(d, ar);
         }
         else
         {
-            cus(d, ar);
+            Store(d, ar);
         }
         return false;
     }
@@ -123,7 +124,7 @@ unsafe partial class Module1
     /// Offset 0 of the record is neither written nor read, so its value is never kept in the file.
     /// Serialization starts at the string at offset 4.
     /// </summary>
-    internal static void cwd(ST_LIST_JOB_NAME* d, CArchive* ar)
+    internal static void Store(ST_LIST_JOB_NAME* d, CArchive* ar)
     {
         cie(ar, (ATL.x*)((nint)d + 4));
         cie(ar, (ATL.x*)((nint)d + 8));
@@ -138,7 +139,7 @@ unsafe partial class Module1
         cid(ar, *(double*)((nint)d + 48));
         cid(ar, *(double*)((nint)d + 56));
     }
-    internal static void cwe(ST_LIST_JOB_NAME* d, CArchive* ar)
+    internal static void Load(ST_LIST_JOB_NAME* d, CArchive* ar)
     {
         cio(ar, (ATL.x*)((nint)d + 4));
         cio(ar, (ATL.x*)((nint)d + 8));
@@ -151,7 +152,7 @@ unsafe partial class Module1
         cig(ar, (double*)((nint)d + 48));
         cig(ar, (double*)((nint)d + 56));
     }
-    internal static void cwh(ST_JOB_NAME* d, CArchive* ar)
+    internal static void Store(ST_JOB_NAME* d, CArchive* ar)
     {
         cie(ar, (ATL.x*)d);
         cie(ar, (ATL.x*)((nint)d + 4));
@@ -172,7 +173,7 @@ unsafe partial class Module1
         cid(ar, *(double*)((nint)d + 72));
         cid(ar, *(double*)((nint)d + 80));
     }
-    internal static void cwi(ST_JOB_NAME* d, CArchive* ar)
+    internal static void Load(ST_JOB_NAME* d, CArchive* ar)
     {
         cio(ar, (ATL.x*)d);
         cio(ar, (ATL.x*)((nint)d + 4));
@@ -194,19 +195,19 @@ unsafe partial class Module1
         cig(ar, (double*)((nint)d + 80));
     }
     /// <summary>
-    /// Loads with cwi and saves with cwh. The two must stay mirror images. This method always
+    /// Loads with Load and saves with Store. The two must stay mirror images. This method always
     /// returns false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool cwj(ST_JOB_NAME* d, CArchive* ar)
+    internal static bool Serialize(ST_JOB_NAME* d, CArchive* ar)
     {
         if (((*(int*)((nint)ar + 24)) & 1) != 0)
         {
-            cwi(d, ar);
+            Load(d, ar);
         }
         else
         {
-            cwh(d, ar);
+            Store(d, ar);
         }
         return false;
     }
@@ -215,7 +216,7 @@ unsafe partial class Module1
     /// 24–36, and only then the int at 4 and the strings at 8–20. A reader must follow this file
     /// order, not the offsets.
     /// </summary>
-    internal static void cwl(ST_O365_TO_O365_MIGRATION_JOB* d, CArchive* ar)
+    internal static void Store(ST_O365_TO_O365_MIGRATION_JOB* d, CArchive* ar)
     {
         int flag;
         // Any nonzero flag byte is written as exactly 1, so a file never holds flag values other
@@ -274,7 +275,7 @@ unsafe partial class Module1
     /// Writes ten flag bytes, each normalized to 0 or 1, then strings, ints, 64-bit values and
     /// doubles. Bytes 7–35 are not written.
     /// </summary>
-    internal static void cwn(ST_O365_TO_O365_FILTER* d, CArchive* ar)
+    internal static void Store(ST_O365_TO_O365_FILTER* d, CArchive* ar)
     {
         int flag;
         if (((*(byte*)((nint)d + 4)) != 0))
@@ -404,7 +405,7 @@ unsafe partial class Module1
     /// offsets 0 and 4 are then passed to cgq in both directions.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool cwr(ST_O365_TO_O365_MB_NAME* d, CArchive* ar)
+    internal static bool Serialize(ST_O365_TO_O365_MB_NAME* d, CArchive* ar)
     {
         if (((*(int*)((nint)ar + 24)) & 1) != 0)
         {
@@ -423,9 +424,9 @@ unsafe partial class Module1
     /// <summary>
     /// Clamps the thread counts before writing, so an out-of-range value is never saved.
     /// </summary>
-    internal static void cws(ST_MIGRATION_JOB_THREAD_COUNT* d, CArchive* ar)
+    internal static void Store(ST_MIGRATION_JOB_THREAD_COUNT* d, CArchive* ar)
     {
-        cwt(d);
+        ValidateThreadCounts(d);
         cid(ar, *(int*)d);
         cid(ar, *(int*)((nint)d + 4));
         cid(ar, *(int*)((nint)d + 8));
@@ -454,7 +455,7 @@ unsafe partial class Module1
     /// Keeps the ints at offsets 8 and 12 within 1..10. A value that is zero or negative, or above
     /// 10, becomes 5 rather than the nearest bound. For example, 0 → 5, 11 → 5, and 7 stays 7.
     /// </summary>
-    internal static void cwt(ST_MIGRATION_JOB_THREAD_COUNT* d)
+    internal static void ValidateThreadCounts(ST_MIGRATION_JOB_THREAD_COUNT* d)
     {
         if ((*(int*)((nint)d + 8)) <= 0)
         {
@@ -473,7 +474,7 @@ unsafe partial class Module1
             (*(int*)((nint)d + 12)) = 5;
         }
     }
-    internal static void cwu(ST_MIGRATION_JOB_THREAD_COUNT* d, CArchive* ar)
+    internal static void Load(ST_MIGRATION_JOB_THREAD_COUNT* d, CArchive* ar)
     {
         cig(ar, (int*)d);
         cig(ar, (int*)((nint)d + 4));
@@ -500,14 +501,14 @@ unsafe partial class Module1
         cig(ar, (double*)((nint)d + 120));
         // Clamps again after loading, so a file saved with bad counts, or edited by hand, still
         // yields 1..10.
-        cwt(d);
+        ValidateThreadCounts(d);
     }
     /// <summary>
     /// The file order is not the offset order. Byte 71 is written before byte 70, the double at 80
     /// before the int at 76, and byte 73 before the int at 88 and byte 72. A matching reader must
     /// keep this exact sequence.
     /// </summary>
-    internal static void cwv(ST_ONE_DRIVE_MIGRATION_FILTER* d, CArchive* ar)
+    internal static void Store(ST_ONE_DRIVE_MIGRATION_FILTER* d, CArchive* ar)
     {
         int flag;
         if (((*(byte*)((nint)d + 4)) != 0))
@@ -660,7 +661,7 @@ unsafe partial class Module1
     /// directions. This method always returns false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool cwy(ST_FILTER_DATE_RANGE* d, CArchive* ar)
+    internal static bool Serialize(ST_FILTER_DATE_RANGE* d, CArchive* ar)
     {
         if (((*(int*)((nint)ar + 24)) & 1) != 0)
         {
@@ -678,7 +679,7 @@ unsafe partial class Module1
     /// Raw block transfer of nCount four-byte elements. A null pointer is accepted only when nCount
     /// is 0.
     /// </summary>
-    internal static void cxk(CArchive* ar, ST_JOB_LAST_SCHEDULED_TIME** pElements, int nCount)
+    internal static void SerializeElements(CArchive* ar, ST_JOB_LAST_SCHEDULED_TIME** pElements, int nCount)
     {
         if (((nCount != 0) && (pElements == null)))
         {
@@ -746,7 +747,7 @@ unsafe partial class Module1
     /// Resets four counters, then passes the value at offset 20 to esa. That field is zeroed
     /// afterwards, so a second call passes 0 rather than the same value again.
     /// </summary>
-    internal static void cxo(eo* d)
+    internal static void RemoveAllElements(eo* d)
     {
         *(int*)((nint)d + 12) = 0;
         *(int*)((nint)d + 16) = 0;
@@ -843,9 +844,10 @@ unsafe partial class Module1
         }
     }
     /// <summary>
-    /// Same chunked transfer as cxk, for plain ints. nCount 0 with a null pointer does nothing.
+    /// Same chunked transfer as the ST_JOB_LAST_SCHEDULED_TIME overload, for plain ints. nCount 0
+    /// with a null pointer does nothing.
     /// </summary>
-    internal static void daa(CArchive* ar, int* pElements, int nCount)
+    internal static void SerializeElements(CArchive* ar, int* pElements, int nCount)
     {
         if (((nCount != 0) && (pElements == null)))
         {

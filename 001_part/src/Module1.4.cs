@@ -141,52 +141,52 @@ unsafe partial class Module1
         }
     }
 
-    internal static void ctr(ST_FAILED_ITEMS_PATHS* d, CArchive* ar)
+    internal static void Store(ST_FAILED_ITEMS_PATHS* d, CArchive* ar)
     {
         cie(ar, (ATL.x*)d);
         StoreList((CPtrList*)((nint)d + 4), ar, (delegate*<void*, CArchive*, void>)(delegate*<ST_FAILED_ITEMS_PATH_DETAIL*, CArchive*, void>)&Store);
     }
 
-    internal static void cty(ST_FAILED_ITEMS_PATHS* d, CArchive* ar)
+    internal static void Load(ST_FAILED_ITEMS_PATHS* d, CArchive* ar)
     {
         cio(ar, (ATL.x*)d);
         LoadList((CPtrList*)((nint)d + 4), ar, (uint)sizeof(ST_FAILED_ITEMS_PATH_DETAIL), (delegate*<void*, CArchive*, void>)(delegate*<ST_FAILED_ITEMS_PATH_DETAIL*, CArchive*, void>)&Load);
     }
 
-    internal static void cua(ST_MB_FOLDERS_REPORT_DETAIL* d, CArchive* ar)
+    internal static void Store(ST_MB_FOLDERS_REPORT_DETAIL* d, CArchive* ar)
     {
         cie(ar, (ATL.x*)d);
         StoreList((CPtrList*)((nint)d + 4), ar, (delegate*<void*, CArchive*, void>)(delegate*<ST_FOLDER_REPORT_DETAIL*, CArchive*, void>)&Store);
     }
 
-    internal static void cuh(ST_MB_FOLDERS_REPORT_DETAIL* d, CArchive* ar)
+    internal static void Load(ST_MB_FOLDERS_REPORT_DETAIL* d, CArchive* ar)
     {
         cio(ar, (ATL.x*)d);
         LoadList((CPtrList*)((nint)d + 4), ar, (uint)sizeof(ST_FOLDER_REPORT_DETAIL), (delegate*<void*, CArchive*, void>)(delegate*<ST_FOLDER_REPORT_DETAIL*, CArchive*, void>)&Load);
     }
 
-    internal static void cum(ST_JOB_MAILBOXES_REPORT_DETAIL* d, CArchive* ar)
+    internal static void Store(ST_JOB_MAILBOXES_REPORT_DETAIL* d, CArchive* ar)
     {
         cie(ar, (ATL.x*)d);
-        StoreList((CPtrList*)((nint)d + 4), ar, (delegate*<void*, CArchive*, void>)(delegate*<ST_MAILBOX_REPORT_DETAIL*, CArchive*, void>)&cuo);
+        StoreList((CPtrList*)((nint)d + 4), ar, (delegate*<void*, CArchive*, void>)(delegate*<ST_MAILBOX_REPORT_DETAIL*, CArchive*, void>)&Store);
     }
 
-    internal static void cuq(ST_JOB_MAILBOXES_REPORT_DETAIL* d, CArchive* ar)
+    internal static void Load(ST_JOB_MAILBOXES_REPORT_DETAIL* d, CArchive* ar)
     {
         cio(ar, (ATL.x*)d);
-        LoadList((CPtrList*)((nint)d + 4), ar, (uint)sizeof(ST_MAILBOX_REPORT_DETAIL), (delegate*<void*, CArchive*, void>)(delegate*<ST_MAILBOX_REPORT_DETAIL*, CArchive*, void>)&cup);
+        LoadList((CPtrList*)((nint)d + 4), ar, (uint)sizeof(ST_MAILBOX_REPORT_DETAIL), (delegate*<void*, CArchive*, void>)(delegate*<ST_MAILBOX_REPORT_DETAIL*, CArchive*, void>)&Load);
     }
 
-    internal static void cus(ST_FOLDER_FAILED_ITEMS_LOG* d, CArchive* ar)
+    internal static void Store(ST_FOLDER_FAILED_ITEMS_LOG* d, CArchive* ar)
     {
         cie(ar, (ATL.x*)d);
-        StoreList((CPtrList*)((nint)d + 4), ar, (delegate*<void*, CArchive*, void>)(delegate*<ST_FAILED_ITEMS_LOG_DETAIL*, CArchive*, void>)&cuv);
+        StoreList((CPtrList*)((nint)d + 4), ar, (delegate*<void*, CArchive*, void>)(delegate*<ST_FAILED_ITEMS_LOG_DETAIL*, CArchive*, void>)&Store);
     }
 
-    internal static void cuz(ST_FOLDER_FAILED_ITEMS_LOG* d, CArchive* ar)
+    internal static void Load(ST_FOLDER_FAILED_ITEMS_LOG* d, CArchive* ar)
     {
         cio(ar, (ATL.x*)d);
-        LoadList((CPtrList*)((nint)d + 4), ar, (uint)sizeof(ST_FAILED_ITEMS_LOG_DETAIL), (delegate*<void*, CArchive*, void>)(delegate*<ST_FAILED_ITEMS_LOG_DETAIL*, CArchive*, void>)&cuw);
+        LoadList((CPtrList*)((nint)d + 4), ar, (uint)sizeof(ST_FAILED_ITEMS_LOG_DETAIL), (delegate*<void*, CArchive*, void>)(delegate*<ST_FAILED_ITEMS_LOG_DETAIL*, CArchive*, void>)&Load);
     }
 }
 
