@@ -26,7 +26,7 @@ internal static unsafe class Program
         app->m_dwLastError = Module1.GetLastError();
         try
         {
-            if (Module1.cly(app) != 0)
+            if (Module1.IsAnotherInstanceRunning(app) != 0)
             {
                 Console.Error.WriteLine("The program is already running.");
                 return 1;
@@ -53,7 +53,7 @@ internal static unsafe class Program
         }
         finally
         {
-            Module1.clx(app);
+            Module1.Destruct(app);
             LowHeap.Free(app);
         }
     }

@@ -76,13 +76,13 @@ public unsafe class NativeTests
         Assert.Equal(1.5, b->dExecutionTime);
         var loaded = (ST_MIGRATION_MONTHLY_JOB_SCHEDULER*)((byte*)b + 208);
         Assert.Equal("02:00", CStr.Get(&loaded->strStratTime));
-        Assert.True(Module1.cjy(loaded, 1));
-        Assert.True(Module1.cjy(loaded, 16));
-        Assert.True(Module1.cjy(loaded, 20));
-        Assert.False(Module1.cjy(loaded, 2));
-        Assert.False(Module1.cjy(loaded, 17));
+        Assert.True(Module1.IsMonthDaySelected(loaded, 1));
+        Assert.True(Module1.IsMonthDaySelected(loaded, 16));
+        Assert.True(Module1.IsMonthDaySelected(loaded, 20));
+        Assert.False(Module1.IsMonthDaySelected(loaded, 2));
+        Assert.False(Module1.IsMonthDaySelected(loaded, 17));
         Assert.Equal(30, ((ST_MIGRATION_DURATION_JOB_SCHEDULER*)((byte*)b + 376))->iMins);
-        Module1.clv(b);
+        Module1.Destruct(b);
         Assert.Equal("", CStr.Get(&b->strJobName));
     }
 
@@ -145,29 +145,29 @@ public unsafe class NativeTests
         ATL.COleDateTime* a = New<ATL.COleDateTime>(), b = New<ATL.COleDateTime>();
         a->m_dt = -1.25; // 1899-12-29 06:00
         b->m_dt = -1.5;  // 1899-12-29 12:00
-        Assert.True(Module1.ckl(a, b));
-        Assert.False(Module1.ckn(a, b));
-        Assert.True(Module1.ckn(b, a));
+        Assert.True(Module1.DateTimeLess(a, b));
+        Assert.False(Module1.DateTimeGreater(a, b));
+        Assert.True(Module1.DateTimeGreater(b, a));
         b->m_dt = -1.25 + 4e-6;
-        Assert.True(Module1.ckm(a, b));
+        Assert.True(Module1.DateTimeEqual(a, b));
         b->m_status = ATL.COleDateTime.DateTimeStatus.invalid;
-        Assert.False(Module1.ckl(a, b));
-        Assert.False(Module1.ckn(b, a));
-        Assert.False(Module1.ckm(a, b));
+        Assert.False(Module1.DateTimeLess(a, b));
+        Assert.False(Module1.DateTimeGreater(b, a));
+        Assert.False(Module1.DateTimeEqual(a, b));
         a->m_status = b->m_status = ATL.COleDateTime.DateTimeStatus.@null;
-        Assert.True(Module1.ckm(a, b));
+        Assert.True(Module1.DateTimeEqual(a, b));
     }
 
     [Fact]
     public void SpanIsInvalidPastItsBounds()
     {
         ATL.COleDateTimeSpan* span = New<ATL.COleDateTimeSpan>();
-        Module1.ckj(span, 1, 6, 30, 0);
+        Module1.SetDateTimeSpan(span, 1, 6, 30, 0);
         Assert.Equal(1 + 0.25 + 30 / 1440.0, span->m_dSpan, 10);
         Assert.Equal(ATL.COleDateTimeSpan.DateTimeSpanStatus.valid, span->m_status);
-        Module1.ckj(span, 3615897, 1, 0, 0);
+        Module1.SetDateTimeSpan(span, 3615897, 1, 0, 0);
         Assert.Equal(ATL.COleDateTimeSpan.DateTimeSpanStatus.invalid, span->m_status);
-        Module1.ckj(span, -3615897, 0, 0, 0);
+        Module1.SetDateTimeSpan(span, -3615897, 0, 0, 0);
         Assert.Equal(ATL.COleDateTimeSpan.DateTimeSpanStatus.valid, span->m_status);
     }
 }

@@ -402,7 +402,7 @@ unsafe partial class Module1
     }
     /// <summary>
     /// The string and int are read or written according to the archive direction. The members at
-    /// offsets 0 and 4 are then passed to cgq in both directions.
+    /// offsets 0 and 4 are then passed to CallSerialize in both directions.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool Serialize(ST_O365_TO_O365_MB_NAME* d, CArchive* ar)
@@ -417,8 +417,8 @@ unsafe partial class Module1
             cie(ar, (ATL.x*)((nint)d + 8));
             cid(ar, *(int*)((nint)d + 12));
         }
-        cgq(*(int*)d, ar);
-        cgq(*(int*)((nint)d + 4), ar);
+        CallSerialize(*(int*)d, ar);
+        CallSerialize(*(int*)((nint)d + 4), ar);
         return false;
     }
     /// <summary>
@@ -911,7 +911,7 @@ unsafe partial class Module1
     /// <summary>
     /// Releases the held value once and clears it, so calling this again does nothing.
     /// </summary>
-    internal static void dag(_bstr_t* pThis)
+    internal static void Free(_bstr_t* pThis)
     {
         uint bstr = (uint)(*(int*)pThis);
         if (bstr != 0U)
@@ -924,7 +924,7 @@ unsafe partial class Module1
     /// Frees the BSTR with SysFreeString and the character buffer with eql. Each is zeroed after
     /// release, so the method can run twice without a second free.
     /// </summary>
-    internal static void dah(_bstr_t.Data_t* pThis)
+    internal static void Free(_bstr_t.Data_t* pThis)
     {
         uint chars;
         uint bstr = (uint)(*(int*)pThis);
@@ -1012,14 +1012,14 @@ unsafe partial class Module1
                 ptr = null;
             }
             // This flag is set only after construction returns. If dcc throws, the finally block
-            // frees the memory through cfs instead of leaking it.
+            // frees the memory through OperatorDelete instead of leaking it.
             constructed = true;
         }
         finally
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cfs), (void*)memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
             }
         }
         return (CObject*)ptr;

@@ -36,7 +36,7 @@ unsafe partial class Module1
     }
 
     /// <summary>Serializes the object a slot points to through its vtable's Serialize; an empty slot does nothing.</summary>
-    internal static void cgq(int pObject, CArchive* ar)
+    internal static void CallSerialize(int pObject, CArchive* ar)
     {
         if (pObject == 0) return;
         IntPtr fn = VTable.Slot((void*)(nint)pObject, VTable.Serialize);
@@ -44,7 +44,7 @@ unsafe partial class Module1
     }
 
     /// <summary>Tears a job scheduler down: the strings of the job and of each schedule kind are released.</summary>
-    internal static void clv(ST_MIGRATION_JOB_SCHEDULER* d)
+    internal static void Destruct(ST_MIGRATION_JOB_SCHEDULER* d)
     {
         foreach (int offset in new[] { 4, 8, 464, 468, 472, 476, 16 + 8, 16 + 12, 80 + 4, 80 + 8, 144 + 8, 144 + 12, 208 + 32, 208 + 36, 296 + 24, 296 + 28, 376 + 24, 376 + 28 })
         {
@@ -212,7 +212,7 @@ unsafe partial class Module1
     {
         if (_mailboxDetailVTable == 0)
         {
-            _mailboxDetailVTable = VTable.Make(IntPtr.Zero, (IntPtr)(delegate*<void*, void>)&cfs, (IntPtr)(delegate*<ST_O365_MAILBOX_DETAIL*, CArchive*, void>)&SerializeMailboxDetail);
+            _mailboxDetailVTable = VTable.Make(IntPtr.Zero, (IntPtr)(delegate*<void*, void>)&OperatorDelete, (IntPtr)(delegate*<ST_O365_MAILBOX_DETAIL*, CArchive*, void>)&SerializeMailboxDetail);
         }
         *(int*)d = _mailboxDetailVTable;
         return d;

@@ -6,17 +6,17 @@ using std;
 
 internal partial class Module1
 {
-    internal static unsafe void cel(CFileLarge* d, [MarshalAs(UnmanagedType.U1)] bool bDisplayMessage)
+    internal static unsafe void SetDisplayMessageFlag(CFileLarge* d, [MarshalAs(UnmanagedType.U1)] bool bDisplayMessage)
     {
         *(bool*)((nint)d + 12) = bDisplayMessage;
     }
 
-    internal static unsafe void cfk(CWnd* d)
+    internal static unsafe void EnableWnd(CWnd* d)
     {
         EnableWindow(*(int*)((nint)d + 32), 1);
     }
 
-    internal static unsafe void cfl(CWnd* d)
+    internal static unsafe void DisableWnd(CWnd* d)
     {
         EnableWindow(*(int*)((nint)d + 32), 0);
     }
@@ -25,7 +25,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void cfn(CObject* d, CDumpContext* dc)
+    internal static unsafe void Dump(CObject* d, CDumpContext* dc)
     {
     }
 
@@ -33,21 +33,21 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void cfp(CObject* d, CArchive* ar)
+    internal static unsafe void Serialize(CObject* d, CArchive* ar)
     {
     }
 
-    internal static unsafe void cfr(_variant_t* d)
+    internal static unsafe void Destruct(_variant_t* d)
     {
         VariantClear((tagVARIANT*)d);
     }
 
-    internal static unsafe void cfs(void* p)
+    internal static unsafe void OperatorDelete(void* p)
     {
         delete(p);
     }
 
-    internal static void cfu(int hr)
+    internal static void AtlThrowImpl(int hr)
     {
         if (hr == -2147024882)
         {
@@ -386,42 +386,42 @@ internal partial class Module1
         cid(ar, *(double*)((nint)d + 112));
     }
 
-    internal static unsafe void cih(cl* d, uint nBytes)
+    internal static unsafe void AllocateHeap(cl* d, uint nBytes)
     {
         sbyte* ptr = (sbyte*)malloc(nBytes);
         sbyte* value = ptr;
         if (ptr == null)
         {
-            cfu(-2147024882);
+            AtlThrowImpl(-2147024882);
         }
         *(int*)d = (int)value;
     }
 
-    internal static unsafe void cii(cl* d)
+    internal static unsafe void FreeHeap(cl* d)
     {
         free(*(int*)d);
     }
 
-    internal static unsafe void cij(cl* d)
+    internal static unsafe void Destruct(cl* d)
     {
         if (!(*(int*)d == (nint)d + 4))
         {
-            cii(d);
+            FreeHeap(d);
         }
     }
 
-    internal static unsafe void cik(cm* d, uint nBytes)
+    internal static unsafe void AllocateHeap(cm* d, uint nBytes)
     {
         char* ptr = (char*)malloc(nBytes);
         char* value = ptr;
         if (ptr == null)
         {
-            cfu(-2147024882);
+            AtlThrowImpl(-2147024882);
         }
         *(int*)d = (int)value;
     }
 
-    internal static uint cil(uint tLeft, uint tRight)
+    internal static uint AtlMultiplyThrow(uint tLeft, uint tRight)
     {
         ulong num = (ulong)tLeft * (ulong)tRight;
         uint result = default(uint);
@@ -431,21 +431,21 @@ internal partial class Module1
         }
         else
         {
-            cfu(-2147024362);
+            AtlThrowImpl(-2147024362);
         }
         return result;
     }
 
-    internal static unsafe void cim(cm* d)
+    internal static unsafe void FreeHeap(cm* d)
     {
         free(*(int*)d);
     }
 
-    internal static unsafe void cin(cm* d)
+    internal static unsafe void Destruct(cm* d)
     {
         if (!(*(int*)d == (nint)d + 4))
         {
-            cim(d);
+            FreeHeap(d);
         }
     }
 
@@ -463,7 +463,7 @@ internal partial class Module1
         return false;
     }
 
-    internal static unsafe void cir(bz* d)
+    internal static unsafe void Destruct(bz* d)
     {
         uint num = (uint)(*(int*)d);
         if (num != 0)
@@ -472,7 +472,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void ciu(CDravilixSedulerManager* d, ST_MIGRATION_JOB_SCHEDULER* pST_MIGRATION_JOB_SCHEDULER)
+    internal static unsafe void ReplaceScheduler(CDravilixSedulerManager* d, ST_MIGRATION_JOB_SCHEDULER* pST_MIGRATION_JOB_SCHEDULER)
     {
         if (*(byte*)d == 1)
         {
@@ -481,7 +481,7 @@ internal partial class Module1
             {
                 *(sbyte*)d = 0;
                 ST_MIGRATION_JOB_SCHEDULER* ptr = (ST_MIGRATION_JOB_SCHEDULER*)value;
-                clv(ptr);
+                Destruct(ptr);
                 delete(ptr, 552u);
                 *(int*)((nint)d + 24) = 0;
             }
@@ -490,7 +490,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool cjy(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, int iDay)
+    internal static unsafe bool IsMonthDaySelected(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, int iDay)
     {
         bool result = false;
         if (iDay <= 16)
@@ -507,7 +507,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void ckj(COleDateTimeSpan* d, int lDays, int nHours, int nMins, int nSecs)
+    internal static unsafe void SetDateTimeSpan(COleDateTimeSpan* d, int lDays, int nHours, int nMins, int nSecs)
     {
         double num = nHours / 24.0 + (double)lDays + nMins / 1440.0 + (double)nSecs / 86400.0;
         *(double*)d = num;
@@ -519,7 +519,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ckl(COleDateTime* d, COleDateTime* date)
+    internal static unsafe bool DateTimeLess(COleDateTime* d, COleDateTime* date)
     {
         if (*(int*)((nint)d + 8) == 0 && 0 == *(int*)((nint)date + 8))
         {
@@ -553,7 +553,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ckm(COleDateTime* d, COleDateTime* date)
+    internal static unsafe bool DateTimeEqual(COleDateTime* d, COleDateTime* date)
     {
         int num = *(int*)((nint)d + 8);
         if (num == *(int*)((nint)date + 8))
@@ -569,7 +569,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ckn(COleDateTime* d, COleDateTime* date)
+    internal static unsafe bool DateTimeGreater(COleDateTime* d, COleDateTime* date)
     {
         if (*(int*)((nint)d + 8) == 0 && 0 == *(int*)((nint)date + 8))
         {
@@ -920,7 +920,7 @@ internal partial class Module1
         return false;
     }
 
-    internal static unsafe void clx(CSingleInstanceApp* d)
+    internal static unsafe void Destruct(CSingleInstanceApp* d)
     {
         uint num = (uint)(*(int*)((nint)d + 4));
         if (num != 0)
@@ -929,7 +929,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe int cly(CSingleInstanceApp* d)
+    internal static unsafe int IsAnotherInstanceRunning(CSingleInstanceApp* d)
     {
         return (*(int*)d == 183) ? 1 : 0;
     }

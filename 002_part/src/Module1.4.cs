@@ -23,10 +23,10 @@ internal partial class Module1
     /// <summary>Loads the project settings ave writes (001's Load reads the same layout).</summary>
     internal static unsafe void avo(ST_O365_PROJECT_DETAILS* d, CArchive* ar) => Load(d, ar);
 
-    /// <summary>Tears a job scheduler down (001's clv).</summary>
-    internal static unsafe void ayw(ST_MIGRATION_JOB_SCHEDULER* d) => clv(d);
+    /// <summary>Tears a job scheduler down (001's Destruct).</summary>
+    internal static unsafe void ayw(ST_MIGRATION_JOB_SCHEDULER* d) => Destruct(d);
 
-    internal static unsafe void SerializeObject(int pObject, CArchive* ar) => cgq(pObject, ar);
+    internal static unsafe void SerializeObject(int pObject, CArchive* ar) => CallSerialize(pObject, ar);
     internal static unsafe int CheckedRowCount(CCheckBoxBCGPGridCtrl* d) => czw(d);
     internal static unsafe void SelectCheckedRows(CCheckBoxBCGPGridCtrl* d) => czu(d);
     internal static unsafe int RowGetCheckState(CBCGPGridRow* pRow) => euh(pRow);

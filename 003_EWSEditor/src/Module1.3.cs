@@ -18,7 +18,7 @@ internal static unsafe partial class Module1
     /// <summary>The log writer amx makes once.</summary>
     internal static CLogWriter* pr;
 
-    internal static void abw(int pObject, CArchive* ar) => cgq(pObject, ar);
+    internal static void abw(int pObject, CArchive* ar) => CallSerialize(pObject, ar);
     internal static CArchive* adh(CArchive* d, ATL.u* str) => adh(d, (ATL.w*)str);
 
     /// <summary>The log writer holds no data, so constructing it is only giving its address back.</summary>

@@ -54,7 +54,7 @@ internal partial class Module1
         _bstr_t.Data_t* d = (_bstr_t.Data_t*)(nint)pData;
         if (--d->m_RefCount == 0)
         {
-            dah(d);
+            Free(d);
             LowHeap.Free(d);
         }
     }
