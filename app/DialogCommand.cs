@@ -36,9 +36,9 @@ internal static unsafe class DialogCommand
 
     private static readonly Dictionary<string, DialogClass> Classes = new[]
     {
-        D<CDlgAboutExchangeMigrator>(&Module1.dak, &Module1.dap, &Module1.daq),
-        D<CDlgAddMailboxManualy>(&Module1.dau, &Module1.daz, &Module1.dba, &Module1.dbc),
-        D<CDlgConnectSourceDeshboard>(&Module1.dbg, &Module1.dbl, &Module1.dbm),
+        D<CDlgAboutExchangeMigrator>(&Module1.GetAboutExchangeMigratorBaseClass, &Module1.DoDataExchange, &Module1.GetMessageMap),
+        D<CDlgAddMailboxManualy>(&Module1.GetAddMailboxManualyBaseClass, &Module1.DoDataExchange, &Module1.GetMessageMap, &Module1.OnInitDialog),
+        D<CDlgConnectSourceDeshboard>(&Module1.GetConnectSourceDeshboardBaseClass, &Module1.DoDataExchange, &Module1.GetMessageMap),
         D<CDefultMailboxSelection>(&Module1.GetMailboxSelectionBaseClass, &Module1.DoDataExchange, &Module1.GetMessageMap),
         D<CDlgDefultMigrationSourceTpye>(&Module1.GetSourceTypeBaseClass, &Module1.DoDataExchange, &Module1.GetMessageMap),
         D<CDlgOpenCreateEditO365Project>(&Module1.GetProjectBaseClass, &Module1.DoDataExchange, &Module1.GetMessageMap),
@@ -57,7 +57,7 @@ internal static unsafe class DialogCommand
         D<CDravilixExchangeMigratorMailboxMapPage>(&Module1.GetMailboxMapPageBaseClass, &Module1.DoDataExchange, &Module1.GetMessageMap, null, &Module1.OnKillActive),
         D<CDravilixExchangeMigratorSourcePage>(&Module1.GetSourcePageBaseClass, &Module1.DoDataExchange, &Module1.GetMessageMap, null, &Module1.OnKillActive),
         D<CAboutDlg>(null, &Module1.DoDataExchange, &Module1.GetMessageMap),
-        Dynamic(D<CDlgConnectSourceDeshboardConnectionList>(&Module1.dbz, null, null), &Module1.dby),
+        Dynamic(D<CDlgConnectSourceDeshboardConnectionList>(&Module1.GetConnectionListBaseClass, null, null), &Module1.CreateConnectionList),
     }.ToDictionary(c => c.Type.Name);
 
     /// <summary>A class the framework creates through its runtime class's CreateObject, which gives the object its vtable.</summary>

@@ -24,13 +24,13 @@ internal static unsafe class SelectCommand
                 case "tick":
                     int n = i < args.Length && int.TryParse(args[i++], NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) ? v : 0;
                     if (n < 1 || n > rows) throw new ArgumentException("no row " + args[i - 1] + " in a grid of " + rows + " rows");
-                    Module1.czt(grid, Module1.etm((CBCGPGridCtrl*)grid, n - 1));
+                    Module1.ToggleRowCheck(grid, Module1.etm((CBCGPGridCtrl*)grid, n - 1));
                     break;
                 case "all":
-                    Module1.czx(grid, 1);
+                    Module1.SetAllRowsCheck(grid, 1);
                     break;
                 case "none":
-                    Module1.czx(grid, 0);
+                    Module1.SetAllRowsCheck(grid, 0);
                     break;
                 case "sort":
                     if (i >= args.Length || !int.TryParse(args[i++], NumberStyles.Integer, CultureInfo.InvariantCulture, out int column) || column < 0 || column > 1)
@@ -48,7 +48,7 @@ internal static unsafe class SelectCommand
             CBCGPGridRow* row = Module1.etm((CBCGPGridCtrl*)grid, r);
             Console.WriteLine((Module1.euh(row) == 1 ? "[x] " : "[ ] ") + GridRows.Text(row, 0) + "  " + GridRows.Text(row, 1));
         }
-        Console.WriteLine("checked count: " + Module1.czw(grid));
+        Console.WriteLine("checked count: " + Module1.CountCheckedRows(grid));
         Console.WriteLine(Module1.HasCheckedItem(grid) ? "some checked" : "none checked");
         return 0;
     }

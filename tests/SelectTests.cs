@@ -29,10 +29,10 @@ public unsafe class SelectTests
         Assert.Equal(-1, Module1.OnCompareItems(grid, a, b, 0));
         Module1.eug(a, 2);
         Assert.Equal(-1, Module1.OnCompareItems(grid, a, b, 0));
-        Module1.czt(grid, a);
+        Module1.ToggleRowCheck(grid, a);
         Assert.Equal(0, Module1.euh(a));
         Assert.Equal(1, grid->m_iCheckedCount);
-        Module1.czt(grid, a);
+        Module1.ToggleRowCheck(grid, a);
         Assert.Equal(1, Module1.euh(a));
         Assert.Equal(2, grid->m_iCheckedCount);
     }

@@ -787,19 +787,19 @@ unsafe partial class Module1
         eqh((ATL.x*)((nint)pThis + 60), (ATL.x*)((nint)objST_ONLINE_LICENSE_REGISTORY + 60));
         eqh((ATL.x*)((nint)pThis + 40), (ATL.x*)((nint)objST_ONLINE_LICENSE_REGISTORY + 40));
     }
-    internal static void czn(CEXPLORER_WEB* pThis)
+    internal static void Destruct(CEXPLORER_WEB* pThis)
     {
         etx((CWnd*)pThis);
     }
-    internal static CRuntimeClass* czo()
+    internal static CRuntimeClass* GetExplorerWebBaseClass()
     {
         return etw();
     }
     /// <summary>
     /// Toggles the row's check box: unchecked becomes 1, and anything else becomes 0. The new state
-    /// is saved at offset 7308 after czw and before czu.
+    /// is saved at offset 7308 after CountCheckedRows and before SelectOnlyCheckedRows.
     /// </summary>
-    internal static void czt(CCheckBoxBCGPGridCtrl* pThis, CBCGPGridRow* pRow)
+    internal static void ToggleRowCheck(CCheckBoxBCGPGridCtrl* pThis, CBCGPGridRow* pRow)
     {
         int newState;
         if (euh(pRow) == 0)
@@ -812,24 +812,24 @@ unsafe partial class Module1
         }
         int checkState = newState;
         eug(pRow, checkState);
-        czw(pThis);
+        CountCheckedRows(pThis);
         *(int*)((nint)pThis + 7308) = checkState;
-        czu(pThis);
+        SelectOnlyCheckedRows(pThis);
     }
     /// <summary>
-    /// Lets the base grid apply the selection first, then calls czu so it sees the updated
-    /// selection.
+    /// Lets the base grid apply the selection first, then calls SelectOnlyCheckedRows so it sees
+    /// the updated selection.
     /// </summary>
-    internal static void czv(CCheckBoxBCGPGridCtrl* pThis, CBCGPGridRange* range, int bSelect)
+    internal static void SetCurSel(CCheckBoxBCGPGridCtrl* pThis, CBCGPGridRange* range, int bSelect)
     {
         euc((CBCGPGridCtrl*)pThis, range, bSelect);
-        czu(pThis);
+        SelectOnlyCheckedRows(pThis);
     }
     /// <summary>
     /// Caches the row count at offset 7312 before the loop. Rows for which etm returns null are
     /// skipped.
     /// </summary>
-    internal static void czx(CCheckBoxBCGPGridCtrl* pThis, int iState)
+    internal static void SetAllRowsCheck(CCheckBoxBCGPGridCtrl* pThis, int iState)
     {
         int i;
         int rowCount = etn((CBCGPGridCtrl*)pThis, 0);
@@ -940,11 +940,11 @@ unsafe partial class Module1
             *(int*)((nint)pThis + 4) = 0;
         }
     }
-    internal static CRuntimeClass* dak()
+    internal static CRuntimeClass* GetAboutExchangeMigratorBaseClass()
     {
         return ewi();
     }
-    internal static void dap(CDlgAboutExchangeMigrator* pThis, CDataExchange* pDX)
+    internal static void DoDataExchange(CDlgAboutExchangeMigrator* pThis, CDataExchange* pDX)
     {
         DDX_Control(pDX, 1151, (CWnd*)((nint)pThis + 4160));
         DDX_Control(pDX, 1152, (CWnd*)((nint)pThis + 4632));
@@ -953,42 +953,42 @@ unsafe partial class Module1
         DDX_Control(pDX, 1149, (CWnd*)((nint)pThis + 8480));
         DDX_Control(pDX, 1150, (CWnd*)((nint)pThis + 11384));
     }
-    internal static AFX_MSGMAP* daq(CDlgAboutExchangeMigrator* pThis)
+    internal static AFX_MSGMAP* GetMessageMap(CDlgAboutExchangeMigrator* pThis)
     {
-        return dar();
+        return GetAboutExchangeMigratorMessageMap();
     }
-    internal static CRuntimeClass* dau()
+    internal static CRuntimeClass* GetAddMailboxManualyBaseClass()
     {
         return ewi();
     }
-    internal static void daz(CDlgAddMailboxManualy* pThis, CDataExchange* pDX)
+    internal static void DoDataExchange(CDlgAddMailboxManualy* pThis, CDataExchange* pDX)
     {
         DDX_Text(pDX, 1091, (ATL.x*)((nint)pThis + 4168));
     }
-    internal static AFX_MSGMAP* dba(CDlgAddMailboxManualy* pThis)
+    internal static AFX_MSGMAP* GetMessageMap(CDlgAddMailboxManualy* pThis)
     {
-        return dbb();
+        return GetAddMailboxManualyMessageMap();
     }
-    internal static int dbc(CDlgAddMailboxManualy* pThis)
+    internal static int OnInitDialog(CDlgAddMailboxManualy* pThis)
     {
         ewa((CBCGPDialog*)pThis);
         return 1;
     }
-    internal static void dbf(CDlgAddMailboxManualy* pThis)
+    internal static void OnBnClickedOk(CDlgAddMailboxManualy* pThis)
     {
         ewj((CBCGPDialog*)pThis);
     }
-    internal static CRuntimeClass* dbg()
+    internal static CRuntimeClass* GetConnectSourceDeshboardBaseClass()
     {
         return ewi();
     }
-    internal static void dbl(CDlgConnectSourceDeshboard* pThis, CDataExchange* pDX)
+    internal static void DoDataExchange(CDlgConnectSourceDeshboard* pThis, CDataExchange* pDX)
     {
         DDX_Control(pDX, 1235, (CWnd*)((nint)pThis + 4456));
     }
-    internal static AFX_MSGMAP* dbm(CDlgConnectSourceDeshboard* pThis)
+    internal static AFX_MSGMAP* GetMessageMap(CDlgConnectSourceDeshboard* pThis)
     {
-        return dbn();
+        return GetConnectSourceDeshboardMessageMap();
     }
     internal static void dbr(CDlgConnectSourceDeshboard* pThis)
     {
@@ -996,7 +996,7 @@ unsafe partial class Module1
     internal static void dbs(CDlgConnectSourceDeshboard* pThis)
     {
     }
-    internal static CObject* dby()
+    internal static CObject* CreateConnectionList()
     {
         CDlgConnectSourceDeshboardConnectionList* memory = (CDlgConnectSourceDeshboardConnectionList*)@new(10744U);
         bool constructed = false;
@@ -1005,13 +1005,13 @@ unsafe partial class Module1
         {
             if (memory != null)
             {
-                ptr = dcc(memory);
+                ptr = Construct(memory);
             }
             else
             {
                 ptr = null;
             }
-            // This flag is set only after construction returns. If dcc throws, the finally block
+            // This flag is set only after construction returns. If Construct throws, the finally block
             // frees the memory through OperatorDelete instead of leaking it.
             constructed = true;
         }
@@ -1024,7 +1024,7 @@ unsafe partial class Module1
         }
         return (CObject*)ptr;
     }
-    internal static CRuntimeClass* dbz()
+    internal static CRuntimeClass* GetConnectionListBaseClass()
     {
         return exp();
     }

@@ -53,7 +53,7 @@ unsafe partial class Module1
     }
 
     /// <summary>Counts the rows whose check state is 1 and keeps the count at offset 7300.</summary>
-    internal static int czw(CCheckBoxBCGPGridCtrl* pThis)
+    internal static int CountCheckedRows(CCheckBoxBCGPGridCtrl* pThis)
     {
         int count = 0;
         int rowCount = etn((CBCGPGridCtrl*)pThis, 0);
@@ -70,7 +70,7 @@ unsafe partial class Module1
     }
 
     /// <summary>Makes the grid's selection the checked rows: every row is deselected, then each checked row selected.</summary>
-    internal static void czu(CCheckBoxBCGPGridCtrl* pThis)
+    internal static void SelectOnlyCheckedRows(CCheckBoxBCGPGridCtrl* pThis)
     {
         int rowCount = etn((CBCGPGridCtrl*)pThis, 0);
         CBCGPGridRange range;
@@ -102,12 +102,12 @@ unsafe partial class Module1
     private static int _connectionListVTable;
 
     /// <summary>Constructs the connection-list page: the record gets its class's vtable (runtime class, destructor, OnKillActive).</summary>
-    internal static CDlgConnectSourceDeshboardConnectionList* dcc(CDlgConnectSourceDeshboardConnectionList* pThis)
+    internal static CDlgConnectSourceDeshboardConnectionList* Construct(CDlgConnectSourceDeshboardConnectionList* pThis)
     {
         if (_connectionListVTable == 0)
         {
             IntPtr[] slots = new IntPtr[VTable.OnKillActive + 1];
-            slots[VTable.GetRuntimeClass] = (IntPtr)(delegate*<CRuntimeClass*>)&dbz;
+            slots[VTable.GetRuntimeClass] = (IntPtr)(delegate*<CRuntimeClass*>)&GetConnectionListBaseClass;
             slots[VTable.Destructor] = (IntPtr)(delegate*<CWnd*, void>)&etx;
             slots[VTable.OnKillActive] = (IntPtr)(delegate*<CPropertyPage*, int>)&BaseOnKillActive;
             _connectionListVTable = VTable.Make(slots);
@@ -116,11 +116,11 @@ unsafe partial class Module1
         return pThis;
     }
 
-    internal static AFX_MSGMAP* dar() => MessageMap(GetBcgDialogMessageMap());
+    internal static AFX_MSGMAP* GetAboutExchangeMigratorMessageMap() => MessageMap(GetBcgDialogMessageMap());
 
-    internal static AFX_MSGMAP* dbb() => MessageMap(GetBcgDialogMessageMap(), ("OnBnClickedOk", (IntPtr)(delegate*<CDlgAddMailboxManualy*, void>)&dbf));
+    internal static AFX_MSGMAP* GetAddMailboxManualyMessageMap() => MessageMap(GetBcgDialogMessageMap(), ("OnBnClickedOk", (IntPtr)(delegate*<CDlgAddMailboxManualy*, void>)&OnBnClickedOk));
 
-    internal static AFX_MSGMAP* dbn() => MessageMap(GetBcgDialogMessageMap(), ("dbr", (IntPtr)(delegate*<CDlgConnectSourceDeshboard*, void>)&dbr), ("dbs", (IntPtr)(delegate*<CDlgConnectSourceDeshboard*, void>)&dbs));
+    internal static AFX_MSGMAP* GetConnectSourceDeshboardMessageMap() => MessageMap(GetBcgDialogMessageMap(), ("dbr", (IntPtr)(delegate*<CDlgConnectSourceDeshboard*, void>)&dbr), ("dbs", (IntPtr)(delegate*<CDlgConnectSourceDeshboard*, void>)&dbs));
 
     private static void StoreList(CPtrList* list, CArchive* ar, delegate*<void*, CArchive*, void> store)
     {

@@ -27,8 +27,8 @@ internal partial class Module1
     internal static unsafe void ayw(ST_MIGRATION_JOB_SCHEDULER* d) => Destruct(d);
 
     internal static unsafe void SerializeObject(int pObject, CArchive* ar) => CallSerialize(pObject, ar);
-    internal static unsafe int CheckedRowCount(CCheckBoxBCGPGridCtrl* d) => czw(d);
-    internal static unsafe void SelectCheckedRows(CCheckBoxBCGPGridCtrl* d) => czu(d);
+    internal static unsafe int CheckedRowCount(CCheckBoxBCGPGridCtrl* d) => CountCheckedRows(d);
+    internal static unsafe void SelectCheckedRows(CCheckBoxBCGPGridCtrl* d) => SelectOnlyCheckedRows(d);
     internal static unsafe int RowGetCheckState(CBCGPGridRow* pRow) => euh(pRow);
     internal static unsafe void RowSetCheckState(CBCGPGridRow* pRow, int nCheck) => eug(pRow, nCheck);
     internal static unsafe int GetRowCheck(CBCGPGridRow* pRow) => euh(pRow);
