@@ -102,7 +102,7 @@ internal partial class Module1
                     // chunk stay in the buffer.
                     if (est(ar, (void*)cursor, byteCount) != byteCount)
                     {
-                        AfxThrowArchiveException(3, 0);
+                        AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                         return;
                     }
                     remaining = remaining - chunk;
@@ -192,7 +192,7 @@ internal partial class Module1
                     uint byteCount = chunk * 4;
                     if (est(ar, (void*)cursor, byteCount) != byteCount)
                     {
-                        AfxThrowArchiveException(3, 0);
+                        AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                         return;
                     }
                     remaining = remaining - chunk;
@@ -259,7 +259,7 @@ internal partial class Module1
                     uint byteCount = chunk * 4;
                     if (est(ar, (void*)cursor, byteCount) != byteCount)
                     {
-                        AfxThrowArchiveException(3, 0);
+                        AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                         return;
                     }
                     remaining = remaining - chunk;
@@ -370,7 +370,7 @@ internal partial class Module1
                     uint byteCount = chunk * 4;
                     if (est(ar, (void*)cursor, byteCount) != byteCount)
                     {
-                        AfxThrowArchiveException(3, 0);
+                        AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                         return;
                     }
                     remaining = remaining - chunk;
@@ -514,7 +514,7 @@ internal partial class Module1
                     uint byteCount = chunk * 4;
                     if (est(ar, (void*)cursor, byteCount) != byteCount)
                     {
-                        AfxThrowArchiveException(3, 0);
+                        AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                         return;
                     }
                     remaining = remaining - chunk;
@@ -603,7 +603,7 @@ internal partial class Module1
                     uint byteCount = chunk * 4;
                     if (est(ar, (void*)cursor, byteCount) != byteCount)
                     {
-                        AfxThrowArchiveException(3, 0);
+                        AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                         return;
                     }
                     remaining = remaining - chunk;

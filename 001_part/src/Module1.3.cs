@@ -709,7 +709,7 @@ unsafe partial class Module1
                     // CArchiveException::endOfFile in MFC.
                     if (est(ar, (void*)ptr, chunk * 4U) != chunk * 4U)
                     {
-                        AfxThrowArchiveException(3, 0);
+                        AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                         break;
                     }
                     remaining -= chunk;
@@ -874,7 +874,7 @@ unsafe partial class Module1
                     // never reached, because the call throws.
                     if (est(ar, (void*)ptr, chunk * 4U) != chunk * 4U)
                     {
-                        AfxThrowArchiveException(3, 0);
+                        AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                         break;
                     }
                     remaining -= chunk;

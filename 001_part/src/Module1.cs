@@ -96,9 +96,8 @@ internal partial class Module1
 
     internal static unsafe void RemoveAllElements(cb* d)
     {
-        cb.CNode* value = (cb.CNode*)(*(int*)((nint)d + 4));
-        cb.CNode* ptr = value;
-        if (value != null)
+        cb.CNode* ptr = (cb.CNode*)(*(int*)((nint)d + 4));
+        if (ptr != null)
         {
             do
             {
@@ -117,9 +116,8 @@ internal partial class Module1
 
     internal static unsafe void RemoveAllElements(ca* d)
     {
-        ca.CNode* value = (ca.CNode*)(*(int*)((nint)d + 4));
-        ca.CNode* ptr = value;
-        if (value != null)
+        ca.CNode* ptr = (ca.CNode*)(*(int*)((nint)d + 4));
+        if (ptr != null)
         {
             do
             {
@@ -191,7 +189,7 @@ internal partial class Module1
             uint num6 = num2 * 4;
             if (est(ar, ptr2, num6) != num6)
             {
-                AfxThrowArchiveException(3, 0);
+                AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                 return;
             }
             num3 -= num2;
@@ -202,9 +200,8 @@ internal partial class Module1
 
     internal static unsafe void RemoveAllElements(ch* d)
     {
-        ch.CNode* value = (ch.CNode*)(*(int*)((nint)d + 4));
-        ch.CNode* ptr = value;
-        if (value != null)
+        ch.CNode* ptr = (ch.CNode*)(*(int*)((nint)d + 4));
+        if (ptr != null)
         {
             do
             {
@@ -276,7 +273,7 @@ internal partial class Module1
             uint num6 = num2 * 4;
             if (est(ar, ptr2, num6) != num6)
             {
-                AfxThrowArchiveException(3, 0);
+                AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                 return;
             }
             num3 -= num2;
@@ -350,8 +347,7 @@ internal partial class Module1
         {
             num = 1;
         }
-        int num2 = num;
-        cid(ar, (byte)num2);
+        cid(ar, (byte)num);
         int num3;
         if (*(byte*)((nint)d + 57) == 0)
         {
@@ -361,8 +357,7 @@ internal partial class Module1
         {
             num3 = 1;
         }
-        int num4 = num3;
-        cid(ar, (byte)num4);
+        cid(ar, (byte)num3);
         int num5;
         if (*(byte*)((nint)d + 58) == 0)
         {
@@ -372,8 +367,7 @@ internal partial class Module1
         {
             num5 = 1;
         }
-        int num6 = num5;
-        cid(ar, (byte)num6);
+        cid(ar, (byte)num5);
         cie(ar, (x*)((nint)d + 60));
         cie(ar, (x*)((nint)d + 64));
         cid(ar, *(int*)((nint)d + 68));
@@ -389,12 +383,11 @@ internal partial class Module1
     internal static unsafe void AllocateHeap(cl* d, uint nBytes)
     {
         sbyte* ptr = (sbyte*)malloc(nBytes);
-        sbyte* value = ptr;
         if (ptr == null)
         {
             AtlThrowImpl(-2147024882);
         }
-        *(int*)d = (int)value;
+        *(int*)d = (int)ptr;
     }
 
     internal static unsafe void FreeHeap(cl* d)
@@ -413,12 +406,11 @@ internal partial class Module1
     internal static unsafe void AllocateHeap(cm* d, uint nBytes)
     {
         char* ptr = (char*)malloc(nBytes);
-        char* value = ptr;
         if (ptr == null)
         {
             AtlThrowImpl(-2147024882);
         }
-        *(int*)d = (int)value;
+        *(int*)d = (int)ptr;
     }
 
     internal static uint AtlMultiplyThrow(uint tLeft, uint tRight)
@@ -544,10 +536,9 @@ internal partial class Module1
             else
             {
                 num2 = Math.Ceiling(num4);
-                double result2 = num2 - (num4 - num2);
-                result3 = result2;
+                result3 = num2 - (num4 - num2);
             }
-            return (byte)(result < result3 ? 1u : 0u) != 0;
+            return result < result3;
         }
         return false;
     }
@@ -594,10 +585,9 @@ internal partial class Module1
             else
             {
                 num2 = Math.Ceiling(num4);
-                double result2 = num2 - (num4 - num2);
-                result3 = result2;
+                result3 = num2 - (num4 - num2);
             }
-            return (byte)(result > result3 ? 1u : 0u) != 0;
+            return result > result3;
         }
         return false;
     }
@@ -934,11 +924,11 @@ internal partial class Module1
         return (*(int*)d == 183) ? 1 : 0;
     }
 
-    internal static unsafe void FreeNode(cb* d, cb.CNode* A_0)
+    internal static unsafe void FreeNode(cb* d, cb.CNode* pNode)
     {
-        eqm((x*)((nint)A_0 + 8));
-        *(int*)A_0 = *(int*)((nint)d + 16);
-        *(int*)((nint)d + 16) = (int)A_0;
+        eqm((x*)((nint)pNode + 8));
+        *(int*)pNode = *(int*)((nint)d + 16);
+        *(int*)((nint)d + 16) = (int)pNode;
         *(int*)((nint)d + 12) = *(int*)((nint)d + 12) + -1;
         if (*(int*)((nint)d + 12) == 0)
         {
