@@ -57,7 +57,7 @@ unsafe partial class Module1
         cio(ar, (ATL.x*)((nint)d + 84));
     }
     /// <summary>
-    /// Bit 1 at offset 24 of the archive is set when loading: the branch taken when it is set
+    /// Bit 0 at offset 24 of the archive is set when loading: the branch taken when it is set
     /// always calls the pointer-taking readers. This method always returns false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
@@ -230,8 +230,7 @@ unsafe partial class Module1
             flag = 0;
         }
         int next;
-        int first = flag;
-        cid(ar, (byte)first);
+        cid(ar, (byte)flag);
         if (((*(byte*)((nint)d + 1)) != 0))
         {
             next = 1;
@@ -287,8 +286,7 @@ unsafe partial class Module1
             flag = 0;
         }
         int next;
-        int first = flag;
-        cid(ar, (byte)first);
+        cid(ar, (byte)flag);
         if (((*(byte*)((nint)d + 5)) != 0))
         {
             next = 1;
@@ -520,8 +518,7 @@ unsafe partial class Module1
             flag = 0;
         }
         int next;
-        int first = flag;
-        cid(ar, (byte)first);
+        cid(ar, (byte)flag);
         if (((*(byte*)((nint)d + 5)) != 0))
         {
             next = 1;

@@ -501,7 +501,7 @@ internal partial class Module1
 
     internal static unsafe void SetDateTimeSpan(COleDateTimeSpan* d, int lDays, int nHours, int nMins, int nSecs)
     {
-        double num = nHours / 24.0 + (double)lDays + nMins / 1440.0 + (double)nSecs / 86400.0;
+        double num = nHours / 24.0 + lDays + nMins / 1440.0 + nSecs / 86400.0;
         *(double*)d = num;
         *(int*)((nint)d + 8) = 0;
         if (num < -3615897.0 || num > 3615897.0)
