@@ -1,5 +1,6 @@
-// The program's records (ST_*): one explicit-layout struct each, offsets from 001_part, field
-// names from the parts that name them; where parts name one offset differently, both stand.
+// The program's records (ST_*): one explicit-layout struct each, offsets from the code that
+// reaches them by offset, field names from the parts that name them; where parts name one offset
+// differently, both stand.
 using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Explicit, Size = 176)]
