@@ -48,7 +48,7 @@ public unsafe class NativeTests
         a->iPort = 443;
         a->lArchiveCount = 1L << 40;
         a->dAverageSpeed = 2.5;
-        RoundTrip(a, b, &Module1.ciq);
+        RoundTrip(a, b, &Module1.Serialize);
         Assert.Equal("Contoso", CStr.Get(&b->strProjectName));
         Assert.Equal("contoso.onmicrosoft.com", CStr.Get(&b->strTenant));
         Assert.Equal(300, CStr.Get(&b->strNativePassword).Length);
@@ -71,18 +71,18 @@ public unsafe class NativeTests
         monthly->down = 1 << 3;
         CStr.Set(&monthly->strStratTime, "02:00");
         ((ST_MIGRATION_DURATION_JOB_SCHEDULER*)((byte*)a + 376))->iMins = 30;
-        RoundTrip(a, b, &Module1.clg);
+        RoundTrip(a, b, &Module1.Serialize);
         Assert.Equal("nightly", CStr.Get(&b->strJobName));
         Assert.Equal(1.5, b->dExecutionTime);
         var loaded = (ST_MIGRATION_MONTHLY_JOB_SCHEDULER*)((byte*)b + 208);
         Assert.Equal("02:00", CStr.Get(&loaded->strStratTime));
-        Assert.True(Module1.cjy(loaded, 1));
-        Assert.True(Module1.cjy(loaded, 16));
-        Assert.True(Module1.cjy(loaded, 20));
-        Assert.False(Module1.cjy(loaded, 2));
-        Assert.False(Module1.cjy(loaded, 17));
+        Assert.True(Module1.IsMonthDaySelected(loaded, 1));
+        Assert.True(Module1.IsMonthDaySelected(loaded, 16));
+        Assert.True(Module1.IsMonthDaySelected(loaded, 20));
+        Assert.False(Module1.IsMonthDaySelected(loaded, 2));
+        Assert.False(Module1.IsMonthDaySelected(loaded, 17));
         Assert.Equal(30, ((ST_MIGRATION_DURATION_JOB_SCHEDULER*)((byte*)b + 376))->iMins);
-        Module1.clv(b);
+        Module1.Destruct(b);
         Assert.Equal("", CStr.Get(&b->strJobName));
     }
 
@@ -92,17 +92,17 @@ public unsafe class NativeTests
         ST_MIGRATION_JOB_THREAD_COUNT* a = New<ST_MIGRATION_JOB_THREAD_COUNT>();
         a->iThread1Count = 0;
         a->iThread2Count = 12;
-        Module1.cwt(a);
+        Module1.ValidateThreadCounts(a);
         Assert.Equal(5, a->iThread1Count);
         Assert.Equal(5, a->iThread2Count);
         a->iThread1Count = 10;
         a->iThread2Count = 1;
-        Module1.cwt(a);
+        Module1.ValidateThreadCounts(a);
         Assert.Equal(10, a->iThread1Count);
         Assert.Equal(1, a->iThread2Count);
         a->iThread1Count = -3;
         a->iThread2Count = 11;
-        Module1.cwt(a);
+        Module1.ValidateThreadCounts(a);
         Assert.Equal(5, a->iThread1Count);
         Assert.Equal(5, a->iThread2Count);
     }
@@ -119,7 +119,7 @@ public unsafe class NativeTests
             *(double*)((byte*)child + 48) = i + 0.5;
             Module1.ListAddTail(&a->lstMailboxReport, (int)(nint)child);
         }
-        RoundTrip(a, b, &Module1.cur);
+        RoundTrip(a, b, &Module1.Serialize);
         Assert.Equal("job", CStr.Get(&b->strJobName));
         Assert.Equal(2, b->lstMailboxReport.m_nCount);
         var second = (CPtrList.CNode*)(nint)((CPtrList.CNode*)(nint)b->lstMailboxReport.m_pNodeHead)->pNext;
@@ -145,29 +145,29 @@ public unsafe class NativeTests
         ATL.COleDateTime* a = New<ATL.COleDateTime>(), b = New<ATL.COleDateTime>();
         a->m_dt = -1.25; // 1899-12-29 06:00
         b->m_dt = -1.5;  // 1899-12-29 12:00
-        Assert.True(Module1.ckl(a, b));
-        Assert.False(Module1.ckn(a, b));
-        Assert.True(Module1.ckn(b, a));
+        Assert.True(Module1.DateTimeLess(a, b));
+        Assert.False(Module1.DateTimeGreater(a, b));
+        Assert.True(Module1.DateTimeGreater(b, a));
         b->m_dt = -1.25 + 4e-6;
-        Assert.True(Module1.ckm(a, b));
+        Assert.True(Module1.DateTimeEqual(a, b));
         b->m_status = ATL.COleDateTime.DateTimeStatus.invalid;
-        Assert.False(Module1.ckl(a, b));
-        Assert.False(Module1.ckn(b, a));
-        Assert.False(Module1.ckm(a, b));
+        Assert.False(Module1.DateTimeLess(a, b));
+        Assert.False(Module1.DateTimeGreater(b, a));
+        Assert.False(Module1.DateTimeEqual(a, b));
         a->m_status = b->m_status = ATL.COleDateTime.DateTimeStatus.@null;
-        Assert.True(Module1.ckm(a, b));
+        Assert.True(Module1.DateTimeEqual(a, b));
     }
 
     [Fact]
     public void SpanIsInvalidPastItsBounds()
     {
         ATL.COleDateTimeSpan* span = New<ATL.COleDateTimeSpan>();
-        Module1.ckj(span, 1, 6, 30, 0);
+        Module1.SetDateTimeSpan(span, 1, 6, 30, 0);
         Assert.Equal(1 + 0.25 + 30 / 1440.0, span->m_dSpan, 10);
         Assert.Equal(ATL.COleDateTimeSpan.DateTimeSpanStatus.valid, span->m_status);
-        Module1.ckj(span, 3615897, 1, 0, 0);
+        Module1.SetDateTimeSpan(span, 3615897, 1, 0, 0);
         Assert.Equal(ATL.COleDateTimeSpan.DateTimeSpanStatus.invalid, span->m_status);
-        Module1.ckj(span, -3615897, 0, 0, 0);
+        Module1.SetDateTimeSpan(span, -3615897, 0, 0, 0);
         Assert.Equal(ATL.COleDateTimeSpan.DateTimeSpanStatus.valid, span->m_status);
     }
 }

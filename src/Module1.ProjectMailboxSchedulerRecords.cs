@@ -6,17 +6,17 @@ using std;
 
 internal partial class Module1
 {
-    internal static unsafe void cel(CFileLarge* d, [MarshalAs(UnmanagedType.U1)] bool bDisplayMessage)
+    internal static unsafe void SetDisplayMessageFlag(CFileLarge* d, [MarshalAs(UnmanagedType.U1)] bool bDisplayMessage)
     {
         *(bool*)((nint)d + 12) = bDisplayMessage;
     }
 
-    internal static unsafe void cfk(CWnd* d)
+    internal static unsafe void EnableWnd(CWnd* d)
     {
         EnableWindow(*(int*)((nint)d + 32), 1);
     }
 
-    internal static unsafe void cfl(CWnd* d)
+    internal static unsafe void DisableWnd(CWnd* d)
     {
         EnableWindow(*(int*)((nint)d + 32), 0);
     }
@@ -25,7 +25,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void cfn(CObject* d, CDumpContext* dc)
+    internal static unsafe void Dump(CObject* d, CDumpContext* dc)
     {
     }
 
@@ -33,21 +33,21 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void cfp(CObject* d, CArchive* ar)
+    internal static unsafe void Serialize(CObject* d, CArchive* ar)
     {
     }
 
-    internal static unsafe void cfr(_variant_t* d)
+    internal static unsafe void Destruct(_variant_t* d)
     {
         VariantClear((tagVARIANT*)d);
     }
 
-    internal static unsafe void cfs(void* p)
+    internal static unsafe void OperatorDelete(void* p)
     {
         delete(p);
     }
 
-    internal static void cfu(int hr)
+    internal static void AtlThrowImpl(int hr)
     {
         if (hr == -2147024882)
         {
@@ -56,7 +56,7 @@ internal partial class Module1
         AfxThrowOleException(hr);
     }
 
-    internal static unsafe void cgo(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
+    internal static unsafe void Store(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
     {
         cie(ar, (x*)((nint)d + 8));
         cie(ar, (x*)((nint)d + 4));
@@ -75,7 +75,7 @@ internal partial class Module1
         cid(ar, *(long*)((nint)d + 64));
     }
 
-    internal static unsafe void cgp(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
+    internal static unsafe void Load(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
     {
         cio(ar, (x*)((nint)d + 8));
         cio(ar, (x*)((nint)d + 4));
@@ -94,11 +94,10 @@ internal partial class Module1
         cig(ar, (long*)((nint)d + 64));
     }
 
-    internal static unsafe void cgx(cb* d)
+    internal static unsafe void RemoveAllElements(cb* d)
     {
-        cb.CNode* value = (cb.CNode*)(*(int*)((nint)d + 4));
-        cb.CNode* ptr = value;
-        if (value != null)
+        cb.CNode* ptr = (cb.CNode*)(*(int*)((nint)d + 4));
+        if (ptr != null)
         {
             do
             {
@@ -115,11 +114,10 @@ internal partial class Module1
         *(int*)((nint)d + 20) = 0;
     }
 
-    internal static unsafe void chc(ca* d)
+    internal static unsafe void RemoveAllElements(ca* d)
     {
-        ca.CNode* value = (ca.CNode*)(*(int*)((nint)d + 4));
-        ca.CNode* ptr = value;
-        if (value != null)
+        ca.CNode* ptr = (ca.CNode*)(*(int*)((nint)d + 4));
+        if (ptr != null)
         {
             do
             {
@@ -135,7 +133,7 @@ internal partial class Module1
         *(int*)((nint)d + 20) = 0;
     }
 
-    internal static unsafe void chf(CArchive* ar, ST_O365_MAILBOX_DETAIL** pElements, int nCount)
+    internal static unsafe void SerializeElements(CArchive* ar, ST_O365_MAILBOX_DETAIL** pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -191,7 +189,7 @@ internal partial class Module1
             uint num6 = num2 * 4;
             if (est(ar, ptr2, num6) != num6)
             {
-                AfxThrowArchiveException(3, 0);
+                AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                 return;
             }
             num3 -= num2;
@@ -200,11 +198,10 @@ internal partial class Module1
         while (num3 > 0u);
     }
 
-    internal static unsafe void chn(ch* d)
+    internal static unsafe void RemoveAllElements(ch* d)
     {
-        ch.CNode* value = (ch.CNode*)(*(int*)((nint)d + 4));
-        ch.CNode* ptr = value;
-        if (value != null)
+        ch.CNode* ptr = (ch.CNode*)(*(int*)((nint)d + 4));
+        if (ptr != null)
         {
             do
             {
@@ -220,7 +217,7 @@ internal partial class Module1
         *(int*)((nint)d + 20) = 0;
     }
 
-    internal static unsafe void chq(CArchive* ar, ST_O365_PROJECT_DETAILS** pElements, int nCount)
+    internal static unsafe void SerializeElements(CArchive* ar, ST_O365_PROJECT_DETAILS** pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -276,7 +273,7 @@ internal partial class Module1
             uint num6 = num2 * 4;
             if (est(ar, ptr2, num6) != num6)
             {
-                AfxThrowArchiveException(3, 0);
+                AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                 return;
             }
             num3 -= num2;
@@ -285,7 +282,7 @@ internal partial class Module1
         while (num3 > 0u);
     }
 
-    internal static unsafe void chu(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    internal static unsafe void Store(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
     {
         cie(ar, (x*)((nint)d + 4));
         cie(ar, (x*)((nint)d + 8));
@@ -299,7 +296,7 @@ internal partial class Module1
         cid(ar, *(double*)((nint)d + 56));
     }
 
-    internal static unsafe void chv(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    internal static unsafe void Load(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
     {
         cio(ar, (x*)((nint)d + 4));
         cio(ar, (x*)((nint)d + 8));
@@ -328,7 +325,7 @@ internal partial class Module1
         return d;
     }
 
-    internal static unsafe void cif(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    internal static unsafe void Store(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
     {
         cie(ar, (x*)d);
         cie(ar, (x*)((nint)d + 4));
@@ -350,8 +347,7 @@ internal partial class Module1
         {
             num = 1;
         }
-        int num2 = num;
-        cid(ar, (byte)num2);
+        cid(ar, (byte)num);
         int num3;
         if (*(byte*)((nint)d + 57) == 0)
         {
@@ -361,8 +357,7 @@ internal partial class Module1
         {
             num3 = 1;
         }
-        int num4 = num3;
-        cid(ar, (byte)num4);
+        cid(ar, (byte)num3);
         int num5;
         if (*(byte*)((nint)d + 58) == 0)
         {
@@ -372,8 +367,7 @@ internal partial class Module1
         {
             num5 = 1;
         }
-        int num6 = num5;
-        cid(ar, (byte)num6);
+        cid(ar, (byte)num5);
         cie(ar, (x*)((nint)d + 60));
         cie(ar, (x*)((nint)d + 64));
         cid(ar, *(int*)((nint)d + 68));
@@ -386,42 +380,40 @@ internal partial class Module1
         cid(ar, *(double*)((nint)d + 112));
     }
 
-    internal static unsafe void cih(cl* d, uint nBytes)
+    internal static unsafe void AllocateHeap(cl* d, uint nBytes)
     {
         sbyte* ptr = (sbyte*)malloc(nBytes);
-        sbyte* value = ptr;
         if (ptr == null)
         {
-            cfu(-2147024882);
+            AtlThrowImpl(-2147024882);
         }
-        *(int*)d = (int)value;
+        *(int*)d = (int)ptr;
     }
 
-    internal static unsafe void cii(cl* d)
+    internal static unsafe void FreeHeap(cl* d)
     {
         free(*(int*)d);
     }
 
-    internal static unsafe void cij(cl* d)
+    internal static unsafe void Destruct(cl* d)
     {
         if (!(*(int*)d == (nint)d + 4))
         {
-            cii(d);
+            FreeHeap(d);
         }
     }
 
-    internal static unsafe void cik(cm* d, uint nBytes)
+    internal static unsafe void AllocateHeap(cm* d, uint nBytes)
     {
         char* ptr = (char*)malloc(nBytes);
-        char* value = ptr;
         if (ptr == null)
         {
-            cfu(-2147024882);
+            AtlThrowImpl(-2147024882);
         }
-        *(int*)d = (int)value;
+        *(int*)d = (int)ptr;
     }
 
-    internal static uint cil(uint tLeft, uint tRight)
+    internal static uint AtlMultiplyThrow(uint tLeft, uint tRight)
     {
         ulong num = (ulong)tLeft * (ulong)tRight;
         uint result = default(uint);
@@ -431,39 +423,39 @@ internal partial class Module1
         }
         else
         {
-            cfu(-2147024362);
+            AtlThrowImpl(-2147024362);
         }
         return result;
     }
 
-    internal static unsafe void cim(cm* d)
+    internal static unsafe void FreeHeap(cm* d)
     {
         free(*(int*)d);
     }
 
-    internal static unsafe void cin(cm* d)
+    internal static unsafe void Destruct(cm* d)
     {
         if (!(*(int*)d == (nint)d + 4))
         {
-            cim(d);
+            FreeHeap(d);
         }
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ciq(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    internal static unsafe bool Serialize(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
     {
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            cif(d, ar);
+            Store(d, ar);
         }
         else
         {
-            cip(d, ar);
+            Load(d, ar);
         }
         return false;
     }
 
-    internal static unsafe void cir(bz* d)
+    internal static unsafe void Destruct(bz* d)
     {
         uint num = (uint)(*(int*)d);
         if (num != 0)
@@ -472,7 +464,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void ciu(CDravilixSedulerManager* d, ST_MIGRATION_JOB_SCHEDULER* pST_MIGRATION_JOB_SCHEDULER)
+    internal static unsafe void ReplaceScheduler(CDravilixSedulerManager* d, ST_MIGRATION_JOB_SCHEDULER* pST_MIGRATION_JOB_SCHEDULER)
     {
         if (*(byte*)d == 1)
         {
@@ -481,7 +473,7 @@ internal partial class Module1
             {
                 *(sbyte*)d = 0;
                 ST_MIGRATION_JOB_SCHEDULER* ptr = (ST_MIGRATION_JOB_SCHEDULER*)value;
-                clv(ptr);
+                Destruct(ptr);
                 delete(ptr, 552u);
                 *(int*)((nint)d + 24) = 0;
             }
@@ -490,7 +482,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool cjy(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, int iDay)
+    internal static unsafe bool IsMonthDaySelected(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, int iDay)
     {
         bool result = false;
         if (iDay <= 16)
@@ -507,9 +499,9 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void ckj(COleDateTimeSpan* d, int lDays, int nHours, int nMins, int nSecs)
+    internal static unsafe void SetDateTimeSpan(COleDateTimeSpan* d, int lDays, int nHours, int nMins, int nSecs)
     {
-        double num = nHours / 24.0 + (double)lDays + nMins / 1440.0 + (double)nSecs / 86400.0;
+        double num = nHours / 24.0 + lDays + nMins / 1440.0 + nSecs / 86400.0;
         *(double*)d = num;
         *(int*)((nint)d + 8) = 0;
         if (num < -3615897.0 || num > 3615897.0)
@@ -519,7 +511,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ckl(COleDateTime* d, COleDateTime* date)
+    internal static unsafe bool DateTimeLess(COleDateTime* d, COleDateTime* date)
     {
         if (*(int*)((nint)d + 8) == 0 && 0 == *(int*)((nint)date + 8))
         {
@@ -544,16 +536,15 @@ internal partial class Module1
             else
             {
                 num2 = Math.Ceiling(num4);
-                double result2 = num2 - (num4 - num2);
-                result3 = result2;
+                result3 = num2 - (num4 - num2);
             }
-            return (byte)(result < result3 ? 1u : 0u) != 0;
+            return result < result3;
         }
         return false;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ckm(COleDateTime* d, COleDateTime* date)
+    internal static unsafe bool DateTimeEqual(COleDateTime* d, COleDateTime* date)
     {
         int num = *(int*)((nint)d + 8);
         if (num == *(int*)((nint)date + 8))
@@ -569,7 +560,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ckn(COleDateTime* d, COleDateTime* date)
+    internal static unsafe bool DateTimeGreater(COleDateTime* d, COleDateTime* date)
     {
         if (*(int*)((nint)d + 8) == 0 && 0 == *(int*)((nint)date + 8))
         {
@@ -594,15 +585,14 @@ internal partial class Module1
             else
             {
                 num2 = Math.Ceiling(num4);
-                double result2 = num2 - (num4 - num2);
-                result3 = result2;
+                result3 = num2 - (num4 - num2);
             }
-            return (byte)(result > result3 ? 1u : 0u) != 0;
+            return result > result3;
         }
         return false;
     }
 
-    internal static unsafe void cks(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void StoreSchedulerOptions(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
     {
         cid(ar, *(int*)d);
         cie(ar, (x*)((nint)d + 4));
@@ -626,7 +616,7 @@ internal partial class Module1
         cid(ar, *(double*)((nint)d + 456));
     }
 
-    internal static unsafe void ckt(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void LoadSchedulerOptions(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
     {
         cig(ar, (int*)d);
         cio(ar, (x*)((nint)d + 4));
@@ -650,7 +640,7 @@ internal partial class Module1
         cig(ar, (double*)((nint)d + 456));
     }
 
-    internal static unsafe void cku(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Store(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar)
     {
         cid(ar, *(double*)d);
         cie(ar, (x*)((nint)d + 8));
@@ -665,7 +655,7 @@ internal partial class Module1
         cid(ar, *(double*)((nint)d + 56));
     }
 
-    internal static unsafe void ckv(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Load(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar)
     {
         cig(ar, (double*)d);
         cio(ar, (x*)((nint)d + 8));
@@ -680,7 +670,7 @@ internal partial class Module1
         cig(ar, (double*)((nint)d + 56));
     }
 
-    internal static unsafe void ckw(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Store(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar)
     {
         cid(ar, *(int*)d);
         cie(ar, (x*)((nint)d + 4));
@@ -695,7 +685,7 @@ internal partial class Module1
         cid(ar, *(double*)((nint)d + 56));
     }
 
-    internal static unsafe void ckx(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Load(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar)
     {
         cig(ar, (int*)d);
         cio(ar, (x*)((nint)d + 4));
@@ -710,7 +700,7 @@ internal partial class Module1
         cig(ar, (double*)((nint)d + 56));
     }
 
-    internal static unsafe void cky(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Store(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar)
     {
         cid(ar, *(int*)d);
         cid(ar, *(int*)((nint)d + 4));
@@ -726,7 +716,7 @@ internal partial class Module1
         cid(ar, *(double*)((nint)d + 56));
     }
 
-    internal static unsafe void ckz(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Load(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar)
     {
         cig(ar, (int*)d);
         cig(ar, (int*)((nint)d + 4));
@@ -742,7 +732,7 @@ internal partial class Module1
         cig(ar, (double*)((nint)d + 56));
     }
 
-    internal static unsafe void cla(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Store(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar)
     {
         cid(ar, *(int*)d);
         cid(ar, *(int*)((nint)d + 4));
@@ -762,7 +752,7 @@ internal partial class Module1
         cid(ar, *(double*)((nint)d + 80));
     }
 
-    internal static unsafe void clb(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Load(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar)
     {
         cig(ar, (int*)d);
         cig(ar, (int*)((nint)d + 4));
@@ -782,7 +772,7 @@ internal partial class Module1
         cig(ar, (double*)((nint)d + 80));
     }
 
-    internal static unsafe void clc(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Store(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar)
     {
         cid(ar, *(int*)d);
         cid(ar, *(int*)((nint)d + 4));
@@ -800,7 +790,7 @@ internal partial class Module1
         cid(ar, *(double*)((nint)d + 72));
     }
 
-    internal static unsafe void cld(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Load(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar)
     {
         cig(ar, (int*)d);
         cig(ar, (int*)((nint)d + 4));
@@ -818,7 +808,7 @@ internal partial class Module1
         cig(ar, (double*)((nint)d + 72));
     }
 
-    internal static unsafe void cle(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Store(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar)
     {
         cid(ar, *(int*)d);
         cid(ar, *(double*)((nint)d + 8));
@@ -835,7 +825,7 @@ internal partial class Module1
         cid(ar, *(double*)((nint)d + 72));
     }
 
-    internal static unsafe void clf(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void Load(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar)
     {
         cig(ar, (int*)d);
         cig(ar, (double*)((nint)d + 8));
@@ -853,74 +843,74 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool clg(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe bool Serialize(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
     {
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            cks(d, ar);
+            StoreSchedulerOptions(d, ar);
         }
         else
         {
-            ckt(d, ar);
+            LoadSchedulerOptions(d, ar);
         }
         ST_MIGRATION_ONCE_JOB_SCHEDULER* ptr = (ST_MIGRATION_ONCE_JOB_SCHEDULER*)((nint)d + 16);
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            cku(ptr, ar);
+            Store(ptr, ar);
         }
         else
         {
-            ckv(ptr, ar);
+            Load(ptr, ar);
         }
         ST_MIGRATION_DAILY_JOB_SCHEDULER* d2 = (ST_MIGRATION_DAILY_JOB_SCHEDULER*)((nint)d + 80);
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            ckw(d2, ar);
+            Store(d2, ar);
         }
         else
         {
-            ckx(d2, ar);
+            Load(d2, ar);
         }
         ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d3 = (ST_MIGRATION_WEEKLY_JOB_SCHEDULER*)((nint)d + 144);
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            cky(d3, ar);
+            Store(d3, ar);
         }
         else
         {
-            ckz(d3, ar);
+            Load(d3, ar);
         }
         ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d4 = (ST_MIGRATION_MONTHLY_JOB_SCHEDULER*)((nint)d + 208);
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            cla(d4, ar);
+            Store(d4, ar);
         }
         else
         {
-            clb(d4, ar);
+            Load(d4, ar);
         }
         ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d5 = (ST_MIGRATION_FREQUENCY_JOB_SCHEDULER*)((nint)d + 296);
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            clc(d5, ar);
+            Store(d5, ar);
         }
         else
         {
-            cld(d5, ar);
+            Load(d5, ar);
         }
         ST_MIGRATION_DURATION_JOB_SCHEDULER* d6 = (ST_MIGRATION_DURATION_JOB_SCHEDULER*)((nint)d + 376);
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            cle(d6, ar);
+            Store(d6, ar);
         }
         else
         {
-            clf(d6, ar);
+            Load(d6, ar);
         }
         return false;
     }
 
-    internal static unsafe void clx(CSingleInstanceApp* d)
+    internal static unsafe void Destruct(CSingleInstanceApp* d)
     {
         uint num = (uint)(*(int*)((nint)d + 4));
         if (num != 0)
@@ -929,20 +919,20 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe int cly(CSingleInstanceApp* d)
+    internal static unsafe int IsAnotherInstanceRunning(CSingleInstanceApp* d)
     {
         return (*(int*)d == 183) ? 1 : 0;
     }
 
-    internal static unsafe void cnb(cb* d, cb.CNode* A_0)
+    internal static unsafe void FreeNode(cb* d, cb.CNode* pNode)
     {
-        eqm((x*)((nint)A_0 + 8));
-        *(int*)A_0 = *(int*)((nint)d + 16);
-        *(int*)((nint)d + 16) = (int)A_0;
+        eqm((x*)((nint)pNode + 8));
+        *(int*)pNode = *(int*)((nint)d + 16);
+        *(int*)((nint)d + 16) = (int)pNode;
         *(int*)((nint)d + 12) = *(int*)((nint)d + 12) + -1;
         if (*(int*)((nint)d + 12) == 0)
         {
-            cgx(d);
+            RemoveAllElements(d);
         }
     }
 }

@@ -4,10 +4,10 @@ using System.Runtime.InteropServices;
 unsafe partial class Module1
 {
     /// <summary>
-    /// Loads the project settings written by cif, in the same order and with the same widths; each
+    /// Loads the project settings written by Store, in the same order and with the same widths; each
     /// flag is one byte.
     /// </summary>
-    internal static void cip(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    internal static void Load(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
     {
         cio(ar, (ATL.x*)d);
         cio(ar, (ATL.x*)((nint)d + 4));
@@ -36,7 +36,7 @@ unsafe partial class Module1
     }
 
     /// <summary>Serializes the object a slot points to through its vtable's Serialize; an empty slot does nothing.</summary>
-    internal static void cgq(int pObject, CArchive* ar)
+    internal static void CallSerialize(int pObject, CArchive* ar)
     {
         if (pObject == 0) return;
         IntPtr fn = VTable.Slot((void*)(nint)pObject, VTable.Serialize);
@@ -44,7 +44,7 @@ unsafe partial class Module1
     }
 
     /// <summary>Tears a job scheduler down: the strings of the job and of each schedule kind are released.</summary>
-    internal static void clv(ST_MIGRATION_JOB_SCHEDULER* d)
+    internal static void Destruct(ST_MIGRATION_JOB_SCHEDULER* d)
     {
         foreach (int offset in new[] { 4, 8, 464, 468, 472, 476, 16 + 8, 16 + 12, 80 + 4, 80 + 8, 144 + 8, 144 + 12, 208 + 32, 208 + 36, 296 + 24, 296 + 28, 376 + 24, 376 + 28 })
         {
@@ -53,7 +53,7 @@ unsafe partial class Module1
     }
 
     /// <summary>Counts the rows whose check state is 1 and keeps the count at offset 7300.</summary>
-    internal static int czw(CCheckBoxBCGPGridCtrl* pThis)
+    internal static int CountCheckedRows(CCheckBoxBCGPGridCtrl* pThis)
     {
         int count = 0;
         int rowCount = etn((CBCGPGridCtrl*)pThis, 0);
@@ -70,7 +70,7 @@ unsafe partial class Module1
     }
 
     /// <summary>Makes the grid's selection the checked rows: every row is deselected, then each checked row selected.</summary>
-    internal static void czu(CCheckBoxBCGPGridCtrl* pThis)
+    internal static void SelectOnlyCheckedRows(CCheckBoxBCGPGridCtrl* pThis)
     {
         int rowCount = etn((CBCGPGridCtrl*)pThis, 0);
         CBCGPGridRange range;
@@ -102,12 +102,12 @@ unsafe partial class Module1
     private static int _connectionListVTable;
 
     /// <summary>Constructs the connection-list page: the record gets its class's vtable (runtime class, destructor, OnKillActive).</summary>
-    internal static CDlgConnectSourceDeshboardConnectionList* dcc(CDlgConnectSourceDeshboardConnectionList* pThis)
+    internal static CDlgConnectSourceDeshboardConnectionList* Construct(CDlgConnectSourceDeshboardConnectionList* pThis)
     {
         if (_connectionListVTable == 0)
         {
             IntPtr[] slots = new IntPtr[VTable.OnKillActive + 1];
-            slots[VTable.GetRuntimeClass] = (IntPtr)(delegate*<CRuntimeClass*>)&dbz;
+            slots[VTable.GetRuntimeClass] = (IntPtr)(delegate*<CRuntimeClass*>)&GetConnectionListBaseClass;
             slots[VTable.Destructor] = (IntPtr)(delegate*<CWnd*, void>)&etx;
             slots[VTable.OnKillActive] = (IntPtr)(delegate*<CPropertyPage*, int>)&BaseOnKillActive;
             _connectionListVTable = VTable.Make(slots);
@@ -116,11 +116,11 @@ unsafe partial class Module1
         return pThis;
     }
 
-    internal static AFX_MSGMAP* dar() => MessageMap(GetBcgDialogMessageMap());
+    internal static AFX_MSGMAP* GetAboutExchangeMigratorMessageMap() => MessageMap(GetBcgDialogMessageMap());
 
-    internal static AFX_MSGMAP* dbb() => MessageMap(GetBcgDialogMessageMap(), ("OnBnClickedOk", (IntPtr)(delegate*<CDlgAddMailboxManualy*, void>)&dbf));
+    internal static AFX_MSGMAP* GetAddMailboxManualyMessageMap() => MessageMap(GetBcgDialogMessageMap(), ("OnBnClickedOk", (IntPtr)(delegate*<CDlgAddMailboxManualy*, void>)&OnBnClickedOk));
 
-    internal static AFX_MSGMAP* dbn() => MessageMap(GetBcgDialogMessageMap(), ("dbr", (IntPtr)(delegate*<CDlgConnectSourceDeshboard*, void>)&dbr), ("dbs", (IntPtr)(delegate*<CDlgConnectSourceDeshboard*, void>)&dbs));
+    internal static AFX_MSGMAP* GetConnectSourceDeshboardMessageMap() => MessageMap(GetBcgDialogMessageMap(), ("dbr", (IntPtr)(delegate*<CDlgConnectSourceDeshboard*, void>)&dbr), ("dbs", (IntPtr)(delegate*<CDlgConnectSourceDeshboard*, void>)&dbs));
 
     private static void StoreList(CPtrList* list, CArchive* ar, delegate*<void*, CArchive*, void> store)
     {
@@ -141,67 +141,67 @@ unsafe partial class Module1
         }
     }
 
-    internal static void ctr(ST_FAILED_ITEMS_PATHS* d, CArchive* ar)
+    internal static void Store(ST_FAILED_ITEMS_PATHS* d, CArchive* ar)
     {
         cie(ar, (ATL.x*)d);
         StoreList((CPtrList*)((nint)d + 4), ar, (delegate*<void*, CArchive*, void>)(delegate*<ST_FAILED_ITEMS_PATH_DETAIL*, CArchive*, void>)&Store);
     }
 
-    internal static void cty(ST_FAILED_ITEMS_PATHS* d, CArchive* ar)
+    internal static void Load(ST_FAILED_ITEMS_PATHS* d, CArchive* ar)
     {
         cio(ar, (ATL.x*)d);
         LoadList((CPtrList*)((nint)d + 4), ar, (uint)sizeof(ST_FAILED_ITEMS_PATH_DETAIL), (delegate*<void*, CArchive*, void>)(delegate*<ST_FAILED_ITEMS_PATH_DETAIL*, CArchive*, void>)&Load);
     }
 
-    internal static void cua(ST_MB_FOLDERS_REPORT_DETAIL* d, CArchive* ar)
+    internal static void Store(ST_MB_FOLDERS_REPORT_DETAIL* d, CArchive* ar)
     {
         cie(ar, (ATL.x*)d);
         StoreList((CPtrList*)((nint)d + 4), ar, (delegate*<void*, CArchive*, void>)(delegate*<ST_FOLDER_REPORT_DETAIL*, CArchive*, void>)&Store);
     }
 
-    internal static void cuh(ST_MB_FOLDERS_REPORT_DETAIL* d, CArchive* ar)
+    internal static void Load(ST_MB_FOLDERS_REPORT_DETAIL* d, CArchive* ar)
     {
         cio(ar, (ATL.x*)d);
         LoadList((CPtrList*)((nint)d + 4), ar, (uint)sizeof(ST_FOLDER_REPORT_DETAIL), (delegate*<void*, CArchive*, void>)(delegate*<ST_FOLDER_REPORT_DETAIL*, CArchive*, void>)&Load);
     }
 
-    internal static void cum(ST_JOB_MAILBOXES_REPORT_DETAIL* d, CArchive* ar)
+    internal static void Store(ST_JOB_MAILBOXES_REPORT_DETAIL* d, CArchive* ar)
     {
         cie(ar, (ATL.x*)d);
-        StoreList((CPtrList*)((nint)d + 4), ar, (delegate*<void*, CArchive*, void>)(delegate*<ST_MAILBOX_REPORT_DETAIL*, CArchive*, void>)&cuo);
+        StoreList((CPtrList*)((nint)d + 4), ar, (delegate*<void*, CArchive*, void>)(delegate*<ST_MAILBOX_REPORT_DETAIL*, CArchive*, void>)&Store);
     }
 
-    internal static void cuq(ST_JOB_MAILBOXES_REPORT_DETAIL* d, CArchive* ar)
+    internal static void Load(ST_JOB_MAILBOXES_REPORT_DETAIL* d, CArchive* ar)
     {
         cio(ar, (ATL.x*)d);
-        LoadList((CPtrList*)((nint)d + 4), ar, (uint)sizeof(ST_MAILBOX_REPORT_DETAIL), (delegate*<void*, CArchive*, void>)(delegate*<ST_MAILBOX_REPORT_DETAIL*, CArchive*, void>)&cup);
+        LoadList((CPtrList*)((nint)d + 4), ar, (uint)sizeof(ST_MAILBOX_REPORT_DETAIL), (delegate*<void*, CArchive*, void>)(delegate*<ST_MAILBOX_REPORT_DETAIL*, CArchive*, void>)&Load);
     }
 
-    internal static void cus(ST_FOLDER_FAILED_ITEMS_LOG* d, CArchive* ar)
+    internal static void Store(ST_FOLDER_FAILED_ITEMS_LOG* d, CArchive* ar)
     {
         cie(ar, (ATL.x*)d);
-        StoreList((CPtrList*)((nint)d + 4), ar, (delegate*<void*, CArchive*, void>)(delegate*<ST_FAILED_ITEMS_LOG_DETAIL*, CArchive*, void>)&cuv);
+        StoreList((CPtrList*)((nint)d + 4), ar, (delegate*<void*, CArchive*, void>)(delegate*<ST_FAILED_ITEMS_LOG_DETAIL*, CArchive*, void>)&Store);
     }
 
-    internal static void cuz(ST_FOLDER_FAILED_ITEMS_LOG* d, CArchive* ar)
+    internal static void Load(ST_FOLDER_FAILED_ITEMS_LOG* d, CArchive* ar)
     {
         cio(ar, (ATL.x*)d);
-        LoadList((CPtrList*)((nint)d + 4), ar, (uint)sizeof(ST_FAILED_ITEMS_LOG_DETAIL), (delegate*<void*, CArchive*, void>)(delegate*<ST_FAILED_ITEMS_LOG_DETAIL*, CArchive*, void>)&cuw);
+        LoadList((CPtrList*)((nint)d + 4), ar, (uint)sizeof(ST_FAILED_ITEMS_LOG_DETAIL), (delegate*<void*, CArchive*, void>)(delegate*<ST_FAILED_ITEMS_LOG_DETAIL*, CArchive*, void>)&Load);
     }
 }
 
 unsafe partial class Module1
 {
-    /// <summary>The mailbox detail's Serialize, which its vtable holds: cgo when storing, cgp when loading.</summary>
+    /// <summary>The mailbox detail's Serialize, which its vtable holds: Store when storing, Load when loading.</summary>
     internal static void SerializeMailboxDetail(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
     {
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            cgo(d, ar);
+            Store(d, ar);
         }
         else
         {
-            cgp(d, ar);
+            Load(d, ar);
         }
     }
 
@@ -212,7 +212,7 @@ unsafe partial class Module1
     {
         if (_mailboxDetailVTable == 0)
         {
-            _mailboxDetailVTable = VTable.Make(IntPtr.Zero, (IntPtr)(delegate*<void*, void>)&cfs, (IntPtr)(delegate*<ST_O365_MAILBOX_DETAIL*, CArchive*, void>)&SerializeMailboxDetail);
+            _mailboxDetailVTable = VTable.Make(IntPtr.Zero, (IntPtr)(delegate*<void*, void>)&OperatorDelete, (IntPtr)(delegate*<ST_O365_MAILBOX_DETAIL*, CArchive*, void>)&SerializeMailboxDetail);
         }
         *(int*)d = _mailboxDetailVTable;
         return d;

@@ -4,11 +4,11 @@ using System.Runtime.InteropServices;
 unsafe partial class Module1
 {
     /// <summary>
-    /// Writes one mailbox report detail to the archive. The field order must match cup exactly,
+    /// Writes one mailbox report detail to the archive. The field order must match Load exactly,
     /// because the archive carries no field tags. The string at offset 40 is followed by the double
     /// at 48, so offsets 44–47 are never written.
     /// </summary>
-    internal static void cuo(ST_MAILBOX_REPORT_DETAIL* d, CArchive* ar)
+    internal static void Store(ST_MAILBOX_REPORT_DETAIL* d, CArchive* ar)
     {
         cid(ar, *(int*)d);
         cid(ar, *(int*)((nint)d + 4));
@@ -31,10 +31,10 @@ unsafe partial class Module1
         cie(ar, (ATL.x*)((nint)d + 84));
     }
     /// <summary>
-    /// Reads the record written by cuo, in the same order and with the same types. Adding or
-    /// reordering a field here without the same change in cuo shifts every later value.
+    /// Reads the record written by Store, in the same order and with the same types. Adding or
+    /// reordering a field here without the same change in Store shifts every later value.
     /// </summary>
-    internal static void cup(ST_MAILBOX_REPORT_DETAIL* d, CArchive* ar)
+    internal static void Load(ST_MAILBOX_REPORT_DETAIL* d, CArchive* ar)
     {
         cig(ar, (int*)d);
         cig(ar, (int*)((nint)d + 4));
@@ -57,27 +57,27 @@ unsafe partial class Module1
         cio(ar, (ATL.x*)((nint)d + 84));
     }
     /// <summary>
-    /// Bit 1 at offset 24 of the archive is set when loading: the branch taken when it is set
+    /// Bit 0 at offset 24 of the archive is set when loading: the branch taken when it is set
     /// always calls the pointer-taking readers. This method always returns false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool cur(ST_JOB_MAILBOXES_REPORT_DETAIL* d, CArchive* ar)
+    internal static bool Serialize(ST_JOB_MAILBOXES_REPORT_DETAIL* d, CArchive* ar)
     {
         if (((*(int*)((nint)ar + 24)) & 1) != 0)
         {
-            cuq(d, ar);
+            Load(d, ar);
         }
         else
         {
-            cum(d, ar);
+            Store(d, ar);
         }
         return false;
     }
     /// <summary>
     /// Writes a failed-item log entry: four strings, two ints, two 64-bit values, then two ints.
-    /// cuw must read in this same order.
+    /// Load must read in this same order.
     /// </summary>
-    internal static void cuv(ST_FAILED_ITEMS_LOG_DETAIL* d, CArchive* ar)
+    internal static void Store(ST_FAILED_ITEMS_LOG_DETAIL* d, CArchive* ar)
     {
         cie(ar, (ATL.x*)d);
         cie(ar, (ATL.x*)((nint)d + 4));
@@ -90,7 +90,7 @@ unsafe partial class Module1
         cid(ar, *(int*)((nint)d + 40));
         cid(ar, *(int*)((nint)d + 44));
     }
-    internal static void cuw(ST_FAILED_ITEMS_LOG_DETAIL* d, CArchive* ar)
+    internal static void Load(ST_FAILED_ITEMS_LOG_DETAIL* d, CArchive* ar)
     {
         cio(ar, (ATL.x*)d);
         cio(ar, (ATL.x*)((nint)d + 4));
@@ -104,18 +104,19 @@ unsafe partial class Module1
         cig(ar, (int*)((nint)d + 44));
     }
     /// <summary>
-    /// Chooses the load or save routine by the same archive bit as cur. It always returns false.
+    /// Chooses the load or save routine by the same archive bit as the ST_JOB_MAILBOXES_REPORT_DETAIL
+    /// overload. It always returns false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool cva(ST_FOLDER_FAILED_ITEMS_LOG* d, CArchive* ar)
+    internal static bool Serialize(ST_FOLDER_FAILED_ITEMS_LOG* d, CArchive* ar)
     {
         if (((*(int*)((nint)ar + 24)) & 1) != 0)
         {
-            cuz(d, ar);
+            Load(d, ar);
         }
         else
         {
-            cus(d, ar);
+            Store(d, ar);
         }
         return false;
     }
@@ -123,7 +124,7 @@ unsafe partial class Module1
     /// Offset 0 of the record is neither written nor read, so its value is never kept in the file.
     /// Serialization starts at the string at offset 4.
     /// </summary>
-    internal static void cwd(ST_LIST_JOB_NAME* d, CArchive* ar)
+    internal static void Store(ST_LIST_JOB_NAME* d, CArchive* ar)
     {
         cie(ar, (ATL.x*)((nint)d + 4));
         cie(ar, (ATL.x*)((nint)d + 8));
@@ -138,7 +139,7 @@ unsafe partial class Module1
         cid(ar, *(double*)((nint)d + 48));
         cid(ar, *(double*)((nint)d + 56));
     }
-    internal static void cwe(ST_LIST_JOB_NAME* d, CArchive* ar)
+    internal static void Load(ST_LIST_JOB_NAME* d, CArchive* ar)
     {
         cio(ar, (ATL.x*)((nint)d + 4));
         cio(ar, (ATL.x*)((nint)d + 8));
@@ -151,7 +152,7 @@ unsafe partial class Module1
         cig(ar, (double*)((nint)d + 48));
         cig(ar, (double*)((nint)d + 56));
     }
-    internal static void cwh(ST_JOB_NAME* d, CArchive* ar)
+    internal static void Store(ST_JOB_NAME* d, CArchive* ar)
     {
         cie(ar, (ATL.x*)d);
         cie(ar, (ATL.x*)((nint)d + 4));
@@ -172,7 +173,7 @@ unsafe partial class Module1
         cid(ar, *(double*)((nint)d + 72));
         cid(ar, *(double*)((nint)d + 80));
     }
-    internal static void cwi(ST_JOB_NAME* d, CArchive* ar)
+    internal static void Load(ST_JOB_NAME* d, CArchive* ar)
     {
         cio(ar, (ATL.x*)d);
         cio(ar, (ATL.x*)((nint)d + 4));
@@ -194,19 +195,19 @@ unsafe partial class Module1
         cig(ar, (double*)((nint)d + 80));
     }
     /// <summary>
-    /// Loads with cwi and saves with cwh. The two must stay mirror images. This method always
+    /// Loads with Load and saves with Store. The two must stay mirror images. This method always
     /// returns false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool cwj(ST_JOB_NAME* d, CArchive* ar)
+    internal static bool Serialize(ST_JOB_NAME* d, CArchive* ar)
     {
         if (((*(int*)((nint)ar + 24)) & 1) != 0)
         {
-            cwi(d, ar);
+            Load(d, ar);
         }
         else
         {
-            cwh(d, ar);
+            Store(d, ar);
         }
         return false;
     }
@@ -215,7 +216,7 @@ unsafe partial class Module1
     /// 24–36, and only then the int at 4 and the strings at 8–20. A reader must follow this file
     /// order, not the offsets.
     /// </summary>
-    internal static void cwl(ST_O365_TO_O365_MIGRATION_JOB* d, CArchive* ar)
+    internal static void Store(ST_O365_TO_O365_MIGRATION_JOB* d, CArchive* ar)
     {
         int flag;
         // Any nonzero flag byte is written as exactly 1, so a file never holds flag values other
@@ -229,8 +230,7 @@ unsafe partial class Module1
             flag = 0;
         }
         int next;
-        int first = flag;
-        cid(ar, (byte)first);
+        cid(ar, (byte)flag);
         if (((*(byte*)((nint)d + 1)) != 0))
         {
             next = 1;
@@ -274,7 +274,7 @@ unsafe partial class Module1
     /// Writes ten flag bytes, each normalized to 0 or 1, then strings, ints, 64-bit values and
     /// doubles. Bytes 7–35 are not written.
     /// </summary>
-    internal static void cwn(ST_O365_TO_O365_FILTER* d, CArchive* ar)
+    internal static void Store(ST_O365_TO_O365_FILTER* d, CArchive* ar)
     {
         int flag;
         if (((*(byte*)((nint)d + 4)) != 0))
@@ -286,8 +286,7 @@ unsafe partial class Module1
             flag = 0;
         }
         int next;
-        int first = flag;
-        cid(ar, (byte)first);
+        cid(ar, (byte)flag);
         if (((*(byte*)((nint)d + 5)) != 0))
         {
             next = 1;
@@ -401,10 +400,10 @@ unsafe partial class Module1
     }
     /// <summary>
     /// The string and int are read or written according to the archive direction. The members at
-    /// offsets 0 and 4 are then passed to cgq in both directions.
+    /// offsets 0 and 4 are then passed to CallSerialize in both directions.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool cwr(ST_O365_TO_O365_MB_NAME* d, CArchive* ar)
+    internal static bool Serialize(ST_O365_TO_O365_MB_NAME* d, CArchive* ar)
     {
         if (((*(int*)((nint)ar + 24)) & 1) != 0)
         {
@@ -416,16 +415,16 @@ unsafe partial class Module1
             cie(ar, (ATL.x*)((nint)d + 8));
             cid(ar, *(int*)((nint)d + 12));
         }
-        cgq(*(int*)d, ar);
-        cgq(*(int*)((nint)d + 4), ar);
+        CallSerialize(*(int*)d, ar);
+        CallSerialize(*(int*)((nint)d + 4), ar);
         return false;
     }
     /// <summary>
     /// Clamps the thread counts before writing, so an out-of-range value is never saved.
     /// </summary>
-    internal static void cws(ST_MIGRATION_JOB_THREAD_COUNT* d, CArchive* ar)
+    internal static void Store(ST_MIGRATION_JOB_THREAD_COUNT* d, CArchive* ar)
     {
-        cwt(d);
+        ValidateThreadCounts(d);
         cid(ar, *(int*)d);
         cid(ar, *(int*)((nint)d + 4));
         cid(ar, *(int*)((nint)d + 8));
@@ -454,7 +453,7 @@ unsafe partial class Module1
     /// Keeps the ints at offsets 8 and 12 within 1..10. A value that is zero or negative, or above
     /// 10, becomes 5 rather than the nearest bound. For example, 0 → 5, 11 → 5, and 7 stays 7.
     /// </summary>
-    internal static void cwt(ST_MIGRATION_JOB_THREAD_COUNT* d)
+    internal static void ValidateThreadCounts(ST_MIGRATION_JOB_THREAD_COUNT* d)
     {
         if ((*(int*)((nint)d + 8)) <= 0)
         {
@@ -473,7 +472,7 @@ unsafe partial class Module1
             (*(int*)((nint)d + 12)) = 5;
         }
     }
-    internal static void cwu(ST_MIGRATION_JOB_THREAD_COUNT* d, CArchive* ar)
+    internal static void Load(ST_MIGRATION_JOB_THREAD_COUNT* d, CArchive* ar)
     {
         cig(ar, (int*)d);
         cig(ar, (int*)((nint)d + 4));
@@ -500,14 +499,14 @@ unsafe partial class Module1
         cig(ar, (double*)((nint)d + 120));
         // Clamps again after loading, so a file saved with bad counts, or edited by hand, still
         // yields 1..10.
-        cwt(d);
+        ValidateThreadCounts(d);
     }
     /// <summary>
     /// The file order is not the offset order. Byte 71 is written before byte 70, the double at 80
     /// before the int at 76, and byte 73 before the int at 88 and byte 72. A matching reader must
     /// keep this exact sequence.
     /// </summary>
-    internal static void cwv(ST_ONE_DRIVE_MIGRATION_FILTER* d, CArchive* ar)
+    internal static void Store(ST_ONE_DRIVE_MIGRATION_FILTER* d, CArchive* ar)
     {
         int flag;
         if (((*(byte*)((nint)d + 4)) != 0))
@@ -519,8 +518,7 @@ unsafe partial class Module1
             flag = 0;
         }
         int next;
-        int first = flag;
-        cid(ar, (byte)first);
+        cid(ar, (byte)flag);
         if (((*(byte*)((nint)d + 5)) != 0))
         {
             next = 1;
@@ -660,7 +658,7 @@ unsafe partial class Module1
     /// directions. This method always returns false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool cwy(ST_FILTER_DATE_RANGE* d, CArchive* ar)
+    internal static bool Serialize(ST_FILTER_DATE_RANGE* d, CArchive* ar)
     {
         if (((*(int*)((nint)ar + 24)) & 1) != 0)
         {
@@ -678,7 +676,7 @@ unsafe partial class Module1
     /// Raw block transfer of nCount four-byte elements. A null pointer is accepted only when nCount
     /// is 0.
     /// </summary>
-    internal static void cxk(CArchive* ar, ST_JOB_LAST_SCHEDULED_TIME** pElements, int nCount)
+    internal static void SerializeElements(CArchive* ar, ST_JOB_LAST_SCHEDULED_TIME** pElements, int nCount)
     {
         if (((nCount != 0) && (pElements == null)))
         {
@@ -708,7 +706,7 @@ unsafe partial class Module1
                     // CArchiveException::endOfFile in MFC.
                     if (est(ar, (void*)ptr, chunk * 4U) != chunk * 4U)
                     {
-                        AfxThrowArchiveException(3, 0);
+                        AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                         break;
                     }
                     remaining -= chunk;
@@ -746,7 +744,7 @@ unsafe partial class Module1
     /// Resets four counters, then passes the value at offset 20 to esa. That field is zeroed
     /// afterwards, so a second call passes 0 rather than the same value again.
     /// </summary>
-    internal static void cxo(eo* d)
+    internal static void RemoveAllElements(eo* d)
     {
         *(int*)((nint)d + 12) = 0;
         *(int*)((nint)d + 16) = 0;
@@ -786,19 +784,19 @@ unsafe partial class Module1
         eqh((ATL.x*)((nint)pThis + 60), (ATL.x*)((nint)objST_ONLINE_LICENSE_REGISTORY + 60));
         eqh((ATL.x*)((nint)pThis + 40), (ATL.x*)((nint)objST_ONLINE_LICENSE_REGISTORY + 40));
     }
-    internal static void czn(CEXPLORER_WEB* pThis)
+    internal static void Destruct(CEXPLORER_WEB* pThis)
     {
         etx((CWnd*)pThis);
     }
-    internal static CRuntimeClass* czo()
+    internal static CRuntimeClass* GetExplorerWebBaseClass()
     {
         return etw();
     }
     /// <summary>
     /// Toggles the row's check box: unchecked becomes 1, and anything else becomes 0. The new state
-    /// is saved at offset 7308 after czw and before czu.
+    /// is saved at offset 7308 after CountCheckedRows and before SelectOnlyCheckedRows.
     /// </summary>
-    internal static void czt(CCheckBoxBCGPGridCtrl* pThis, CBCGPGridRow* pRow)
+    internal static void ToggleRowCheck(CCheckBoxBCGPGridCtrl* pThis, CBCGPGridRow* pRow)
     {
         int newState;
         if (euh(pRow) == 0)
@@ -811,24 +809,24 @@ unsafe partial class Module1
         }
         int checkState = newState;
         eug(pRow, checkState);
-        czw(pThis);
+        CountCheckedRows(pThis);
         *(int*)((nint)pThis + 7308) = checkState;
-        czu(pThis);
+        SelectOnlyCheckedRows(pThis);
     }
     /// <summary>
-    /// Lets the base grid apply the selection first, then calls czu so it sees the updated
-    /// selection.
+    /// Lets the base grid apply the selection first, then calls SelectOnlyCheckedRows so it sees
+    /// the updated selection.
     /// </summary>
-    internal static void czv(CCheckBoxBCGPGridCtrl* pThis, CBCGPGridRange* range, int bSelect)
+    internal static void SetCurSel(CCheckBoxBCGPGridCtrl* pThis, CBCGPGridRange* range, int bSelect)
     {
         euc((CBCGPGridCtrl*)pThis, range, bSelect);
-        czu(pThis);
+        SelectOnlyCheckedRows(pThis);
     }
     /// <summary>
     /// Caches the row count at offset 7312 before the loop. Rows for which etm returns null are
     /// skipped.
     /// </summary>
-    internal static void czx(CCheckBoxBCGPGridCtrl* pThis, int iState)
+    internal static void SetAllRowsCheck(CCheckBoxBCGPGridCtrl* pThis, int iState)
     {
         int i;
         int rowCount = etn((CBCGPGridCtrl*)pThis, 0);
@@ -843,9 +841,10 @@ unsafe partial class Module1
         }
     }
     /// <summary>
-    /// Same chunked transfer as cxk, for plain ints. nCount 0 with a null pointer does nothing.
+    /// Same chunked transfer as the ST_JOB_LAST_SCHEDULED_TIME overload, for plain ints. nCount 0
+    /// with a null pointer does nothing.
     /// </summary>
-    internal static void daa(CArchive* ar, int* pElements, int nCount)
+    internal static void SerializeElements(CArchive* ar, int* pElements, int nCount)
     {
         if (((nCount != 0) && (pElements == null)))
         {
@@ -872,7 +871,7 @@ unsafe partial class Module1
                     // never reached, because the call throws.
                     if (est(ar, (void*)ptr, chunk * 4U) != chunk * 4U)
                     {
-                        AfxThrowArchiveException(3, 0);
+                        AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                         break;
                     }
                     remaining -= chunk;
@@ -909,7 +908,7 @@ unsafe partial class Module1
     /// <summary>
     /// Releases the held value once and clears it, so calling this again does nothing.
     /// </summary>
-    internal static void dag(_bstr_t* pThis)
+    internal static void Free(_bstr_t* pThis)
     {
         uint bstr = (uint)(*(int*)pThis);
         if (bstr != 0U)
@@ -922,7 +921,7 @@ unsafe partial class Module1
     /// Frees the BSTR with SysFreeString and the character buffer with eql. Each is zeroed after
     /// release, so the method can run twice without a second free.
     /// </summary>
-    internal static void dah(_bstr_t.Data_t* pThis)
+    internal static void Free(_bstr_t.Data_t* pThis)
     {
         uint chars;
         uint bstr = (uint)(*(int*)pThis);
@@ -938,11 +937,11 @@ unsafe partial class Module1
             *(int*)((nint)pThis + 4) = 0;
         }
     }
-    internal static CRuntimeClass* dak()
+    internal static CRuntimeClass* GetAboutExchangeMigratorBaseClass()
     {
         return ewi();
     }
-    internal static void dap(CDlgAboutExchangeMigrator* pThis, CDataExchange* pDX)
+    internal static void DoDataExchange(CDlgAboutExchangeMigrator* pThis, CDataExchange* pDX)
     {
         DDX_Control(pDX, 1151, (CWnd*)((nint)pThis + 4160));
         DDX_Control(pDX, 1152, (CWnd*)((nint)pThis + 4632));
@@ -951,42 +950,42 @@ unsafe partial class Module1
         DDX_Control(pDX, 1149, (CWnd*)((nint)pThis + 8480));
         DDX_Control(pDX, 1150, (CWnd*)((nint)pThis + 11384));
     }
-    internal static AFX_MSGMAP* daq(CDlgAboutExchangeMigrator* pThis)
+    internal static AFX_MSGMAP* GetMessageMap(CDlgAboutExchangeMigrator* pThis)
     {
-        return dar();
+        return GetAboutExchangeMigratorMessageMap();
     }
-    internal static CRuntimeClass* dau()
+    internal static CRuntimeClass* GetAddMailboxManualyBaseClass()
     {
         return ewi();
     }
-    internal static void daz(CDlgAddMailboxManualy* pThis, CDataExchange* pDX)
+    internal static void DoDataExchange(CDlgAddMailboxManualy* pThis, CDataExchange* pDX)
     {
         DDX_Text(pDX, 1091, (ATL.x*)((nint)pThis + 4168));
     }
-    internal static AFX_MSGMAP* dba(CDlgAddMailboxManualy* pThis)
+    internal static AFX_MSGMAP* GetMessageMap(CDlgAddMailboxManualy* pThis)
     {
-        return dbb();
+        return GetAddMailboxManualyMessageMap();
     }
-    internal static int dbc(CDlgAddMailboxManualy* pThis)
+    internal static int OnInitDialog(CDlgAddMailboxManualy* pThis)
     {
         ewa((CBCGPDialog*)pThis);
         return 1;
     }
-    internal static void dbf(CDlgAddMailboxManualy* pThis)
+    internal static void OnBnClickedOk(CDlgAddMailboxManualy* pThis)
     {
         ewj((CBCGPDialog*)pThis);
     }
-    internal static CRuntimeClass* dbg()
+    internal static CRuntimeClass* GetConnectSourceDeshboardBaseClass()
     {
         return ewi();
     }
-    internal static void dbl(CDlgConnectSourceDeshboard* pThis, CDataExchange* pDX)
+    internal static void DoDataExchange(CDlgConnectSourceDeshboard* pThis, CDataExchange* pDX)
     {
         DDX_Control(pDX, 1235, (CWnd*)((nint)pThis + 4456));
     }
-    internal static AFX_MSGMAP* dbm(CDlgConnectSourceDeshboard* pThis)
+    internal static AFX_MSGMAP* GetMessageMap(CDlgConnectSourceDeshboard* pThis)
     {
-        return dbn();
+        return GetConnectSourceDeshboardMessageMap();
     }
     internal static void dbr(CDlgConnectSourceDeshboard* pThis)
     {
@@ -994,7 +993,7 @@ unsafe partial class Module1
     internal static void dbs(CDlgConnectSourceDeshboard* pThis)
     {
     }
-    internal static CObject* dby()
+    internal static CObject* CreateConnectionList()
     {
         CDlgConnectSourceDeshboardConnectionList* memory = (CDlgConnectSourceDeshboardConnectionList*)@new(10744U);
         bool constructed = false;
@@ -1003,26 +1002,26 @@ unsafe partial class Module1
         {
             if (memory != null)
             {
-                ptr = dcc(memory);
+                ptr = Construct(memory);
             }
             else
             {
                 ptr = null;
             }
-            // This flag is set only after construction returns. If dcc throws, the finally block
-            // frees the memory through cfs instead of leaking it.
+            // This flag is set only after construction returns. If Construct throws, the finally block
+            // frees the memory through OperatorDelete instead of leaking it.
             constructed = true;
         }
         finally
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cfs), (void*)memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
             }
         }
         return (CObject*)ptr;
     }
-    internal static CRuntimeClass* dbz()
+    internal static CRuntimeClass* GetConnectionListBaseClass()
     {
         return exp();
     }
