@@ -66,11 +66,11 @@ internal static unsafe class RecordCommand
         ["ST_FOLDER_FAILED_ITEMS_LOG"] = K<ST_FOLDER_FAILED_ITEMS_LOG>((d, ar) => Module1.cva((ST_FOLDER_FAILED_ITEMS_LOG*)d, (CArchive*)ar), "ST_FAILED_ITEMS_LOG_DETAIL"),
         ["ST_FAILED_ITEMS_PATH_DETAIL"] = K<ST_FAILED_ITEMS_PATH_DETAIL>((d, ar) => Module1.Store((ST_FAILED_ITEMS_PATH_DETAIL*)d, (CArchive*)ar), (d, ar) => Module1.Load((ST_FAILED_ITEMS_PATH_DETAIL*)d, (CArchive*)ar)),
         ["ST_FAILED_ITEMS_PATHS"] = K<ST_FAILED_ITEMS_PATHS>((d, ar) => Module1.Serialize((ST_FAILED_ITEMS_PATHS*)d, (CArchive*)ar), "ST_FAILED_ITEMS_PATH_DETAIL"),
-        ["ST_FOLDER_DUP_MAP_LIST"] = K<ST_FOLDER_DUP_MAP_LIST>((d, ar) => Module1.ait((ST_FOLDER_DUP_MAP_LIST*)d, (CArchive*)ar), (d, ar) => Module1.aiu((ST_FOLDER_DUP_MAP_LIST*)d, (CArchive*)ar)),
-        ["ST_FOLDER_DUP_MAP"] = K<ST_FOLDER_DUP_MAP>((d, ar) => Module1.aiw((ST_FOLDER_DUP_MAP*)d, (CArchive*)ar), (d, ar) => Module1.aix((ST_FOLDER_DUP_MAP*)d, (CArchive*)ar)),
-        ["ST_SEND_MAILBOX_DETAIL"] = K<ST_SEND_MAILBOX_DETAIL>((d, ar) => Module1.ajk((ST_SEND_MAILBOX_DETAIL*)d, (CArchive*)ar), "ST_SEND_FOLDER_DETAIL"),
-        ["ST_SEND_FOLDER_DETAIL"] = K<ST_SEND_FOLDER_DETAIL>((d, ar) => Module1.akd((ST_SEND_FOLDER_DETAIL*)d, (CArchive*)ar), "ST_SEND_FOLDER_ITEM_DETAIL"),
-        ["ST_SEND_FOLDER_ITEM_DETAIL"] = K<ST_SEND_FOLDER_ITEM_DETAIL>((d, ar) => Module1.ajn((ST_SEND_FOLDER_ITEM_DETAIL*)d, (CArchive*)ar)),
+        ["ST_FOLDER_DUP_MAP_LIST"] = K<ST_FOLDER_DUP_MAP_LIST>((d, ar) => Module1.Store((ST_FOLDER_DUP_MAP_LIST*)d, (CArchive*)ar), (d, ar) => Module1.Load((ST_FOLDER_DUP_MAP_LIST*)d, (CArchive*)ar)),
+        ["ST_FOLDER_DUP_MAP"] = K<ST_FOLDER_DUP_MAP>((d, ar) => Module1.Store((ST_FOLDER_DUP_MAP*)d, (CArchive*)ar), (d, ar) => Module1.Load((ST_FOLDER_DUP_MAP*)d, (CArchive*)ar)),
+        ["ST_SEND_MAILBOX_DETAIL"] = K<ST_SEND_MAILBOX_DETAIL>((d, ar) => Module1.Serialize((ST_SEND_MAILBOX_DETAIL*)d, (CArchive*)ar), "ST_SEND_FOLDER_DETAIL"),
+        ["ST_SEND_FOLDER_DETAIL"] = K<ST_SEND_FOLDER_DETAIL>((d, ar) => Module1.Serialize((ST_SEND_FOLDER_DETAIL*)d, (CArchive*)ar), "ST_SEND_FOLDER_ITEM_DETAIL"),
+        ["ST_SEND_FOLDER_ITEM_DETAIL"] = K<ST_SEND_FOLDER_ITEM_DETAIL>((d, ar) => Module1.Serialize((ST_SEND_FOLDER_ITEM_DETAIL*)d, (CArchive*)ar)),
     };
 
     internal static IEnumerable<string> TypeNames => Kinds.Keys;

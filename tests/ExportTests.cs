@@ -76,25 +76,25 @@ public unsafe class ExportTests : IDisposable
         Assert.Equal(bytes, Bytes(Read(bytes, read), write));
     }
 
-    private static void Range003(ST_FILTER_DATE_RANGE* d, CArchive* ar) => Module1.amf(d, ar);
+    private static void Range003(ST_FILTER_DATE_RANGE* d, CArchive* ar) => Module1.SerializeFilterDateRange(d, ar);
     private static void Range001(ST_FILTER_DATE_RANGE* d, CArchive* ar) => Module1.cwy(d, ar);
     private static void Range002(ST_FILTER_DATE_RANGE* d, CArchive* ar) => Module1.SerializeDateRange(d, ar);
     private static void Pointers003(int* d, CArchive* ar) => Module1.acl(ar, (ST_O365_PROJECT_DETAILS**)d, 2);
     private static void Pointers001(int* d, CArchive* ar) => Module1.chq(ar, (ST_O365_PROJECT_DETAILS**)d, 2);
-    private static void SendMailbox(ST_SEND_MAILBOX_DETAIL* d, CArchive* ar) => Module1.ajk(d, ar);
-    private static void SendFolder(ST_SEND_FOLDER_DETAIL* d, CArchive* ar) => Module1.akd(d, ar);
-    private static void SendItem(ST_SEND_FOLDER_ITEM_DETAIL* d, CArchive* ar) => Module1.ajn(d, ar);
+    private static void SendMailbox(ST_SEND_MAILBOX_DETAIL* d, CArchive* ar) => Module1.Serialize(d, ar);
+    private static void SendFolder(ST_SEND_FOLDER_DETAIL* d, CArchive* ar) => Module1.Serialize(d, ar);
+    private static void SendItem(ST_SEND_FOLDER_ITEM_DETAIL* d, CArchive* ar) => Module1.Serialize(d, ar);
 
     [Fact]
     public void WritersOf003GiveTheBytesOf001And002()
     {
-        Same<ST_O365_PROJECT_DETAILS>(&Module1.adi, &Module1.cif, &Module1.ave);
-        Same<ST_O365_MAILBOX_DETAIL>(&Module1.abu, &Module1.cgo, &Module1.atf, &Module1.abv);
-        Same<ST_LIST_O365_PROJECT_DETAILS>(&Module1.acp, &Module1.chu, &Module1.aun, &Module1.acq);
-        Same<ST_O365_TO_O365_MIGRATION_JOB>(&Module1.als, &Module1.cwl, &Module1.StoreO365MigrationJob);
-        Same<ST_O365_TO_O365_FILTER>(&Module1.alu, &Module1.cwn, &Module1.StoreO365Filter);
-        Same<ST_MIGRATION_JOB_THREAD_COUNT>(&Module1.alz, &Module1.cws, &Module1.StoreThreadCount, &Module1.amb);
-        Same<ST_ONE_DRIVE_MIGRATION_FILTER>(&Module1.amc, &Module1.cwv, &Module1.StoreOneDriveFilter);
+        Same<ST_O365_PROJECT_DETAILS>(&Module1.WriteProjectDetails, &Module1.cif, &Module1.ave);
+        Same<ST_O365_MAILBOX_DETAIL>(&Module1.WriteMailboxDetail, &Module1.cgo, &Module1.atf, &Module1.ReadMailboxDetail);
+        Same<ST_LIST_O365_PROJECT_DETAILS>(&Module1.WriteProjectListDetail, &Module1.chu, &Module1.aun, &Module1.ReadProjectListDetail);
+        Same<ST_O365_TO_O365_MIGRATION_JOB>(&Module1.WriteO365MigrationJob, &Module1.cwl, &Module1.StoreO365MigrationJob);
+        Same<ST_O365_TO_O365_FILTER>(&Module1.WriteO365Filter, &Module1.cwn, &Module1.StoreO365Filter);
+        Same<ST_MIGRATION_JOB_THREAD_COUNT>(&Module1.WriteThreadCount, &Module1.cws, &Module1.StoreThreadCount, &Module1.ReadThreadCount);
+        Same<ST_ONE_DRIVE_MIGRATION_FILTER>(&Module1.WriteOneDriveFilter, &Module1.cwv, &Module1.StoreOneDriveFilter);
         ST_FILTER_DATE_RANGE* range = Filled<ST_FILTER_DATE_RANGE>(0);
         range->FromDate.m_dt = -2.75;
         range->ToDate.m_status = ATL.COleDateTime.DateTimeStatus.invalid;
@@ -109,8 +109,8 @@ public unsafe class ExportTests : IDisposable
     [Fact]
     public void RecordsOnly003HoldsRoundTrip()
     {
-        RoundTrip(Filled<ST_FOLDER_DUP_MAP>(1), &Module1.aiw, &Module1.aix);
-        RoundTrip(Filled<ST_FOLDER_DUP_MAP_LIST>(2), &Module1.ait, &Module1.aiu);
+        RoundTrip(Filled<ST_FOLDER_DUP_MAP>(1), &Module1.Store, &Module1.Load);
+        RoundTrip(Filled<ST_FOLDER_DUP_MAP_LIST>(2), &Module1.Store, &Module1.Load);
         RoundTrip(Filled<ST_SEND_FOLDER_ITEM_DETAIL>(3), &SendItem, &SendItem);
         RoundTrip(Filled<ST_SEND_FOLDER_DETAIL>(4), &SendFolder, &SendFolder);
 

@@ -7,7 +7,7 @@ using ATL;
 
 internal partial class Module1
 {
-    internal unsafe static void alu(ST_O365_TO_O365_FILTER* d, CArchive* ar)
+    internal unsafe static void WriteO365Filter(ST_O365_TO_O365_FILTER* d, CArchive* ar)
     {
         int num;
         if (*(sbyte*)((int)d + 4) != 0)
@@ -142,7 +142,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool aly(ST_O365_TO_O365_MB_NAME* d, CArchive* ar)
+    internal unsafe static bool SerializeMailboxNames(ST_O365_TO_O365_MB_NAME* d, CArchive* ar)
     {
         if ((*(int*)((int)ar + 24) & 1) != 0)
         {
@@ -159,9 +159,9 @@ internal partial class Module1
         return false;
     }
 
-    internal unsafe static void alz(ST_MIGRATION_JOB_THREAD_COUNT* d, CArchive* ar)
+    internal unsafe static void WriteThreadCount(ST_MIGRATION_JOB_THREAD_COUNT* d, CArchive* ar)
     {
-        ama(d);
+        CheckThreadCounts(d);
         adg(ar, *(int*)d);
         adg(ar, *(int*)((int)d + 4));
         adg(ar, *(int*)((int)d + 8));
@@ -187,7 +187,7 @@ internal partial class Module1
         adg(ar, *(double*)((int)d + 120));
     }
 
-    internal unsafe static void ama(ST_MIGRATION_JOB_THREAD_COUNT* d)
+    internal unsafe static void CheckThreadCounts(ST_MIGRATION_JOB_THREAD_COUNT* d)
     {
         if (*(int*)((int)d + 8) <= 0)
         {
@@ -207,7 +207,7 @@ internal partial class Module1
         }
     }
 
-internal unsafe static void amb(ST_MIGRATION_JOB_THREAD_COUNT* d, CArchive* ar)
+internal unsafe static void ReadThreadCount(ST_MIGRATION_JOB_THREAD_COUNT* d, CArchive* ar)
     {
         adj(ar, (int*)d);
         adj(ar, (int*)((int)d + 4));
@@ -232,10 +232,10 @@ internal unsafe static void amb(ST_MIGRATION_JOB_THREAD_COUNT* d, CArchive* ar)
         adj(ar, (double*)((int)d + 104));
         adj(ar, (double*)((int)d + 112));
         adj(ar, (double*)((int)d + 120));
-        ama(d);
+        CheckThreadCounts(d);
     }
 
-internal unsafe static void amc(ST_ONE_DRIVE_MIGRATION_FILTER* d, CArchive* ar)
+internal unsafe static void WriteOneDriveFilter(ST_ONE_DRIVE_MIGRATION_FILTER* d, CArchive* ar)
     {
         int num;
         if (*(sbyte*)((int)d + 4) != 0)
@@ -395,7 +395,7 @@ internal unsafe static void amc(ST_ONE_DRIVE_MIGRATION_FILTER* d, CArchive* ar)
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool amf(ST_FILTER_DATE_RANGE* d, CArchive* ar)
+    internal unsafe static bool SerializeFilterDateRange(ST_FILTER_DATE_RANGE* d, CArchive* ar)
     {
         if ((*(int*)((int)ar + 24) & 1) != 0)
         {
@@ -871,7 +871,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         *(int*)((int)d + 20) = 0;
     }
 
-    internal unsafe static void aqr(CArchive* ar, ST_FOLDER_DUP_MAP** pElements, int nCount)
+    internal unsafe static void SerializeElements(CArchive* ar, ST_FOLDER_DUP_MAP** pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -987,7 +987,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         }
     }
 
-    internal unsafe static void asr(el* d)
+    internal unsafe static void RemoveAllElements(el* d)
     {
         el.CNode* node = (el.CNode*)(*(int*)((int)d + 4));
         if (node != null)

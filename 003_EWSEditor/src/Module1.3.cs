@@ -28,32 +28,32 @@ internal static unsafe partial class Module1
     internal static AFX_MSGMAP* aoj() => MessageMap((AFX_MSGMAP*)null, ("OnWindowPosChanging", (IntPtr)(delegate*<CDlgThreadExportMailboxInO365*, tagWINDOWPOS*, void>)&apm));
 
     // The send-report containers, stored as 001's report containers are: the header, the count, each child.
-    internal static void ajd(ST_SEND_MAILBOX_DETAIL* d, CArchive* ar)
+    internal static void Store(ST_SEND_MAILBOX_DETAIL* d, CArchive* ar)
     {
         adh(ar, &d->szMailbox);
-        StoreList(&d->lstFolders, ar, (delegate*<void*, CArchive*, void>)(delegate*<ST_SEND_FOLDER_DETAIL*, CArchive*, void>)&ajv);
+        StoreList(&d->lstFolders, ar, (delegate*<void*, CArchive*, void>)(delegate*<ST_SEND_FOLDER_DETAIL*, CArchive*, void>)&Store);
     }
 
-    internal static void ajj(ST_SEND_MAILBOX_DETAIL* d, CArchive* ar)
+    internal static void Load(ST_SEND_MAILBOX_DETAIL* d, CArchive* ar)
     {
         adr(ar, &d->szMailbox);
-        LoadList(&d->lstFolders, ar, (uint)sizeof(ST_SEND_FOLDER_DETAIL), (delegate*<void*, CArchive*, void>)(delegate*<ST_SEND_FOLDER_DETAIL*, CArchive*, void>)&akc);
+        LoadList(&d->lstFolders, ar, (uint)sizeof(ST_SEND_FOLDER_DETAIL), (delegate*<void*, CArchive*, void>)(delegate*<ST_SEND_FOLDER_DETAIL*, CArchive*, void>)&Load);
     }
 
-    internal static void ajv(ST_SEND_FOLDER_DETAIL* d, CArchive* ar)
+    internal static void Store(ST_SEND_FOLDER_DETAIL* d, CArchive* ar)
     {
         adh(ar, &d->szFolderPath);
         adg(ar, d->nExported);
         adg(ar, d->nSkipped);
-        StoreList(&d->lstItems, ar, (delegate*<void*, CArchive*, void>)(delegate*<ST_SEND_FOLDER_ITEM_DETAIL*, CArchive*, void>)&ajl);
+        StoreList(&d->lstItems, ar, (delegate*<void*, CArchive*, void>)(delegate*<ST_SEND_FOLDER_ITEM_DETAIL*, CArchive*, void>)&Store);
     }
 
-    internal static void akc(ST_SEND_FOLDER_DETAIL* d, CArchive* ar)
+    internal static void Load(ST_SEND_FOLDER_DETAIL* d, CArchive* ar)
     {
         adr(ar, &d->szFolderPath);
         adj(ar, &d->nExported);
         adj(ar, &d->nSkipped);
-        LoadList(&d->lstItems, ar, (uint)sizeof(ST_SEND_FOLDER_ITEM_DETAIL), (delegate*<void*, CArchive*, void>)(delegate*<ST_SEND_FOLDER_ITEM_DETAIL*, CArchive*, void>)&ajm);
+        LoadList(&d->lstItems, ar, (uint)sizeof(ST_SEND_FOLDER_ITEM_DETAIL), (delegate*<void*, CArchive*, void>)(delegate*<ST_SEND_FOLDER_ITEM_DETAIL*, CArchive*, void>)&Load);
     }
 
     /// <summary>Each child is torn down and freed, then the list is emptied.</summary>

@@ -19,9 +19,9 @@ internal static unsafe partial class Module1
 		d->m_bDisplayMessage = bDisplayMessage;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void abu(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
+	internal static void WriteMailboxDetail(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
 	{
-		// The field order here is the file layout. abv must read the same fields in the same
+		// The field order here is the file layout. ReadMailboxDetail must read the same fields in the same
 		// order, or every later field is misread.
 		adh(ar, &d->szDisplayName);
 		adh(ar, &d->szEmailAddress);
@@ -40,9 +40,9 @@ internal static unsafe partial class Module1
 		adg(ar, d->nTotalSize);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void abv(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
+	internal static void ReadMailboxDetail(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
 	{
-		// This read order must match abu exactly.
+		// This read order must match WriteMailboxDetail exactly.
 		adr(ar, &d->szDisplayName);
 		adr(ar, &d->szEmailAddress);
 		adj(ar, &d->nMailboxItemCount);
@@ -60,7 +60,7 @@ internal static unsafe partial class Module1
 		adj(ar, &d->nTotalSize);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void acb(bd* d)
+	internal static void RemoveAllElements(bd* d)
 	{
 		bd.CNode* pNode = d->m_pNodeHead;
 		if (pNode != null)
@@ -83,7 +83,7 @@ internal static unsafe partial class Module1
 		d->m_pBlocks = null;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void aci(bi* d)
+	internal static void RemoveAllElements(bi* d)
 	{
 		bi.CNode* pNode = d->m_pNodeHead;
 		if (pNode != null)
@@ -153,9 +153,9 @@ internal static unsafe partial class Module1
 		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void acp(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
+	internal static void WriteProjectListDetail(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
 	{
-		// This write order must match acq.
+		// This write order must match ReadProjectListDetail.
 		adh(ar, &d->szId);
 		adh(ar, &d->szName);
 		adg(ar, d->unNameLen);
@@ -168,9 +168,9 @@ internal static unsafe partial class Module1
 		adg(ar, d->nDuration);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void acq(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
+	internal static void ReadProjectListDetail(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
 	{
-		// This read order must match acp.
+		// This read order must match WriteProjectListDetail.
 		adr(ar, &d->szId);
 		adr(ar, &d->szName);
 		adj(ar, &d->unNameLen);
@@ -235,7 +235,7 @@ internal static unsafe partial class Module1
 		return d;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void adi(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
+	internal static void WriteProjectDetails(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
 	{
 		// Each boolean is stored as a single byte, 1 or 0, and takes its place in the field order.
 		adh(ar, &d->szId);
@@ -592,7 +592,7 @@ internal static unsafe partial class Module1
 		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void aha(cy* d)
+	internal static void RemoveAllElements(cy* d)
 	{
 		cy.CNode* pNode = d->m_pNodeHead;
 		if (pNode != null)
@@ -610,7 +610,7 @@ internal static unsafe partial class Module1
 		d->m_pBlocks = null;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void ahi(cx* d)
+	internal static void RemoveAllElements(cx* d)
 	{
 		cx.CNode* pNode = d->m_pNodeHead;
 		if (pNode != null)
@@ -675,9 +675,9 @@ internal static unsafe partial class Module1
 		return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void ait(ST_FOLDER_DUP_MAP_LIST* d, CArchive* ar)
+	internal static void Store(ST_FOLDER_DUP_MAP_LIST* d, CArchive* ar)
 	{
-		// The write order must match aiu field for field.
+		// The write order must match its Load field for field.
 		adh(ar, &d->szFolderPath);
 		adh(ar, &d->szId);
 		adh(ar, &d->szChangeKey);
@@ -696,7 +696,7 @@ internal static unsafe partial class Module1
 		adg(ar, d->nNewCreationTime);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void aiu(ST_FOLDER_DUP_MAP_LIST* d, CArchive* ar)
+	internal static void Load(ST_FOLDER_DUP_MAP_LIST* d, CArchive* ar)
 	{
 		adr(ar, &d->szFolderPath);
 		adr(ar, &d->szId);
@@ -716,9 +716,9 @@ internal static unsafe partial class Module1
 		adj(ar, &d->nNewCreationTime);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void aiw(ST_FOLDER_DUP_MAP* d, CArchive* ar)
+	internal static void Store(ST_FOLDER_DUP_MAP* d, CArchive* ar)
 	{
-		// The write order must match aix. It differs from ST_FOLDER_DUP_MAP_LIST, so the two
+		// The write order must match its Load. It differs from ST_FOLDER_DUP_MAP_LIST, so the two
 		// record types cannot share a reader.
 		adh(ar, &d->szId);
 		adh(ar, &d->szParentId);
@@ -737,7 +737,7 @@ internal static unsafe partial class Module1
 		adg(ar, d->nNewCreationTime);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void aix(ST_FOLDER_DUP_MAP* d, CArchive* ar)
+	internal static void Load(ST_FOLDER_DUP_MAP* d, CArchive* ar)
 	{
 		adr(ar, &d->szId);
 		adr(ar, &d->szParentId);
@@ -757,24 +757,24 @@ internal static unsafe partial class Module1
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static bool ajk(ST_SEND_MAILBOX_DETAIL* d, CArchive* ar)
+	internal static bool Serialize(ST_SEND_MAILBOX_DETAIL* d, CArchive* ar)
 	{
 		// A single entry point handles both directions: storing mode writes and loading mode
 		// reads. It always returns true, so any failure shows up as an exception from the archive.
 		if ((ar->m_nMode & (uint)CArchive.Mode.load) == 0)
 		{
-			ajd(d, ar);
+			Store(d, ar);
 		}
 		else
 		{
-			ajj(d, ar);
+			Load(d, ar);
 		}
 		return true;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void ajl(ST_SEND_FOLDER_ITEM_DETAIL* d, CArchive* ar)
+	internal static void Store(ST_SEND_FOLDER_ITEM_DETAIL* d, CArchive* ar)
 	{
-		// This write order must match ajm.
+		// This write order must match its Load.
 		adh(ar, &d->szSubject);
 		adh(ar, &d->szFrom);
 		adh(ar, &d->szTo);
@@ -787,7 +787,7 @@ internal static unsafe partial class Module1
 		adg(ar, d->nItemSize);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void ajm(ST_SEND_FOLDER_ITEM_DETAIL* d, CArchive* ar)
+	internal static void Load(ST_SEND_FOLDER_ITEM_DETAIL* d, CArchive* ar)
 	{
 		adr(ar, &d->szSubject);
 		adr(ar, &d->szFrom);
@@ -802,29 +802,29 @@ internal static unsafe partial class Module1
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static bool ajn(ST_SEND_FOLDER_ITEM_DETAIL* d, CArchive* ar)
+	internal static bool Serialize(ST_SEND_FOLDER_ITEM_DETAIL* d, CArchive* ar)
 	{
 		if ((ar->m_nMode & (uint)CArchive.Mode.load) == 0)
 		{
-			ajl(d, ar);
+			Store(d, ar);
 		}
 		else
 		{
-			ajm(d, ar);
+			Load(d, ar);
 		}
 		return true;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static bool akd(ST_SEND_FOLDER_DETAIL* d, CArchive* ar)
+	internal static bool Serialize(ST_SEND_FOLDER_DETAIL* d, CArchive* ar)
 	{
 		if ((ar->m_nMode & (uint)CArchive.Mode.load) == 0)
 		{
-			ajv(d, ar);
+			Store(d, ar);
 		}
 		else
 		{
-			akc(d, ar);
+			Load(d, ar);
 		}
 		return true;
 	}
@@ -849,7 +849,7 @@ internal static unsafe partial class Module1
 		// Empty
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void als(ST_O365_TO_O365_MIGRATION_JOB* d, CArchive* ar)
+	internal static void WriteO365MigrationJob(ST_O365_TO_O365_MIGRATION_JOB* d, CArchive* ar)
 	{
 		// The two flags come first as single bytes, before the strings. Any reader of this record
 		// has to follow the same order.
