@@ -128,7 +128,7 @@ public unsafe class ExportTests : IDisposable
         Assert.Equal(2, second->lstItems.m_nCount);
         Assert.Equal(11 * 1000 + 32, second->nExported);
         Assert.Equal("text21@20", CStr.Get(&((ST_SEND_FOLDER_ITEM_DETAIL*)(nint)((CPtrList.CNode*)(nint)second->lstItems.m_pNodeTail)->data)->szHash));
-        Module1.aks(back);
+        Module1.Release(back);
         Assert.Equal(0, back->lstFolders.m_nCount);
         Assert.Equal("", CStr.Get(&back->szMailbox));
     }

@@ -430,9 +430,9 @@ internal unsafe static void ami(ST_ONLINE_LICENSE_REGISTORY* d, ST_ONLINE_LICENS
         azq((w*)((int)d + 40), (w*)((int)objST_ONLINE_LICENSE_REGISTORY + 40));
     }
 
-internal unsafe static CLogWriter* amx()
+internal unsafe static CLogWriter* GetLogWriter()
     {
-        if (pr == null)
+        if (g_pLogWriter == null)
         {
             CLogWriter* writer = (CLogWriter*)@new(1U);
             bool flag = false;
@@ -441,7 +441,7 @@ internal unsafe static CLogWriter* amx()
             {
                 if (writer != null)
                 {
-                    result2 = amw(writer);
+                    result2 = Construct(writer);
                     flag = true;
                 }
                 else
@@ -457,9 +457,9 @@ internal unsafe static CLogWriter* amx()
                     delete((void*)writer, 1U);
                 }
             }
-            pr = result2;
+            g_pLogWriter = result2;
         }
-        return pr;
+        return g_pLogWriter;
     }
 
 internal unsafe static CRuntimeClass* ana()
@@ -929,12 +929,12 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         return SetEvent(*(int*)((int)d + 4));
     }
 
-    internal unsafe static void are(ST_ALL_DUPLICATE_ITEM_DATA* d)
+    internal unsafe static void Destruct(ST_ALL_DUPLICATE_ITEM_DATA* d)
     {
-        arg(d);
+        DestroyItemMap(d);
     }
 
-    internal unsafe static void arq(CSCDuplicateItemDataManager* d, [MarshalAs(UnmanagedType.U1)] bool bIsInsertDataInThread)
+    internal unsafe static void SetInsertDataInThread(CSCDuplicateItemDataManager* d, [MarshalAs(UnmanagedType.U1)] bool bIsInsertDataInThread)
     {
         *(bool*)((int)d + 88) = bIsInsertDataInThread;
     }
@@ -942,18 +942,18 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
     internal unsafe static void arr(CSCDuplicateItemDataManager* d)
     {
         *(int*)((int)d + 92) = 0;
-        arg((ST_ALL_DUPLICATE_ITEM_DATA*)((int)d + 76));
-        arg((ST_ALL_DUPLICATE_ITEM_DATA*)((int)d + 64));
+        DestroyItemMap((ST_ALL_DUPLICATE_ITEM_DATA*)((int)d + 76));
+        DestroyItemMap((ST_ALL_DUPLICATE_ITEM_DATA*)((int)d + 64));
     }
 
     internal unsafe static void art(CSCDuplicateItemDataManager* d)
     {
         *(int*)((int)d + 92) = 0;
-        arh((ST_ALL_DUPLICATE_ITEM_DATA*)((int)d + 76));
-        arh((ST_ALL_DUPLICATE_ITEM_DATA*)((int)d + 64));
+        ClearItemMap((ST_ALL_DUPLICATE_ITEM_DATA*)((int)d + 76));
+        ClearItemMap((ST_ALL_DUPLICATE_ITEM_DATA*)((int)d + 64));
         *(sbyte*)((int)d + 89) = 0;
-        arv(d);
-        asc(d);
+        ReleaseMailboxNames(d);
+        ReleaseProcessPool(d);
     }
 
     internal unsafe static ST_DUPLICATE_ITEM_MULTI_PROCESS* ask(CSCDuplicateItemDataManager* d)

@@ -15,14 +15,14 @@ internal static unsafe partial class Module1
         set => EvviNor.CDravilixEWSManager.g_dwJobRunningStatus = value;
     }
 
-    /// <summary>The log writer amx makes once.</summary>
-    internal static CLogWriter* pr;
+    /// <summary>The log writer GetLogWriter makes once.</summary>
+    internal static CLogWriter* g_pLogWriter;
 
     internal static void abw(int pObject, CArchive* ar) => cgq(pObject, ar);
     internal static CArchive* adh(CArchive* d, ATL.u* str) => adh(d, (ATL.w*)str);
 
     /// <summary>The log writer holds no data, so constructing it is only giving its address back.</summary>
-    internal static CLogWriter* amw(CLogWriter* d) => d;
+    internal static CLogWriter* Construct(CLogWriter* d) => d;
 
     internal static AFX_MSGMAP* ani() => MessageMap((AFX_MSGMAP*)null, ("OnWindowPosChanging", (IntPtr)(delegate*<CDlgThreadExportAllMailboxes*, tagWINDOWPOS*, void>)&ant));
     internal static AFX_MSGMAP* aoj() => MessageMap((AFX_MSGMAP*)null, ("OnWindowPosChanging", (IntPtr)(delegate*<CDlgThreadExportMailboxInO365*, tagWINDOWPOS*, void>)&apm));
@@ -75,19 +75,19 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static void akm(ST_SEND_JOB_STATUS_DETAIL* d)
+    internal static void Release(ST_SEND_JOB_STATUS_DETAIL* d)
     {
-        ReleaseList(&d->lstMailboxes, (delegate*<void*, void>)(delegate*<ST_SEND_MAILBOX_DETAIL*, void>)&aks);
+        ReleaseList(&d->lstMailboxes, (delegate*<void*, void>)(delegate*<ST_SEND_MAILBOX_DETAIL*, void>)&Release);
         azv(&d->szJobName);
     }
 
-    internal static void aks(ST_SEND_MAILBOX_DETAIL* d)
+    internal static void Release(ST_SEND_MAILBOX_DETAIL* d)
     {
-        ReleaseList(&d->lstFolders, (delegate*<void*, void>)(delegate*<ST_SEND_FOLDER_DETAIL*, void>)&aku);
+        ReleaseList(&d->lstFolders, (delegate*<void*, void>)(delegate*<ST_SEND_FOLDER_DETAIL*, void>)&Release);
         azv(&d->szMailbox);
     }
 
-    internal static void aku(ST_SEND_FOLDER_DETAIL* d)
+    internal static void Release(ST_SEND_FOLDER_DETAIL* d)
     {
         ReleaseList(&d->lstItems, (delegate*<void*, void>)(delegate*<ST_SEND_FOLDER_ITEM_DETAIL*, void>)&ReleaseSendItem);
         azv(&d->szFolderPath);
@@ -96,20 +96,20 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Destroys the hash map: its nodes and head are freed.</summary>
-    internal static void arg(ST_ALL_DUPLICATE_ITEM_DATA* d)
+    internal static void DestroyItemMap(ST_ALL_DUPLICATE_ITEM_DATA* d)
     {
-        aem(&d->m_mapItems);
+        Destruct(&d->m_mapItems);
         d->nDuplicateCount = 0;
     }
 
     /// <summary>Empties the hash map and keeps its head for reuse.</summary>
-    internal static void arh(ST_ALL_DUPLICATE_ITEM_DATA* d)
+    internal static void ClearItemMap(ST_ALL_DUPLICATE_ITEM_DATA* d)
     {
         std.cb* tree = (std.cb*)&d->m_mapItems;
         std.cd* head = tree->_Myhead;
         if (head != null)
         {
-            afd(tree, (std.cc*)tree, head->_Parent);
+            EraseTree(tree, (std.cc*)tree, head->_Parent);
             head->_Parent = head;
             head->_Left = head;
             head->_Right = head;
@@ -119,14 +119,14 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Releases the names of the mailboxes the manager compared.</summary>
-    internal static void arv(CSCDuplicateItemDataManager* d)
+    internal static void ReleaseMailboxNames(CSCDuplicateItemDataManager* d)
     {
         azv(&d->m_strSourceMailbox);
         azv(&d->m_strTargetMailbox);
     }
 
     /// <summary>Waits for the insert workers, then frees their pool.</summary>
-    internal static void asc(CSCDuplicateItemDataManager* d)
+    internal static void ReleaseProcessPool(CSCDuplicateItemDataManager* d)
     {
         asl(d);
         CMultiProcess* pool = (CMultiProcess*)(nint)d->m_pMultiProcess;
@@ -180,7 +180,7 @@ internal static unsafe partial class Module1
     {
         aps(&d->m_objEWSManager);
         apo(&d->m_objAsposeManager);
-        aks(&d->m_objSendMailbox);
+        Release(&d->m_objSendMailbox);
         azv(&d->m_strMailbox);
         azv(&d->m_strPSTPath);
         azv(&d->m_strError);

@@ -213,7 +213,7 @@ internal static unsafe partial class Module1
 		// Empty
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void adf(std.bc* d, byte* _Ptr)
+	internal static void Reset(std.bc* d, byte* _Ptr)
 	{
 		// The new pointer is stored before the old one is released, so the old buffer is freed
 		// only after the holder no longer points at it.
@@ -264,7 +264,7 @@ internal static unsafe partial class Module1
 		adg(ar, d->unTimeElapsed);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void adk(ATL.bp* d, uint nBytes)
+	internal static void AllocateHeap(ATL.bp* d, uint nBytes)
 	{
 		sbyte* p = (sbyte*)malloc(nBytes);
 		// A failed allocation throws, so m_pStringData is never set to null here.
@@ -275,22 +275,22 @@ internal static unsafe partial class Module1
 		d->m_pStringData = p;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void adl(ATL.bp* d)
+	internal static void FreeHeap(ATL.bp* d)
 	{
 		free(d->m_pStringData);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void adm(ATL.bp* d)
+	internal static void Destruct(ATL.bp* d)
 	{
 		// Strings that point at their own m_achNil buffer were not allocated with malloc, so they
 		// must not be freed.
 		if (d->m_pStringData != (sbyte*)&d->m_achNil)
 		{
-			adl(d);
+			FreeHeap(d);
 		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void adn(ATL.bq* d, uint nBytes)
+	internal static void AllocateHeap(ATL.bq* d, uint nBytes)
 	{
 		char* p = (char*)malloc(nBytes);
 		if (p == null)
@@ -318,21 +318,21 @@ internal static unsafe partial class Module1
 		return result;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void adp(ATL.bq* d)
+	internal static void FreeHeap(ATL.bq* d)
 	{
 		free(d->m_pStringData);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void adq(ATL.bq* d)
+	internal static void Destruct(ATL.bq* d)
 	{
-		// This follows the same rule as adm. The built-in m_achNil buffer is never freed.
+		// This follows the same rule as the narrow-string Destruct. The built-in m_achNil buffer is never freed.
 		if (d->m_pStringData != (char*)&d->m_achNil)
 		{
-			adp(d);
+			FreeHeap(d);
 		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void adt(std.bc* d)
+	internal static void Destruct(std.bc* d)
 	{
 		byte* _Tmp = d->_Myptr;
 		if (_Tmp != null)
@@ -420,19 +420,19 @@ internal static unsafe partial class Module1
 		return false;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void aem(std.bz* d)
+	internal static void Destruct(std.bz* d)
 	{
 		aey((std.cb*)d, (std.cc*)d);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static std.cc* aew(std.bw* d)
+	internal static std.cc* GetAllocator(std.bw* d)
 	{
 		return (std.cc*)d;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static std.cd* aez(std.cc* _Al)
+	internal static std.cd* BuyHeadNode(std.cc* _Al)
 	{
-		std.cd* result = afb(_Al, 1);
+		std.cd* result = AllocateNodes(_Al, 1);
 		// The head node is the tree's nil sentinel. It links to itself in all three directions and
 		// has colour 1, which is black. An empty tree is just this node.
 		result->_Parent = result;
@@ -443,7 +443,7 @@ internal static unsafe partial class Module1
 		return result;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void afa(std.ce* d)
+	internal static void Destruct(std.ce* d)
 	{
 		var nodes = d->_Freenode;
 		if (nodes != null)
@@ -452,7 +452,7 @@ internal static unsafe partial class Module1
 		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static std.cd* afb(std.cc* d, uint _Count)
+	internal static std.cd* AllocateNodes(std.cc* d, uint _Count)
 	{
 		// Each tree node is 24 bytes. Any count above uint.MaxValue / 24 would wrap the byte size,
 		// so it is rejected before the multiply.
@@ -466,7 +466,7 @@ internal static unsafe partial class Module1
 		// plain allocation, and a count of zero returns null.
 		if (_Bytes >= 4096u)
 		{
-			result = afh(_Bytes);
+			result = AllocateAligned(_Bytes);
 		}
 		else if (_Bytes != 0)
 		{
@@ -479,7 +479,7 @@ internal static unsafe partial class Module1
 		return (std.cd*)result;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void afd(std.cb* d, std.cc* _Al, std.cd* _Rootnode)
+	internal static void EraseTree(std.cb* d, std.cc* _Al, std.cd* _Rootnode)
 	{
 		// The right subtree is removed recursively and the left side is handled in the loop. The
 		// node pointer is saved before moving left because afg releases it.
@@ -487,7 +487,7 @@ internal static unsafe partial class Module1
 		{
 			do
 			{
-				afd(d, _Al, _Rootnode->_Right);
+				EraseTree(d, _Al, _Rootnode->_Right);
 				std.cd* node = _Rootnode;
 				_Rootnode = _Rootnode->_Left;
 				afg(_Al, node);
@@ -495,7 +495,7 @@ internal static unsafe partial class Module1
 		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void* afh(uint _Bytes)
+	internal static void* AllocateAligned(uint _Bytes)
 	{
 		// The 35 extra bytes give up to 31 bytes of padding to reach a 32-byte boundary, plus room
 		// for the pointer that was stored back. If the sum wraps around, it is smaller than the
@@ -519,12 +519,12 @@ internal static unsafe partial class Module1
 		return null;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void afk(std.cl* d)
+	internal static void Destruct(std.cl* d)
 	{
-		afl((std.ck*)d);
+		Destruct((std.ck*)d);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void afl(std.ck* d)
+	internal static void Destruct(std.ck* d)
 	{
 		var nodes = d->_Freenode;
 		if (nodes != null)
@@ -534,7 +534,7 @@ internal static unsafe partial class Module1
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static bool afp(std.bw* d, std.cd* _Bound, ATL.w* _Keyval)
+	internal static bool LowerBoundDuplicate(std.bw* d, std.cd* _Bound, ATL.w* _Keyval)
 	{
 		return !_Bound->_Isnil && baa(_Keyval, azs((ATL.ax*)&_Bound->_Myval)) >= 0;
 	}
@@ -829,22 +829,22 @@ internal static unsafe partial class Module1
 		return true;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void akl(ST_SEND_JOB_STATUS_DETAIL* d)
+	internal static void Destruct(ST_SEND_JOB_STATUS_DETAIL* d)
 	{
-		akm(d);
+		Release(d);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void akr(ST_SEND_MAILBOX_DETAIL* d)
+	internal static void Destruct(ST_SEND_MAILBOX_DETAIL* d)
 	{
-		aks(d);
+		Release(d);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void akt(ST_SEND_FOLDER_DETAIL* d)
+	internal static void Destruct(ST_SEND_FOLDER_DETAIL* d)
 	{
-		aku(d);
+		Release(d);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void alm(CDravilixLogWriter* d)
+	internal static void Destruct(CDravilixLogWriter* d)
 	{
 		// Empty
 	}

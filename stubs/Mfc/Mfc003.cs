@@ -111,7 +111,7 @@ internal partial class Module1
     {
         std.cd* head = d->_Myhead;
         if (head == null) return;
-        afd(d, al, head->_Parent);
+        EraseTree(d, al, head->_Parent);
         delete(head, 24u);
         d->_Myhead = null;
         d->_Mysize = 0;
