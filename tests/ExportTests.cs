@@ -155,9 +155,9 @@ public unsafe class ExportTests : IDisposable
     public void ExportSkipsTheRefusedItemClasses()
     {
         foreach (string refused in new[] { "IPM.AbchPerson", "ipm.calendarsharing", "IPM.ControlFlowMessage", "IPM.File", "IPM.GroupMailbox.JoinRequest", "IPM.Recall.Request", "IPM.TaskRequest.Accept", "REPORT.IPM.Schedule.Meeting.Request.NDR" })
-            Assert.False(Module1.apb(null, refused), refused);
+            Assert.False(Module1.IsItemClassExport(null, refused), refused);
         foreach (string taken in new[] { null, "IPM.Note", "IPM.Task", "IPM.Schedule.Meeting.Request", "REPORT.IPM.Note.NDR" })
-            Assert.True(Module1.apb(null, taken), taken);
+            Assert.True(Module1.IsItemClassExport(null, taken), taken);
     }
 
     [Fact]
@@ -168,18 +168,18 @@ public unsafe class ExportTests : IDisposable
         var watch = System.Diagnostics.Stopwatch.StartNew();
         Module1.g_dwJobRunningStatus = 3;
         Later(0);
-        Assert.Equal(0, Module1.apj(dlg));
+        Assert.Equal(0, Module1.IsExportStopped(dlg));
         Assert.InRange(watch.ElapsedMilliseconds, 250, 5000);
         Later(1);
         Module1.g_dwJobRunningStatus = 3;
-        Assert.Equal(1, Module1.apj(dlg));
-        Module1.api(dlg);
-        Assert.False(Module1.aoy(dlg, 1000));
-        Assert.True(Module1.aoy(dlg, 0));
+        Assert.Equal(1, Module1.IsExportStopped(dlg));
+        Module1.StopExport(dlg);
+        Assert.False(Module1.WaitBusyBackOff(dlg, 1000));
+        Assert.True(Module1.WaitBusyBackOff(dlg, 0));
         Module1.g_dwJobRunningStatus = 0;
         Later(1);
         watch.Restart();
-        Assert.False(Module1.aoy(dlg, 30000));
+        Assert.False(Module1.WaitBusyBackOff(dlg, 30000));
         Assert.InRange(watch.ElapsedMilliseconds, 250, 3000);
     }
 }

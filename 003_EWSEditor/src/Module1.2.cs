@@ -462,18 +462,18 @@ internal unsafe static CLogWriter* GetLogWriter()
         return g_pLogWriter;
     }
 
-internal unsafe static CRuntimeClass* ana()
+internal unsafe static CRuntimeClass* GetThreadExportAllMailboxesBaseClass()
     {
         return bcl();
     }
 
-internal unsafe static void ang(CDlgThreadExportAllMailboxes* d, CDataExchange* pDX)
+internal unsafe static void DoDataExchange(CDlgThreadExportAllMailboxes* d, CDataExchange* pDX)
     {
     }
 
-internal unsafe static AFX_MSGMAP* anh(CDlgThreadExportAllMailboxes* d)
+internal unsafe static AFX_MSGMAP* GetMessageMap(CDlgThreadExportAllMailboxes* d)
     {
-        return ani();
+        return GetThreadExportAllMailboxesMessageMap();
     }
 
 internal unsafe static void anl(CDlgThreadExportAllMailboxes* d)
@@ -486,11 +486,11 @@ internal unsafe static void anm(CDlgThreadExportAllMailboxes* d)
 
 internal unsafe static void anp(CDlgThreadExportAllMailboxes* d)
     {
-        ans(d);
+        WaitForAllProcesses(d);
         PostMessageW(*(int*)((int)d + 32), 1296U, 0U, 0);
     }
 
-internal unsafe static int anq(CDlgThreadExportAllMailboxes* d)
+internal unsafe static int IsExportStopped(CDlgThreadExportAllMailboxes* d)
     {
         uint num = g_dwJobRunningStatus;
         int num2 = 0;
@@ -515,7 +515,7 @@ internal unsafe static int anq(CDlgThreadExportAllMailboxes* d)
         return (num == 1U) ? 1 : 0;
     }
 
-internal unsafe static void ans(CDlgThreadExportAllMailboxes* d)
+internal unsafe static void WaitForAllProcesses(CDlgThreadExportAllMailboxes* d)
     {
         bool flag = true;
         bool flag2;
@@ -530,9 +530,9 @@ internal unsafe static void ans(CDlgThreadExportAllMailboxes* d)
         }
     }
 
-internal unsafe static void ant(CDlgThreadExportAllMailboxes* d, tagWINDOWPOS* lpwndpos)
+internal unsafe static void OnWindowPosChanging(CDlgThreadExportAllMailboxes* d, tagWINDOWPOS* lpwndpos)
     {
-        bcg((CWnd*)d);
+        CallDefault((CWnd*)d);
         if (lpwndpos != null)
         {
             *(int*)((int)lpwndpos + 24) &= -65;
@@ -554,28 +554,28 @@ internal unsafe static void anw(CWnd* d)
         EnableWindow(*(int*)((int)d + 32), 0);
     }
 
-internal unsafe static int anx(CEvent* d)
+internal unsafe static int ResetEvent(CEvent* d)
     {
         return ResetEvent(*(int*)((int)d + 4));
     }
 
-internal unsafe static CRuntimeClass* aob()
+internal unsafe static CRuntimeClass* GetThreadExportMailboxInO365BaseClass()
     {
         return bcl();
     }
 
-internal unsafe static void aoh(CDlgThreadExportMailboxInO365* d, CDataExchange* pDX)
+internal unsafe static void DoDataExchange(CDlgThreadExportMailboxInO365* d, CDataExchange* pDX)
     {
     }
 
-internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
+internal unsafe static AFX_MSGMAP* GetMessageMap(CDlgThreadExportMailboxInO365* d)
     {
-        return aoj();
+        return GetThreadExportMailboxInO365MessageMap();
     }
 
     internal unsafe static uint threedEWSExportSingleMailboxInPST(void* p)
     {
-        aph((CDlgThreadExportMailboxInO365*)p);
+        ExportMailbox((CDlgThreadExportMailboxInO365*)p);
         PostMessageW(*(int*)((int)p + 32), 1296U, 0U, 0);
         AfxEndThread(0U, 1);
         return 0U;
@@ -590,7 +590,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool aoy(CDlgThreadExportMailboxInO365* d, int iBackOfMiliSecond)
+    internal unsafe static bool WaitBusyBackOff(CDlgThreadExportMailboxInO365* d, int iBackOfMiliSecond)
     {
         if (iBackOfMiliSecond <= 0)
         {
@@ -598,7 +598,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         }
         do
         {
-            if (apj(d) != 0)
+            if (IsExportStopped(d) != 0)
             {
                 return false;
             }
@@ -614,7 +614,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool apb(CDlgThreadExportMailboxInO365* d, string strItemClass)
+    internal unsafe static bool IsItemClassExport(CDlgThreadExportMailboxInO365* d, string strItemClass)
     {
         if (strItemClass == null)
         {
@@ -657,12 +657,12 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         return result;
     }
 
-    internal unsafe static void api(CDlgThreadExportMailboxInO365* d)
+    internal unsafe static void StopExport(CDlgThreadExportMailboxInO365* d)
     {
         g_dwJobRunningStatus = 1U;
     }
 
-    internal unsafe static int apj(CDlgThreadExportMailboxInO365* d)
+    internal unsafe static int IsExportStopped(CDlgThreadExportMailboxInO365* d)
     {
         uint num = g_dwJobRunningStatus;
         int num2 = 0;
@@ -687,7 +687,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         return (num == 1U) ? 1 : 0;
     }
 
-    internal unsafe static ST_MULTI_PROCESS* apk(CDlgThreadExportMailboxInO365* d)
+    internal unsafe static ST_MULTI_PROCESS* GetFreeProcess(CDlgThreadExportMailboxInO365* d)
     {
         ST_MULTI_PROCESS* result = avs(*(int*)((int)d + 544), 200);
         if (result == null)
@@ -702,7 +702,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         return result;
     }
 
-    internal unsafe static void apl(CDlgThreadExportMailboxInO365* d)
+    internal unsafe static void WaitForAllProcesses(CDlgThreadExportMailboxInO365* d)
     {
         bool flag = true;
         if (avq(*(int*)((int)d + 544), 200, flag) != flag)
@@ -722,9 +722,9 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         }
     }
 
-    internal unsafe static void apm(CDlgThreadExportMailboxInO365* d, tagWINDOWPOS* lpwndpos)
+    internal unsafe static void OnWindowPosChanging(CDlgThreadExportMailboxInO365* d, tagWINDOWPOS* lpwndpos)
     {
-        bcg((CWnd*)d);
+        CallDefault((CWnd*)d);
         if (lpwndpos != null)
         {
             *(int*)((int)lpwndpos + 24) &= -65;
@@ -733,7 +733,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
 
 [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static ew* apn(ew* d, CAsposeEmailOffice365Manager t)
+    internal unsafe static ew* Assign(ew* d, CAsposeEmailOffice365Manager t)
     {
         IntPtr value = new IntPtr(*(int*)d);
         GCHandle gchandle = (GCHandle)value;
@@ -743,7 +743,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static void apo(ew* d)
+    internal unsafe static void Destruct(ew* d)
     {
         IntPtr value = new IntPtr(*(int*)d);
         GCHandle gchandle = (GCHandle)value;
@@ -753,7 +753,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal unsafe static ew* app(ew* d)
+    internal unsafe static ew* Construct(ew* d)
     {
         IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
         *(int*)d = (int)intPtr.ToPointer();
@@ -761,7 +761,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
     }
 
     [SecuritySafeCritical]
-    internal unsafe static CDravilixEWSManager apq(ex* d)
+    internal unsafe static CDravilixEWSManager GetTarget(ex* d)
     {
         IntPtr value = new IntPtr(*(int*)d);
         GCHandle gchandle = (GCHandle)value;
@@ -770,7 +770,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static ex* apr(ex* d, CDravilixEWSManager t)
+    internal unsafe static ex* Assign(ex* d, CDravilixEWSManager t)
     {
         IntPtr value = new IntPtr(*(int*)d);
         GCHandle gchandle = (GCHandle)value;
@@ -780,7 +780,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static void aps(ex* d)
+    internal unsafe static void Destruct(ex* d)
     {
         IntPtr value = new IntPtr(*(int*)d);
         GCHandle gchandle = (GCHandle)value;
@@ -790,7 +790,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal unsafe static ex* apt(ex* d)
+    internal unsafe static ex* Construct(ex* d)
     {
         IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
         *(int*)d = (int)intPtr.ToPointer();
@@ -798,14 +798,14 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
     }
 
     [SecuritySafeCritical]
-    internal unsafe static ExchangeMessageInfo apu(en* d)
+    internal unsafe static ExchangeMessageInfo GetTarget(en* d)
     {
         IntPtr value = new IntPtr(*(int*)d);
         GCHandle gchandle = (GCHandle)value;
         return (ExchangeMessageInfo)gchandle.Target;
     }
 
-    internal static unsafe void apy(ST_LIVE_MAIL_DATA* d, ST_LIVE_MAIL_DATA* pST_LIVE_MAIL_DATA)
+    internal static unsafe void Assign(ST_LIVE_MAIL_DATA* d, ST_LIVE_MAIL_DATA* pST_LIVE_MAIL_DATA)
     {
         *(byte*)((int)d + 52) = *(byte*)((int)pST_LIVE_MAIL_DATA + 52);
         *(int*)((int)d + 12) = *(int*)((int)pST_LIVE_MAIL_DATA + 12);
@@ -824,24 +824,24 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         azq((w*)((int)d + 56), (w*)((int)pST_LIVE_MAIL_DATA + 56));
     }
 
-    internal unsafe static int aqf(CCriticalSection* d, uint dwTimeout)
+    internal unsafe static int Lock(CCriticalSection* d, uint dwTimeout)
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((int)d + 8));
         return 1;
     }
 
-    internal unsafe static int aqg(CSyncObject* d, int A_0, int* A_1)
+    internal unsafe static int Unlock(CSyncObject* d, int A_0, int* A_1)
     {
         return 1;
     }
 
-    internal unsafe static int aqh(CCriticalSection* d)
+    internal unsafe static int Unlock(CCriticalSection* d)
     {
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((int)d + 8));
         return 1;
     }
 
-    internal unsafe static int aqi(CCriticalSection* d)
+    internal unsafe static int Init(CCriticalSection* d)
     {
         if (InitializeCriticalSectionAndSpinCount((_RTL_CRITICAL_SECTION*)((int)d + 8), 0U) != 0)
         {
@@ -924,7 +924,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         }
     }
 
-    internal unsafe static int aqv(CEvent* d)
+    internal unsafe static int SetEvent(CEvent* d)
     {
         return SetEvent(*(int*)((int)d + 4));
     }
@@ -956,7 +956,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         ReleaseProcessPool(d);
     }
 
-    internal unsafe static ST_DUPLICATE_ITEM_MULTI_PROCESS* ask(CSCDuplicateItemDataManager* d)
+    internal unsafe static ST_DUPLICATE_ITEM_MULTI_PROCESS* GetFreeProcess(CSCDuplicateItemDataManager* d)
     {
         uint num = (uint)(*(int*)((int)d + 20));
         if (num != 0U)
@@ -975,7 +975,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         return null;
     }
 
-    internal unsafe static void asl(CSCDuplicateItemDataManager* d)
+    internal unsafe static void WaitForAllProcesses(CSCDuplicateItemDataManager* d)
     {
         bool flag = true;
         uint num = (uint)(*(int*)((int)d + 20));

@@ -3,9 +3,9 @@ using System.IO;
 using Aspose.Email.Mapi;
 using Microsoft.Exchange.WebServices.Data;
 
-// 003_EWSEditor's own functions no file holds: the send-report containers' store, load and
-// teardown, the duplicate data's teardowns, the log writer, the export dialogs' message maps and
-// message loops, and aph, the single-mailbox export its thread runs.
+// The functions the other Module1 files call and no file held: the send-report containers' store,
+// load and teardown, the duplicate data's teardowns, the log writer, the export dialogs' message maps
+// and message loops, and ExportMailbox, the single-mailbox export its thread runs.
 internal static unsafe partial class Module1
 {
     /// <summary>The job status every wait reads (1 stopped, 3 paused, anything else running); one global with the EWS manager's.</summary>
@@ -24,10 +24,10 @@ internal static unsafe partial class Module1
     /// <summary>The log writer holds no data, so constructing it is only giving its address back.</summary>
     internal static CLogWriter* Construct(CLogWriter* d) => d;
 
-    internal static AFX_MSGMAP* ani() => MessageMap((AFX_MSGMAP*)null, ("OnWindowPosChanging", (IntPtr)(delegate*<CDlgThreadExportAllMailboxes*, tagWINDOWPOS*, void>)&ant));
-    internal static AFX_MSGMAP* aoj() => MessageMap((AFX_MSGMAP*)null, ("OnWindowPosChanging", (IntPtr)(delegate*<CDlgThreadExportMailboxInO365*, tagWINDOWPOS*, void>)&apm));
+    internal static AFX_MSGMAP* GetThreadExportAllMailboxesMessageMap() => MessageMap((AFX_MSGMAP*)null, ("OnWindowPosChanging", (IntPtr)(delegate*<CDlgThreadExportAllMailboxes*, tagWINDOWPOS*, void>)&OnWindowPosChanging));
+    internal static AFX_MSGMAP* GetThreadExportMailboxInO365MessageMap() => MessageMap((AFX_MSGMAP*)null, ("OnWindowPosChanging", (IntPtr)(delegate*<CDlgThreadExportMailboxInO365*, tagWINDOWPOS*, void>)&OnWindowPosChanging));
 
-    // The send-report containers, stored as 001's report containers are: the header, the count, each child.
+    // The send-report containers, stored as the report containers are: the header, the count, each child.
     internal static void Store(ST_SEND_MAILBOX_DETAIL* d, CArchive* ar)
     {
         adh(ar, &d->szMailbox);
@@ -128,7 +128,7 @@ internal static unsafe partial class Module1
     /// <summary>Waits for the insert workers, then frees their pool.</summary>
     internal static void ReleaseProcessPool(CSCDuplicateItemDataManager* d)
     {
-        asl(d);
+        WaitForAllProcesses(d);
         CMultiProcess* pool = (CMultiProcess*)(nint)d->m_pMultiProcess;
         if (pool != null)
         {
@@ -167,10 +167,10 @@ internal static unsafe partial class Module1
     /// <summary>The export dialog as the application makes it: its vtable, its holders and the mailbox, output folder and EWS manager.</summary>
     internal static CDlgThreadExportMailboxInO365* ConstructExportMailboxDialog(CDlgThreadExportMailboxInO365* d, CDravilixEWSManager pManager, string strMailbox, string strPSTPath)
     {
-        d->vfptr = VTable.Make((IntPtr)(delegate*<CRuntimeClass*>)&aob, (IntPtr)(delegate*<CDlgThreadExportMailboxInO365*, void>)&DestructExportMailboxDialog, IntPtr.Zero,
-            (IntPtr)(delegate*<CDlgThreadExportMailboxInO365*, CDataExchange*, void>)&aoh, (IntPtr)(delegate*<CDlgThreadExportMailboxInO365*, AFX_MSGMAP*>)&aoi);
-        apr(apt(&d->m_objEWSManager), pManager);
-        app(&d->m_objAsposeManager);
+        d->vfptr = VTable.Make((IntPtr)(delegate*<CRuntimeClass*>)&GetThreadExportMailboxInO365BaseClass, (IntPtr)(delegate*<CDlgThreadExportMailboxInO365*, void>)&DestructExportMailboxDialog, IntPtr.Zero,
+            (IntPtr)(delegate*<CDlgThreadExportMailboxInO365*, CDataExchange*, void>)&DoDataExchange, (IntPtr)(delegate*<CDlgThreadExportMailboxInO365*, AFX_MSGMAP*>)&GetMessageMap);
+        Assign(Construct(&d->m_objEWSManager), pManager);
+        Construct(&d->m_objAsposeManager);
         CStr.Set(&d->m_strMailbox, strMailbox);
         CStr.Set(&d->m_strPSTPath, strPSTPath);
         return d;
@@ -178,8 +178,8 @@ internal static unsafe partial class Module1
 
     internal static void DestructExportMailboxDialog(CDlgThreadExportMailboxInO365* d)
     {
-        aps(&d->m_objEWSManager);
-        apo(&d->m_objAsposeManager);
+        Destruct(&d->m_objEWSManager);
+        Destruct(&d->m_objAsposeManager);
         Release(&d->m_objSendMailbox);
         azv(&d->m_strMailbox);
         azv(&d->m_strPSTPath);
@@ -190,13 +190,14 @@ internal static unsafe partial class Module1
     /// <summary>
     /// Exports the dialog's mailbox into the PST stand-in under m_strPSTPath: a folder named after the
     /// mailbox holding its folder tree, one MAPI message file per item. Each item is read through the
-    /// getter its class calls for; classes apb refuses are skipped; busy answers are waited out through
-    /// aoy; a stop (apj) ends the export. The folders and items go into m_objSendMailbox, an item that
-    /// can't be saved as failed; a failure to open the mailbox or make a folder into m_strError.
+    /// getter its class calls for; classes IsItemClassExport refuses are skipped; busy answers are
+    /// waited out through WaitBusyBackOff; a stop (IsExportStopped) ends the export. The folders and
+    /// items go into m_objSendMailbox, an item that can't be saved as failed; a failure to open the
+    /// mailbox or make a folder into m_strError.
     /// </summary>
-    internal static void aph(CDlgThreadExportMailboxInO365* d)
+    internal static void ExportMailbox(CDlgThreadExportMailboxInO365* d)
     {
-        CDravilixEWSManager pManager = apq(&d->m_objEWSManager);
+        CDravilixEWSManager pManager = GetTarget(&d->m_objEWSManager);
         pManager.m_bIsFromThread = true;
         CStr.Set(&d->m_objSendMailbox.szMailbox, CStr.Get(&d->m_strMailbox));
         if (!pManager.OpenRootFolder(&d->m_strError))
@@ -279,12 +280,12 @@ internal static unsafe partial class Module1
                 FindItemsResults<Item> pItems = pManager.m_pItemCollection;
                 foreach (Item pItem in pItems.Items)
                 {
-                    if (apj(d) != 0)
+                    if (IsExportStopped(d) != 0)
                     {
                         return false;
                     }
                     string strItemClass = pItem.ItemClass;
-                    if (!apb(d, strItemClass))
+                    if (!IsItemClassExport(d, strItemClass))
                     {
                         AddSendItem(pFolder, pItem.Subject, pItem.Id.UniqueId, strPath, "Skipped", strItemClass);
                         pFolder->nSkipped++;
@@ -294,7 +295,7 @@ internal static unsafe partial class Module1
                     MapiMessage pMessage = ReadItemAsMapiMessage(d, pManager, pItem.Id.UniqueId, strItemClass, strError);
                     if (pMessage == null)
                     {
-                        if (apj(d) != 0)
+                        if (IsExportStopped(d) != 0)
                         {
                             return false;
                         }
@@ -375,7 +376,7 @@ internal static unsafe partial class Module1
             {
                 return pManager.GetMapiMessageByItem(pMessage, strError);
             }
-            if (iBackOfMiliSecond <= 0 || !aoy(d, iBackOfMiliSecond))
+            if (iBackOfMiliSecond <= 0 || !WaitBusyBackOff(d, iBackOfMiliSecond))
             {
                 return null;
             }

@@ -82,7 +82,6 @@ internal partial class Module1
     internal static unsafe void bax(CPlex* pBlocks) => esa((int)(nint)pBlocks);
     internal static void bax(int pBlocks) => esa(pBlocks);
     internal static unsafe CRuntimeClass* bcl() => ewi();
-    internal static unsafe void bcg(CWnd* pThis) => CallDefault(pThis);
     internal static unsafe int anu(CDialog* pThis, ushort nIDTemplate, CWnd* pParentWnd)
     {
         int r = Create(pThis, nIDTemplate, pParentWnd);
