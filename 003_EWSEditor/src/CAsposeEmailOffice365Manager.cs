@@ -72,9 +72,9 @@ partial class CAsposeEmailOffice365Manager : IDisposable
     #region "Dispose"
     [HandleProcessCorruptedStateExceptions]
 
-    protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] [In] bool bol1)
+    protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] [In] bool disposing)
     {
-        if (bol1)
+        if (disposing)
         {
             try
             {

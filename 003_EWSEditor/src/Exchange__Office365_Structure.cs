@@ -70,7 +70,7 @@ partial class AzureROPCTokenProvider : ITokenProvider
     }
 
     #region "Dispose"
-    protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)][In] bool bol1)
+    protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)][In] bool disposing)
     {
     }
     public void Dispose()
@@ -126,7 +126,7 @@ partial class PublicClientTokenProvider : ITokenProvider
     }
 
     #region "Dispose"
-    protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)][In] bool bol1)
+    protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)][In] bool disposing)
     {
     }
     public void Dispose()
@@ -385,9 +385,9 @@ class ST_DEFAULT_FOLDER_MANAGER : IDisposable
 
 
     #region "Dispose"
-    protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)][In] bool bol1)
+    protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)][In] bool disposing)
     {
-        if (bol1)
+        if (disposing)
         {
             ReleseAllData();
         }

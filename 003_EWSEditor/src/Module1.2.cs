@@ -939,7 +939,7 @@ internal unsafe static AFX_MSGMAP* GetMessageMap(CDlgThreadExportMailboxInO365* 
         *(bool*)((int)d + 88) = bIsInsertDataInThread;
     }
 
-    internal unsafe static void arr(CSCDuplicateItemDataManager* d)
+    internal unsafe static void Destruct(CSCDuplicateItemDataManager* d)
     {
         *(int*)((int)d + 92) = 0;
         DestroyItemMap((ST_ALL_DUPLICATE_ITEM_DATA*)((int)d + 76));
