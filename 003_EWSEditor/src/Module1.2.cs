@@ -9,116 +9,16 @@ internal partial class Module1
 {
     internal unsafe static void WriteO365Filter(ST_O365_TO_O365_FILTER* d, CArchive* ar)
     {
-        int num;
-        if (*(sbyte*)((int)d + 4) != 0)
-        {
-            num = 1;
-        }
-        else
-        {
-            num = 0;
-        }
-        int num2 = num;
-        adg(ar, (byte)num2);
-        int num3;
-        if (*(sbyte*)((int)d + 5) != 0)
-        {
-            num3 = 1;
-        }
-        else
-        {
-            num3 = 0;
-        }
-        int num4 = num3;
-        adg(ar, (byte)num4);
-        int num5;
-        if (*(sbyte*)((int)d + 6) != 0)
-        {
-            num5 = 1;
-        }
-        else
-        {
-            num5 = 0;
-        }
-        int num6 = num5;
-        adg(ar, (byte)num6);
-        int num7;
-        if (*(sbyte*)((int)d + 36) != 0)
-        {
-            num7 = 1;
-        }
-        else
-        {
-            num7 = 0;
-        }
-        int num8 = num7;
-        adg(ar, (byte)num8);
-        int num9;
-        if (*(sbyte*)((int)d + 37) != 0)
-        {
-            num9 = 1;
-        }
-        else
-        {
-            num9 = 0;
-        }
-        int num10 = num9;
-        adg(ar, (byte)num10);
-        int num11;
-        if (*(sbyte*)((int)d + 38) != 0)
-        {
-            num11 = 1;
-        }
-        else
-        {
-            num11 = 0;
-        }
-        int num12 = num11;
-        adg(ar, (byte)num12);
-        int num13;
-        if (*(sbyte*)((int)d + 39) != 0)
-        {
-            num13 = 1;
-        }
-        else
-        {
-            num13 = 0;
-        }
-        int num14 = num13;
-        adg(ar, (byte)num14);
-        int num15;
-        if (*(sbyte*)((int)d + 40) != 0)
-        {
-            num15 = 1;
-        }
-        else
-        {
-            num15 = 0;
-        }
-        int num16 = num15;
-        adg(ar, (byte)num16);
-        int num17;
-        if (*(sbyte*)((int)d + 41) != 0)
-        {
-            num17 = 1;
-        }
-        else
-        {
-            num17 = 0;
-        }
-        int num18 = num17;
-        adg(ar, (byte)num18);
-        int num19;
-        if (*(sbyte*)((int)d + 42) != 0)
-        {
-            num19 = 1;
-        }
-        else
-        {
-            num19 = 0;
-        }
-        int num20 = num19;
-        adg(ar, (byte)num20);
+        adg(ar, (byte)(*(sbyte*)((int)d + 4) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 5) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 6) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 36) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 37) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 38) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 39) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 40) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 41) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 42) != 0 ? 1 : 0));
         adh(ar, (w*)((int)d + 44));
         adh(ar, (w*)((int)d + 48));
         adh(ar, (w*)((int)d + 52));
@@ -237,141 +137,21 @@ internal unsafe static void ReadThreadCount(ST_MIGRATION_JOB_THREAD_COUNT* d, CA
 
 internal unsafe static void WriteOneDriveFilter(ST_ONE_DRIVE_MIGRATION_FILTER* d, CArchive* ar)
     {
-        int num;
-        if (*(sbyte*)((int)d + 4) != 0)
-        {
-            num = 1;
-        }
-        else
-        {
-            num = 0;
-        }
-        int num2 = num;
-        adg(ar, (byte)num2);
-        int num3;
-        if (*(sbyte*)((int)d + 5) != 0)
-        {
-            num3 = 1;
-        }
-        else
-        {
-            num3 = 0;
-        }
-        int num4 = num3;
-        adg(ar, (byte)num4);
-        int num5;
-        if (*(sbyte*)((int)d + 6) != 0)
-        {
-            num5 = 1;
-        }
-        else
-        {
-            num5 = 0;
-        }
-        int num6 = num5;
-        adg(ar, (byte)num6);
-        int num7;
-        if (*(sbyte*)((int)d + 7) != 0)
-        {
-            num7 = 1;
-        }
-        else
-        {
-            num7 = 0;
-        }
-        int num8 = num7;
-        adg(ar, (byte)num8);
-        int num9;
-        if (*(sbyte*)((int)d + 8) != 0)
-        {
-            num9 = 1;
-        }
-        else
-        {
-            num9 = 0;
-        }
-        int num10 = num9;
-        adg(ar, (byte)num10);
-        int num11;
-        if (*(sbyte*)((int)d + 68) != 0)
-        {
-            num11 = 1;
-        }
-        else
-        {
-            num11 = 0;
-        }
-        int num12 = num11;
-        adg(ar, (byte)num12);
-        int num13;
-        if (*(sbyte*)((int)d + 69) != 0)
-        {
-            num13 = 1;
-        }
-        else
-        {
-            num13 = 0;
-        }
-        int num14 = num13;
-        adg(ar, (byte)num14);
-        int num15;
-        if (*(sbyte*)((int)d + 71) != 0)
-        {
-            num15 = 1;
-        }
-        else
-        {
-            num15 = 0;
-        }
-        int num16 = num15;
-        adg(ar, (byte)num16);
-        int num17;
-        if (*(sbyte*)((int)d + 70) != 0)
-        {
-            num17 = 1;
-        }
-        else
-        {
-            num17 = 0;
-        }
-        int num18 = num17;
-        adg(ar, (byte)num18);
+        adg(ar, (byte)(*(sbyte*)((int)d + 4) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 5) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 6) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 7) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 8) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 68) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 69) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 71) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 70) != 0 ? 1 : 0));
         adg(ar, *(double*)((int)d + 80));
         adg(ar, *(int*)((int)d + 76));
-        int num19;
-        if (*(sbyte*)((int)d + 73) != 0)
-        {
-            num19 = 1;
-        }
-        else
-        {
-            num19 = 0;
-        }
-        int num20 = num19;
-        adg(ar, (byte)num20);
+        adg(ar, (byte)(*(sbyte*)((int)d + 73) != 0 ? 1 : 0));
         adg(ar, *(int*)((int)d + 88));
-        int num21;
-        if (*(sbyte*)((int)d + 72) != 0)
-        {
-            num21 = 1;
-        }
-        else
-        {
-            num21 = 0;
-        }
-        int num22 = num21;
-        adg(ar, (byte)num22);
-        int num23;
-        if (*(sbyte*)((int)d + 92) != 0)
-        {
-            num23 = 1;
-        }
-        else
-        {
-            num23 = 0;
-        }
-        int num24 = num23;
-        adg(ar, (byte)num24);
+        adg(ar, (byte)(*(sbyte*)((int)d + 72) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 92) != 0 ? 1 : 0));
         adh(ar, (w*)((int)d + 96));
         adh(ar, (w*)((int)d + 100));
         adh(ar, (w*)((int)d + 104));
