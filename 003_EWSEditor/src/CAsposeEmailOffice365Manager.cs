@@ -24,7 +24,7 @@ using System.Runtime.CompilerServices;
 
 partial class CAsposeEmailOffice365Manager : IDisposable
 {
-    // The other fields stand, with their first values, in 004_part/src/CDravilixOffice365ProjectLoginManager.cs.
+    // The other fields stand, with their first values, in CDravilixOffice365ProjectLoginManager.cs.
     public Aspose.Email.Clients.Exchange.ExchangeFolderInfo m_CurrentFolderInfoForContect;
 
     public void EnableAutoRegistrationGetAllMailboxes()

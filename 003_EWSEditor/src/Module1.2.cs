@@ -695,7 +695,7 @@ internal unsafe static AFX_MSGMAP* GetMessageMap(CDlgThreadExportMailboxInO365* 
                 uint num7 = num6 * 4U;
                 if (bbq(ar, pElements, num7) != num7)
                 {
-                    AfxThrowArchiveException(3, 0);
+                    AfxThrowArchiveException((int)CArchiveException.endOfFile, null);
                     break;
                 }
                 num4 -= num6;

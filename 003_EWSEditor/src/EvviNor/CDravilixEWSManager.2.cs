@@ -368,7 +368,7 @@ namespace EvviNor
             }
         }
 
-        // 004's forms of the members above (its error string is the same CString slot).
+        // The base class's forms of the members above (its error string is the same CString slot).
         public override unsafe bool InitializeExchangeCredentials(byte* strError) => InitializeExchangeCredentials((ATL.w*)strError);
         public override unsafe EmailMessage GetEmailMessage(string strItemId, PropertySet pPropertySet, int* iBackOfMiliSecond, byte* strError) =>
             GetEmailMessage(strItemId, pPropertySet, iBackOfMiliSecond, (ATL.w*)strError);
@@ -380,7 +380,7 @@ namespace EvviNor
     }
 }
 
-// The name 003's native half (Module1.2) holds the manager under.
+// The name the export dialog's native half (Module1) holds the manager under.
 internal class CDravilixEWSManager : EvviNor.CDravilixEWSManager
 {
 }
