@@ -264,7 +264,7 @@ internal unsafe static void anm(CDlgThreadExportAllMailboxes* d)
     {
     }
 
-internal unsafe static void anp(CDlgThreadExportAllMailboxes* d)
+internal unsafe static void FinishExport(CDlgThreadExportAllMailboxes* d)
     {
         WaitForAllProcesses(d);
         PostMessageW(*(int*)((int)d + 32), 1296U, 0U, 0);
@@ -726,7 +726,7 @@ internal unsafe static AFX_MSGMAP* GetMessageMap(CDlgThreadExportMailboxInO365* 
         DestroyItemMap((ST_ALL_DUPLICATE_ITEM_DATA*)((int)d + 64));
     }
 
-    internal unsafe static void art(CSCDuplicateItemDataManager* d)
+    internal unsafe static void ReleaseAllData(CSCDuplicateItemDataManager* d)
     {
         *(int*)((int)d + 92) = 0;
         ClearItemMap((ST_ALL_DUPLICATE_ITEM_DATA*)((int)d + 76));
