@@ -272,41 +272,41 @@ internal unsafe static void FinishExport(CDlgThreadExportAllMailboxes* d)
 
 internal unsafe static int IsExportStopped(CDlgThreadExportAllMailboxes* d)
     {
-        uint num = g_dwJobRunningStatus;
-        int num2 = 0;
-        if (num == 3U)
+        uint dwStatus = g_dwJobRunningStatus;
+        int nWaits = 0;
+        if (dwStatus == 3U)
         {
             do
             {
-                num2++;
-                if (num2 == 5)
+                nWaits++;
+                if (nWaits == 5)
                 {
-                    num2 = 0;
+                    nWaits = 0;
                     AllMBExportMessageLoop(d);
                 }
                 else
                 {
                     Sleep(10U);
                 }
-                num = g_dwJobRunningStatus;
+                dwStatus = g_dwJobRunningStatus;
             }
-            while (num == 3U);
+            while (dwStatus == 3U);
         }
-        return (num == 1U) ? 1 : 0;
+        return (dwStatus == 1U) ? 1 : 0;
     }
 
 internal unsafe static void WaitForAllProcesses(CDlgThreadExportAllMailboxes* d)
     {
-        bool flag = true;
-        bool flag2;
-        if (avq(*(int*)((int)d + 184), 200, flag) != flag)
+        bool bAll = true;
+        bool bDone;
+        if (avq(*(int*)((int)d + 184), 200, bAll) != bAll)
         {
             do
             {
                 AllMBExportMessageLoop(d);
-                flag2 = avq(*(int*)((int)d + 184), 200, flag);
+                bDone = avq(*(int*)((int)d + 184), 200, bAll);
             }
-            while (flag2 != flag);
+            while (bDone != bAll);
         }
     }
 
@@ -444,27 +444,27 @@ internal unsafe static AFX_MSGMAP* GetMessageMap(CDlgThreadExportMailboxInO365* 
 
     internal unsafe static int IsExportStopped(CDlgThreadExportMailboxInO365* d)
     {
-        uint num = g_dwJobRunningStatus;
-        int num2 = 0;
-        if (num == 3U)
+        uint dwStatus = g_dwJobRunningStatus;
+        int nWaits = 0;
+        if (dwStatus == 3U)
         {
             do
             {
-                num2++;
-                if (num2 == 5)
+                nWaits++;
+                if (nWaits == 5)
                 {
-                    num2 = 0;
+                    nWaits = 0;
                     SingleO365MBExportInPSTMessageLoop(d);
                 }
                 else
                 {
                     SimulatedSleepEMO365(10);
                 }
-                num = g_dwJobRunningStatus;
+                dwStatus = g_dwJobRunningStatus;
             }
-            while (num == 3U);
+            while (dwStatus == 3U);
         }
-        return (num == 1U) ? 1 : 0;
+        return (dwStatus == 1U) ? 1 : 0;
     }
 
     internal unsafe static ST_MULTI_PROCESS* GetFreeProcess(CDlgThreadExportMailboxInO365* d)
@@ -484,16 +484,16 @@ internal unsafe static AFX_MSGMAP* GetMessageMap(CDlgThreadExportMailboxInO365* 
 
     internal unsafe static void WaitForAllProcesses(CDlgThreadExportMailboxInO365* d)
     {
-        bool flag = true;
-        if (avq(*(int*)((int)d + 544), 200, flag) != flag)
+        bool bAll = true;
+        if (avq(*(int*)((int)d + 544), 200, bAll) != bAll)
         {
-            bool flag2;
+            bool bDone;
             do
             {
                 SingleO365MBExportInPSTMessageLoop(d);
-                flag2 = avq(*(int*)((int)d + 544), 200, flag);
+                bDone = avq(*(int*)((int)d + 544), 200, bAll);
             }
-            while (flag2 != flag);
+            while (bDone != bAll);
         }
         uint num = (uint)(*(int*)((int)d + 496));
         if (num != 0U)
@@ -757,11 +757,11 @@ internal unsafe static AFX_MSGMAP* GetMessageMap(CDlgThreadExportMailboxInO365* 
 
     internal unsafe static void WaitForAllProcesses(CSCDuplicateItemDataManager* d)
     {
-        bool flag = true;
+        bool bAll = true;
         uint num = (uint)(*(int*)((int)d + 20));
-        if (num != 0U && asz(num, 200, flag) != flag)
+        if (num != 0U && asz(num, 200, bAll) != bAll)
         {
-            while (asz(*(int*)((int)d + 20), 200, flag) != flag)
+            while (asz(*(int*)((int)d + 20), 200, bAll) != bAll)
             {
             }
         }
