@@ -215,29 +215,29 @@ internal unsafe static CLogWriter* GetLogWriter()
         if (g_pLogWriter == null)
         {
             CLogWriter* writer = (CLogWriter*)@new(1U);
-            bool flag = false;
-            CLogWriter* result2;
+            bool bConstructed = false;
+            CLogWriter* pLogWriter;
             try
             {
                 if (writer != null)
                 {
-                    result2 = Construct(writer);
-                    flag = true;
+                    pLogWriter = Construct(writer);
+                    bConstructed = true;
                 }
                 else
                 {
-                    result2 = null;
-                    flag = true;
+                    pLogWriter = null;
+                    bConstructed = true;
                 }
             }
             finally
             {
-                if (!flag)
+                if (!bConstructed)
                 {
                     delete((void*)writer, 1U);
                 }
             }
-            g_pLogWriter = result2;
+            g_pLogWriter = pLogWriter;
         }
         return g_pLogWriter;
     }
