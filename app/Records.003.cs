@@ -1,6 +1,7 @@
-// The records and classes only 003_EWSEditor holds. Where 003 reaches them through offsets those
-// offsets stand; the rest are laid out as the MFC program would (4-byte CString slots, a CList as
-// the report containers of 001 keep it: header string at 0, the list at 4).
+// The records and classes only the EWS editor's Module1 files (src/Module1.RecordSerializersAndMapTree.cs,
+// src/Module1.ExportDialogsAndDuplicateData.cs, src/Module1.SendReportsAndMailboxExport.cs) hold. Where
+// they reach them through offsets those offsets stand; the rest are laid out as the MFC program would
+// (4-byte CString slots, a CList as the report containers keep it: header string at 0, the list at 4).
 using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Explicit, Size = 80)]

@@ -1,4 +1,4 @@
-// The MFC, ATL, C++ library and Win32 members under the names 003_EWSEditor calls them by:
+// The MFC, ATL, C++ library and Win32 members under the names the EWS editor's Module1 files call them by:
 // one-line forwarders to the stand-in bodies, and the bodies no other part needed: the std map's
 // tree nodes, events, critical sections, threads, posted messages and the export dialogs' worker
 // pools. gcroot holders (ew, ex, en) keep a GCHandle in a 4-byte slot.
@@ -18,7 +18,7 @@ using System.Threading;
 /// <summary>A worker pool: m_nSlots slot records of m_nSlotSize bytes from m_pSlots, each in use while its first word is set.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct CMultiProcess { public int m_nSlots, m_nSlotSize, m_pSlots; }
 
-// CLists 003 reaches only through named fields keep their own layout with real pointers.
+// CLists those files reach only through named fields keep their own layout with real pointers.
 internal unsafe struct bd { public int vfptr; public CNode* m_pNodeHead, m_pNodeTail; public int m_nCount; public CNode* m_pNodeFree; public CPlex* m_pBlocks; public int m_nBlockSize; internal struct CNode { public CNode* pNext, pPrev; public ATL.w data; } }
 internal unsafe struct bi { public int vfptr; public CNode* m_pNodeHead, m_pNodeTail; public int m_nCount; public CNode* m_pNodeFree; public CPlex* m_pBlocks; public int m_nBlockSize; internal struct CNode { public CNode* pNext, pPrev; public int data; } }
 internal unsafe struct cx { public int vfptr; public CNode* m_pNodeHead, m_pNodeTail; public int m_nCount; public CNode* m_pNodeFree; public CPlex* m_pBlocks; public int m_nBlockSize; internal struct CNode { public CNode* pNext, pPrev; public int data; } }
