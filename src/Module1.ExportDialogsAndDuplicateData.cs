@@ -7,118 +7,18 @@ using ATL;
 
 internal partial class Module1
 {
-    internal unsafe static void alu(ST_O365_TO_O365_FILTER* d, CArchive* ar)
+    internal unsafe static void WriteO365Filter(ST_O365_TO_O365_FILTER* d, CArchive* ar)
     {
-        int num;
-        if (*(sbyte*)((int)d + 4) != 0)
-        {
-            num = 1;
-        }
-        else
-        {
-            num = 0;
-        }
-        int num2 = num;
-        adg(ar, (byte)num2);
-        int num3;
-        if (*(sbyte*)((int)d + 5) != 0)
-        {
-            num3 = 1;
-        }
-        else
-        {
-            num3 = 0;
-        }
-        int num4 = num3;
-        adg(ar, (byte)num4);
-        int num5;
-        if (*(sbyte*)((int)d + 6) != 0)
-        {
-            num5 = 1;
-        }
-        else
-        {
-            num5 = 0;
-        }
-        int num6 = num5;
-        adg(ar, (byte)num6);
-        int num7;
-        if (*(sbyte*)((int)d + 36) != 0)
-        {
-            num7 = 1;
-        }
-        else
-        {
-            num7 = 0;
-        }
-        int num8 = num7;
-        adg(ar, (byte)num8);
-        int num9;
-        if (*(sbyte*)((int)d + 37) != 0)
-        {
-            num9 = 1;
-        }
-        else
-        {
-            num9 = 0;
-        }
-        int num10 = num9;
-        adg(ar, (byte)num10);
-        int num11;
-        if (*(sbyte*)((int)d + 38) != 0)
-        {
-            num11 = 1;
-        }
-        else
-        {
-            num11 = 0;
-        }
-        int num12 = num11;
-        adg(ar, (byte)num12);
-        int num13;
-        if (*(sbyte*)((int)d + 39) != 0)
-        {
-            num13 = 1;
-        }
-        else
-        {
-            num13 = 0;
-        }
-        int num14 = num13;
-        adg(ar, (byte)num14);
-        int num15;
-        if (*(sbyte*)((int)d + 40) != 0)
-        {
-            num15 = 1;
-        }
-        else
-        {
-            num15 = 0;
-        }
-        int num16 = num15;
-        adg(ar, (byte)num16);
-        int num17;
-        if (*(sbyte*)((int)d + 41) != 0)
-        {
-            num17 = 1;
-        }
-        else
-        {
-            num17 = 0;
-        }
-        int num18 = num17;
-        adg(ar, (byte)num18);
-        int num19;
-        if (*(sbyte*)((int)d + 42) != 0)
-        {
-            num19 = 1;
-        }
-        else
-        {
-            num19 = 0;
-        }
-        int num20 = num19;
-        adg(ar, (byte)num20);
+        adg(ar, (byte)(*(sbyte*)((int)d + 4) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 5) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 6) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 36) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 37) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 38) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 39) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 40) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 41) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 42) != 0 ? 1 : 0));
         adh(ar, (w*)((int)d + 44));
         adh(ar, (w*)((int)d + 48));
         adh(ar, (w*)((int)d + 52));
@@ -142,7 +42,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool aly(ST_O365_TO_O365_MB_NAME* d, CArchive* ar)
+    internal unsafe static bool SerializeMailboxNames(ST_O365_TO_O365_MB_NAME* d, CArchive* ar)
     {
         if ((*(int*)((int)ar + 24) & 1) != 0)
         {
@@ -159,9 +59,9 @@ internal partial class Module1
         return false;
     }
 
-    internal unsafe static void alz(ST_MIGRATION_JOB_THREAD_COUNT* d, CArchive* ar)
+    internal unsafe static void WriteThreadCount(ST_MIGRATION_JOB_THREAD_COUNT* d, CArchive* ar)
     {
-        ama(d);
+        CheckThreadCounts(d);
         adg(ar, *(int*)d);
         adg(ar, *(int*)((int)d + 4));
         adg(ar, *(int*)((int)d + 8));
@@ -187,7 +87,7 @@ internal partial class Module1
         adg(ar, *(double*)((int)d + 120));
     }
 
-    internal unsafe static void ama(ST_MIGRATION_JOB_THREAD_COUNT* d)
+    internal unsafe static void CheckThreadCounts(ST_MIGRATION_JOB_THREAD_COUNT* d)
     {
         if (*(int*)((int)d + 8) <= 0)
         {
@@ -207,7 +107,7 @@ internal partial class Module1
         }
     }
 
-internal unsafe static void amb(ST_MIGRATION_JOB_THREAD_COUNT* d, CArchive* ar)
+internal unsafe static void ReadThreadCount(ST_MIGRATION_JOB_THREAD_COUNT* d, CArchive* ar)
     {
         adj(ar, (int*)d);
         adj(ar, (int*)((int)d + 4));
@@ -232,146 +132,26 @@ internal unsafe static void amb(ST_MIGRATION_JOB_THREAD_COUNT* d, CArchive* ar)
         adj(ar, (double*)((int)d + 104));
         adj(ar, (double*)((int)d + 112));
         adj(ar, (double*)((int)d + 120));
-        ama(d);
+        CheckThreadCounts(d);
     }
 
-internal unsafe static void amc(ST_ONE_DRIVE_MIGRATION_FILTER* d, CArchive* ar)
+internal unsafe static void WriteOneDriveFilter(ST_ONE_DRIVE_MIGRATION_FILTER* d, CArchive* ar)
     {
-        int num;
-        if (*(sbyte*)((int)d + 4) != 0)
-        {
-            num = 1;
-        }
-        else
-        {
-            num = 0;
-        }
-        int num2 = num;
-        adg(ar, (byte)num2);
-        int num3;
-        if (*(sbyte*)((int)d + 5) != 0)
-        {
-            num3 = 1;
-        }
-        else
-        {
-            num3 = 0;
-        }
-        int num4 = num3;
-        adg(ar, (byte)num4);
-        int num5;
-        if (*(sbyte*)((int)d + 6) != 0)
-        {
-            num5 = 1;
-        }
-        else
-        {
-            num5 = 0;
-        }
-        int num6 = num5;
-        adg(ar, (byte)num6);
-        int num7;
-        if (*(sbyte*)((int)d + 7) != 0)
-        {
-            num7 = 1;
-        }
-        else
-        {
-            num7 = 0;
-        }
-        int num8 = num7;
-        adg(ar, (byte)num8);
-        int num9;
-        if (*(sbyte*)((int)d + 8) != 0)
-        {
-            num9 = 1;
-        }
-        else
-        {
-            num9 = 0;
-        }
-        int num10 = num9;
-        adg(ar, (byte)num10);
-        int num11;
-        if (*(sbyte*)((int)d + 68) != 0)
-        {
-            num11 = 1;
-        }
-        else
-        {
-            num11 = 0;
-        }
-        int num12 = num11;
-        adg(ar, (byte)num12);
-        int num13;
-        if (*(sbyte*)((int)d + 69) != 0)
-        {
-            num13 = 1;
-        }
-        else
-        {
-            num13 = 0;
-        }
-        int num14 = num13;
-        adg(ar, (byte)num14);
-        int num15;
-        if (*(sbyte*)((int)d + 71) != 0)
-        {
-            num15 = 1;
-        }
-        else
-        {
-            num15 = 0;
-        }
-        int num16 = num15;
-        adg(ar, (byte)num16);
-        int num17;
-        if (*(sbyte*)((int)d + 70) != 0)
-        {
-            num17 = 1;
-        }
-        else
-        {
-            num17 = 0;
-        }
-        int num18 = num17;
-        adg(ar, (byte)num18);
+        adg(ar, (byte)(*(sbyte*)((int)d + 4) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 5) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 6) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 7) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 8) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 68) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 69) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 71) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 70) != 0 ? 1 : 0));
         adg(ar, *(double*)((int)d + 80));
         adg(ar, *(int*)((int)d + 76));
-        int num19;
-        if (*(sbyte*)((int)d + 73) != 0)
-        {
-            num19 = 1;
-        }
-        else
-        {
-            num19 = 0;
-        }
-        int num20 = num19;
-        adg(ar, (byte)num20);
+        adg(ar, (byte)(*(sbyte*)((int)d + 73) != 0 ? 1 : 0));
         adg(ar, *(int*)((int)d + 88));
-        int num21;
-        if (*(sbyte*)((int)d + 72) != 0)
-        {
-            num21 = 1;
-        }
-        else
-        {
-            num21 = 0;
-        }
-        int num22 = num21;
-        adg(ar, (byte)num22);
-        int num23;
-        if (*(sbyte*)((int)d + 92) != 0)
-        {
-            num23 = 1;
-        }
-        else
-        {
-            num23 = 0;
-        }
-        int num24 = num23;
-        adg(ar, (byte)num24);
+        adg(ar, (byte)(*(sbyte*)((int)d + 72) != 0 ? 1 : 0));
+        adg(ar, (byte)(*(sbyte*)((int)d + 92) != 0 ? 1 : 0));
         adh(ar, (w*)((int)d + 96));
         adh(ar, (w*)((int)d + 100));
         adh(ar, (w*)((int)d + 104));
@@ -395,7 +175,7 @@ internal unsafe static void amc(ST_ONE_DRIVE_MIGRATION_FILTER* d, CArchive* ar)
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool amf(ST_FILTER_DATE_RANGE* d, CArchive* ar)
+    internal unsafe static bool SerializeFilterDateRange(ST_FILTER_DATE_RANGE* d, CArchive* ar)
     {
         if ((*(int*)((int)ar + 24) & 1) != 0)
         {
@@ -430,50 +210,50 @@ internal unsafe static void ami(ST_ONLINE_LICENSE_REGISTORY* d, ST_ONLINE_LICENS
         azq((w*)((int)d + 40), (w*)((int)objST_ONLINE_LICENSE_REGISTORY + 40));
     }
 
-internal unsafe static CLogWriter* amx()
+internal unsafe static CLogWriter* GetLogWriter()
     {
-        if (pr == null)
+        if (g_pLogWriter == null)
         {
             CLogWriter* writer = (CLogWriter*)@new(1U);
-            bool flag = false;
-            CLogWriter* result2;
+            bool bConstructed = false;
+            CLogWriter* pLogWriter;
             try
             {
                 if (writer != null)
                 {
-                    result2 = amw(writer);
-                    flag = true;
+                    pLogWriter = Construct(writer);
+                    bConstructed = true;
                 }
                 else
                 {
-                    result2 = null;
-                    flag = true;
+                    pLogWriter = null;
+                    bConstructed = true;
                 }
             }
             finally
             {
-                if (!flag)
+                if (!bConstructed)
                 {
                     delete((void*)writer, 1U);
                 }
             }
-            pr = result2;
+            g_pLogWriter = pLogWriter;
         }
-        return pr;
+        return g_pLogWriter;
     }
 
-internal unsafe static CRuntimeClass* ana()
+internal unsafe static CRuntimeClass* GetThreadExportAllMailboxesBaseClass()
     {
         return bcl();
     }
 
-internal unsafe static void ang(CDlgThreadExportAllMailboxes* d, CDataExchange* pDX)
+internal unsafe static void DoDataExchange(CDlgThreadExportAllMailboxes* d, CDataExchange* pDX)
     {
     }
 
-internal unsafe static AFX_MSGMAP* anh(CDlgThreadExportAllMailboxes* d)
+internal unsafe static AFX_MSGMAP* GetMessageMap(CDlgThreadExportAllMailboxes* d)
     {
-        return ani();
+        return GetThreadExportAllMailboxesMessageMap();
     }
 
 internal unsafe static void anl(CDlgThreadExportAllMailboxes* d)
@@ -484,55 +264,55 @@ internal unsafe static void anm(CDlgThreadExportAllMailboxes* d)
     {
     }
 
-internal unsafe static void anp(CDlgThreadExportAllMailboxes* d)
+internal unsafe static void FinishExport(CDlgThreadExportAllMailboxes* d)
     {
-        ans(d);
+        WaitForAllProcesses(d);
         PostMessageW(*(int*)((int)d + 32), 1296U, 0U, 0);
     }
 
-internal unsafe static int anq(CDlgThreadExportAllMailboxes* d)
+internal unsafe static int IsExportStopped(CDlgThreadExportAllMailboxes* d)
     {
-        uint num = g_dwJobRunningStatus;
-        int num2 = 0;
-        if (num == 3U)
+        uint dwStatus = g_dwJobRunningStatus;
+        int nWaits = 0;
+        if (dwStatus == 3U)
         {
             do
             {
-                num2++;
-                if (num2 == 5)
+                nWaits++;
+                if (nWaits == 5)
                 {
-                    num2 = 0;
+                    nWaits = 0;
                     AllMBExportMessageLoop(d);
                 }
                 else
                 {
                     Sleep(10U);
                 }
-                num = g_dwJobRunningStatus;
+                dwStatus = g_dwJobRunningStatus;
             }
-            while (num == 3U);
+            while (dwStatus == 3U);
         }
-        return (num == 1U) ? 1 : 0;
+        return (dwStatus == 1U) ? 1 : 0;
     }
 
-internal unsafe static void ans(CDlgThreadExportAllMailboxes* d)
+internal unsafe static void WaitForAllProcesses(CDlgThreadExportAllMailboxes* d)
     {
-        bool flag = true;
-        bool flag2;
-        if (avq(*(int*)((int)d + 184), 200, flag) != flag)
+        bool bAll = true;
+        bool bDone;
+        if (avq(*(int*)((int)d + 184), 200, bAll) != bAll)
         {
             do
             {
                 AllMBExportMessageLoop(d);
-                flag2 = avq(*(int*)((int)d + 184), 200, flag);
+                bDone = avq(*(int*)((int)d + 184), 200, bAll);
             }
-            while (flag2 != flag);
+            while (bDone != bAll);
         }
     }
 
-internal unsafe static void ant(CDlgThreadExportAllMailboxes* d, tagWINDOWPOS* lpwndpos)
+internal unsafe static void OnWindowPosChanging(CDlgThreadExportAllMailboxes* d, tagWINDOWPOS* lpwndpos)
     {
-        bcg((CWnd*)d);
+        CallDefault((CWnd*)d);
         if (lpwndpos != null)
         {
             *(int*)((int)lpwndpos + 24) &= -65;
@@ -554,28 +334,28 @@ internal unsafe static void anw(CWnd* d)
         EnableWindow(*(int*)((int)d + 32), 0);
     }
 
-internal unsafe static int anx(CEvent* d)
+internal unsafe static int ResetEvent(CEvent* d)
     {
         return ResetEvent(*(int*)((int)d + 4));
     }
 
-internal unsafe static CRuntimeClass* aob()
+internal unsafe static CRuntimeClass* GetThreadExportMailboxInO365BaseClass()
     {
         return bcl();
     }
 
-internal unsafe static void aoh(CDlgThreadExportMailboxInO365* d, CDataExchange* pDX)
+internal unsafe static void DoDataExchange(CDlgThreadExportMailboxInO365* d, CDataExchange* pDX)
     {
     }
 
-internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
+internal unsafe static AFX_MSGMAP* GetMessageMap(CDlgThreadExportMailboxInO365* d)
     {
-        return aoj();
+        return GetThreadExportMailboxInO365MessageMap();
     }
 
     internal unsafe static uint threedEWSExportSingleMailboxInPST(void* p)
     {
-        aph((CDlgThreadExportMailboxInO365*)p);
+        ExportMailbox((CDlgThreadExportMailboxInO365*)p);
         PostMessageW(*(int*)((int)p + 32), 1296U, 0U, 0);
         AfxEndThread(0U, 1);
         return 0U;
@@ -590,7 +370,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool aoy(CDlgThreadExportMailboxInO365* d, int iBackOfMiliSecond)
+    internal unsafe static bool WaitBusyBackOff(CDlgThreadExportMailboxInO365* d, int iBackOfMiliSecond)
     {
         if (iBackOfMiliSecond <= 0)
         {
@@ -598,7 +378,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         }
         do
         {
-            if (apj(d) != 0)
+            if (IsExportStopped(d) != 0)
             {
                 return false;
             }
@@ -614,7 +394,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool apb(CDlgThreadExportMailboxInO365* d, string strItemClass)
+    internal unsafe static bool IsItemClassExport(CDlgThreadExportMailboxInO365* d, string strItemClass)
     {
         if (strItemClass == null)
         {
@@ -657,37 +437,37 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         return result;
     }
 
-    internal unsafe static void api(CDlgThreadExportMailboxInO365* d)
+    internal unsafe static void StopExport(CDlgThreadExportMailboxInO365* d)
     {
         g_dwJobRunningStatus = 1U;
     }
 
-    internal unsafe static int apj(CDlgThreadExportMailboxInO365* d)
+    internal unsafe static int IsExportStopped(CDlgThreadExportMailboxInO365* d)
     {
-        uint num = g_dwJobRunningStatus;
-        int num2 = 0;
-        if (num == 3U)
+        uint dwStatus = g_dwJobRunningStatus;
+        int nWaits = 0;
+        if (dwStatus == 3U)
         {
             do
             {
-                num2++;
-                if (num2 == 5)
+                nWaits++;
+                if (nWaits == 5)
                 {
-                    num2 = 0;
+                    nWaits = 0;
                     SingleO365MBExportInPSTMessageLoop(d);
                 }
                 else
                 {
                     SimulatedSleepEMO365(10);
                 }
-                num = g_dwJobRunningStatus;
+                dwStatus = g_dwJobRunningStatus;
             }
-            while (num == 3U);
+            while (dwStatus == 3U);
         }
-        return (num == 1U) ? 1 : 0;
+        return (dwStatus == 1U) ? 1 : 0;
     }
 
-    internal unsafe static ST_MULTI_PROCESS* apk(CDlgThreadExportMailboxInO365* d)
+    internal unsafe static ST_MULTI_PROCESS* GetFreeProcess(CDlgThreadExportMailboxInO365* d)
     {
         ST_MULTI_PROCESS* result = avs(*(int*)((int)d + 544), 200);
         if (result == null)
@@ -702,18 +482,18 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         return result;
     }
 
-    internal unsafe static void apl(CDlgThreadExportMailboxInO365* d)
+    internal unsafe static void WaitForAllProcesses(CDlgThreadExportMailboxInO365* d)
     {
-        bool flag = true;
-        if (avq(*(int*)((int)d + 544), 200, flag) != flag)
+        bool bAll = true;
+        if (avq(*(int*)((int)d + 544), 200, bAll) != bAll)
         {
-            bool flag2;
+            bool bDone;
             do
             {
                 SingleO365MBExportInPSTMessageLoop(d);
-                flag2 = avq(*(int*)((int)d + 544), 200, flag);
+                bDone = avq(*(int*)((int)d + 544), 200, bAll);
             }
-            while (flag2 != flag);
+            while (bDone != bAll);
         }
         uint num = (uint)(*(int*)((int)d + 496));
         if (num != 0U)
@@ -722,9 +502,9 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         }
     }
 
-    internal unsafe static void apm(CDlgThreadExportMailboxInO365* d, tagWINDOWPOS* lpwndpos)
+    internal unsafe static void OnWindowPosChanging(CDlgThreadExportMailboxInO365* d, tagWINDOWPOS* lpwndpos)
     {
-        bcg((CWnd*)d);
+        CallDefault((CWnd*)d);
         if (lpwndpos != null)
         {
             *(int*)((int)lpwndpos + 24) &= -65;
@@ -733,7 +513,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
 
 [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static ew* apn(ew* d, CAsposeEmailOffice365Manager t)
+    internal unsafe static ew* Assign(ew* d, CAsposeEmailOffice365Manager t)
     {
         IntPtr value = new IntPtr(*(int*)d);
         GCHandle gchandle = (GCHandle)value;
@@ -743,7 +523,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static void apo(ew* d)
+    internal unsafe static void Destruct(ew* d)
     {
         IntPtr value = new IntPtr(*(int*)d);
         GCHandle gchandle = (GCHandle)value;
@@ -753,7 +533,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal unsafe static ew* app(ew* d)
+    internal unsafe static ew* Construct(ew* d)
     {
         IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
         *(int*)d = (int)intPtr.ToPointer();
@@ -761,7 +541,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
     }
 
     [SecuritySafeCritical]
-    internal unsafe static CDravilixEWSManager apq(ex* d)
+    internal unsafe static CDravilixEWSManager GetTarget(ex* d)
     {
         IntPtr value = new IntPtr(*(int*)d);
         GCHandle gchandle = (GCHandle)value;
@@ -770,7 +550,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static ex* apr(ex* d, CDravilixEWSManager t)
+    internal unsafe static ex* Assign(ex* d, CDravilixEWSManager t)
     {
         IntPtr value = new IntPtr(*(int*)d);
         GCHandle gchandle = (GCHandle)value;
@@ -780,7 +560,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static void aps(ex* d)
+    internal unsafe static void Destruct(ex* d)
     {
         IntPtr value = new IntPtr(*(int*)d);
         GCHandle gchandle = (GCHandle)value;
@@ -790,7 +570,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal unsafe static ex* apt(ex* d)
+    internal unsafe static ex* Construct(ex* d)
     {
         IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
         *(int*)d = (int)intPtr.ToPointer();
@@ -798,14 +578,14 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
     }
 
     [SecuritySafeCritical]
-    internal unsafe static ExchangeMessageInfo apu(en* d)
+    internal unsafe static ExchangeMessageInfo GetTarget(en* d)
     {
         IntPtr value = new IntPtr(*(int*)d);
         GCHandle gchandle = (GCHandle)value;
         return (ExchangeMessageInfo)gchandle.Target;
     }
 
-    internal static unsafe void apy(ST_LIVE_MAIL_DATA* d, ST_LIVE_MAIL_DATA* pST_LIVE_MAIL_DATA)
+    internal static unsafe void Assign(ST_LIVE_MAIL_DATA* d, ST_LIVE_MAIL_DATA* pST_LIVE_MAIL_DATA)
     {
         *(byte*)((int)d + 52) = *(byte*)((int)pST_LIVE_MAIL_DATA + 52);
         *(int*)((int)d + 12) = *(int*)((int)pST_LIVE_MAIL_DATA + 12);
@@ -824,24 +604,24 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         azq((w*)((int)d + 56), (w*)((int)pST_LIVE_MAIL_DATA + 56));
     }
 
-    internal unsafe static int aqf(CCriticalSection* d, uint dwTimeout)
+    internal unsafe static int Lock(CCriticalSection* d, uint dwTimeout)
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((int)d + 8));
         return 1;
     }
 
-    internal unsafe static int aqg(CSyncObject* d, int A_0, int* A_1)
+    internal unsafe static int Unlock(CSyncObject* d, int A_0, int* A_1)
     {
         return 1;
     }
 
-    internal unsafe static int aqh(CCriticalSection* d)
+    internal unsafe static int Unlock(CCriticalSection* d)
     {
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((int)d + 8));
         return 1;
     }
 
-    internal unsafe static int aqi(CCriticalSection* d)
+    internal unsafe static int Init(CCriticalSection* d)
     {
         if (InitializeCriticalSectionAndSpinCount((_RTL_CRITICAL_SECTION*)((int)d + 8), 0U) != 0)
         {
@@ -871,7 +651,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         *(int*)((int)d + 20) = 0;
     }
 
-    internal unsafe static void aqr(CArchive* ar, ST_FOLDER_DUP_MAP** pElements, int nCount)
+    internal unsafe static void SerializeElements(CArchive* ar, ST_FOLDER_DUP_MAP** pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -915,7 +695,7 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
                 uint num7 = num6 * 4U;
                 if (bbq(ar, pElements, num7) != num7)
                 {
-                    AfxThrowArchiveException(3, 0);
+                    AfxThrowArchiveException((int)CArchiveException.endOfFile, null);
                     break;
                 }
                 num4 -= num6;
@@ -924,39 +704,39 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         }
     }
 
-    internal unsafe static int aqv(CEvent* d)
+    internal unsafe static int SetEvent(CEvent* d)
     {
         return SetEvent(*(int*)((int)d + 4));
     }
 
-    internal unsafe static void are(ST_ALL_DUPLICATE_ITEM_DATA* d)
+    internal unsafe static void Destruct(ST_ALL_DUPLICATE_ITEM_DATA* d)
     {
-        arg(d);
+        DestroyItemMap(d);
     }
 
-    internal unsafe static void arq(CSCDuplicateItemDataManager* d, [MarshalAs(UnmanagedType.U1)] bool bIsInsertDataInThread)
+    internal unsafe static void SetInsertDataInThread(CSCDuplicateItemDataManager* d, [MarshalAs(UnmanagedType.U1)] bool bIsInsertDataInThread)
     {
         *(bool*)((int)d + 88) = bIsInsertDataInThread;
     }
 
-    internal unsafe static void arr(CSCDuplicateItemDataManager* d)
+    internal unsafe static void Destruct(CSCDuplicateItemDataManager* d)
     {
         *(int*)((int)d + 92) = 0;
-        arg((ST_ALL_DUPLICATE_ITEM_DATA*)((int)d + 76));
-        arg((ST_ALL_DUPLICATE_ITEM_DATA*)((int)d + 64));
+        DestroyItemMap((ST_ALL_DUPLICATE_ITEM_DATA*)((int)d + 76));
+        DestroyItemMap((ST_ALL_DUPLICATE_ITEM_DATA*)((int)d + 64));
     }
 
-    internal unsafe static void art(CSCDuplicateItemDataManager* d)
+    internal unsafe static void ReleaseAllData(CSCDuplicateItemDataManager* d)
     {
         *(int*)((int)d + 92) = 0;
-        arh((ST_ALL_DUPLICATE_ITEM_DATA*)((int)d + 76));
-        arh((ST_ALL_DUPLICATE_ITEM_DATA*)((int)d + 64));
+        ClearItemMap((ST_ALL_DUPLICATE_ITEM_DATA*)((int)d + 76));
+        ClearItemMap((ST_ALL_DUPLICATE_ITEM_DATA*)((int)d + 64));
         *(sbyte*)((int)d + 89) = 0;
-        arv(d);
-        asc(d);
+        ReleaseMailboxNames(d);
+        ReleaseProcessPool(d);
     }
 
-    internal unsafe static ST_DUPLICATE_ITEM_MULTI_PROCESS* ask(CSCDuplicateItemDataManager* d)
+    internal unsafe static ST_DUPLICATE_ITEM_MULTI_PROCESS* GetFreeProcess(CSCDuplicateItemDataManager* d)
     {
         uint num = (uint)(*(int*)((int)d + 20));
         if (num != 0U)
@@ -975,19 +755,19 @@ internal unsafe static AFX_MSGMAP* aoi(CDlgThreadExportMailboxInO365* d)
         return null;
     }
 
-    internal unsafe static void asl(CSCDuplicateItemDataManager* d)
+    internal unsafe static void WaitForAllProcesses(CSCDuplicateItemDataManager* d)
     {
-        bool flag = true;
+        bool bAll = true;
         uint num = (uint)(*(int*)((int)d + 20));
-        if (num != 0U && asz(num, 200, flag) != flag)
+        if (num != 0U && asz(num, 200, bAll) != bAll)
         {
-            while (asz(*(int*)((int)d + 20), 200, flag) != flag)
+            while (asz(*(int*)((int)d + 20), 200, bAll) != bAll)
             {
             }
         }
     }
 
-    internal unsafe static void asr(el* d)
+    internal unsafe static void RemoveAllElements(el* d)
     {
         el.CNode* node = (el.CNode*)(*(int*)((int)d + 4));
         if (node != null)

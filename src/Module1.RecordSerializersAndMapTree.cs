@@ -19,9 +19,9 @@ internal static unsafe partial class Module1
 		d->m_bDisplayMessage = bDisplayMessage;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void abu(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
+	internal static void WriteMailboxDetail(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
 	{
-		// The field order here is the file layout. abv must read the same fields in the same
+		// The field order here is the file layout. ReadMailboxDetail must read the same fields in the same
 		// order, or every later field is misread.
 		adh(ar, &d->szDisplayName);
 		adh(ar, &d->szEmailAddress);
@@ -40,9 +40,9 @@ internal static unsafe partial class Module1
 		adg(ar, d->nTotalSize);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void abv(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
+	internal static void ReadMailboxDetail(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
 	{
-		// This read order must match abu exactly.
+		// This read order must match WriteMailboxDetail exactly.
 		adr(ar, &d->szDisplayName);
 		adr(ar, &d->szEmailAddress);
 		adj(ar, &d->nMailboxItemCount);
@@ -60,7 +60,7 @@ internal static unsafe partial class Module1
 		adj(ar, &d->nTotalSize);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void acb(bd* d)
+	internal static void RemoveAllElements(bd* d)
 	{
 		bd.CNode* pNode = d->m_pNodeHead;
 		if (pNode != null)
@@ -83,7 +83,7 @@ internal static unsafe partial class Module1
 		d->m_pBlocks = null;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void aci(bi* d)
+	internal static void RemoveAllElements(bi* d)
 	{
 		bi.CNode* pNode = d->m_pNodeHead;
 		if (pNode != null)
@@ -153,9 +153,9 @@ internal static unsafe partial class Module1
 		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void acp(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
+	internal static void WriteProjectListDetail(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
 	{
-		// This write order must match acq.
+		// This write order must match ReadProjectListDetail.
 		adh(ar, &d->szId);
 		adh(ar, &d->szName);
 		adg(ar, d->unNameLen);
@@ -168,9 +168,9 @@ internal static unsafe partial class Module1
 		adg(ar, d->nDuration);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void acq(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
+	internal static void ReadProjectListDetail(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
 	{
-		// This read order must match acp.
+		// This read order must match WriteProjectListDetail.
 		adr(ar, &d->szId);
 		adr(ar, &d->szName);
 		adj(ar, &d->unNameLen);
@@ -213,7 +213,7 @@ internal static unsafe partial class Module1
 		// Empty
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void adf(std.bc* d, byte* _Ptr)
+	internal static void Reset(std.bc* d, byte* _Ptr)
 	{
 		// The new pointer is stored before the old one is released, so the old buffer is freed
 		// only after the holder no longer points at it.
@@ -235,7 +235,7 @@ internal static unsafe partial class Module1
 		return d;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void adi(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
+	internal static void WriteProjectDetails(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
 	{
 		// Each boolean is stored as a single byte, 1 or 0, and takes its place in the field order.
 		adh(ar, &d->szId);
@@ -264,7 +264,7 @@ internal static unsafe partial class Module1
 		adg(ar, d->unTimeElapsed);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void adk(ATL.bp* d, uint nBytes)
+	internal static void AllocateHeap(ATL.bp* d, uint nBytes)
 	{
 		sbyte* p = (sbyte*)malloc(nBytes);
 		// A failed allocation throws, so m_pStringData is never set to null here.
@@ -275,22 +275,22 @@ internal static unsafe partial class Module1
 		d->m_pStringData = p;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void adl(ATL.bp* d)
+	internal static void FreeHeap(ATL.bp* d)
 	{
 		free(d->m_pStringData);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void adm(ATL.bp* d)
+	internal static void Destruct(ATL.bp* d)
 	{
 		// Strings that point at their own m_achNil buffer were not allocated with malloc, so they
 		// must not be freed.
 		if (d->m_pStringData != (sbyte*)&d->m_achNil)
 		{
-			adl(d);
+			FreeHeap(d);
 		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void adn(ATL.bq* d, uint nBytes)
+	internal static void AllocateHeap(ATL.bq* d, uint nBytes)
 	{
 		char* p = (char*)malloc(nBytes);
 		if (p == null)
@@ -318,21 +318,21 @@ internal static unsafe partial class Module1
 		return result;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void adp(ATL.bq* d)
+	internal static void FreeHeap(ATL.bq* d)
 	{
 		free(d->m_pStringData);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void adq(ATL.bq* d)
+	internal static void Destruct(ATL.bq* d)
 	{
-		// This follows the same rule as adm. The built-in m_achNil buffer is never freed.
+		// This follows the same rule as the narrow-string Destruct. The built-in m_achNil buffer is never freed.
 		if (d->m_pStringData != (char*)&d->m_achNil)
 		{
-			adp(d);
+			FreeHeap(d);
 		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void adt(std.bc* d)
+	internal static void Destruct(std.bc* d)
 	{
 		byte* _Tmp = d->_Myptr;
 		if (_Tmp != null)
@@ -420,19 +420,19 @@ internal static unsafe partial class Module1
 		return false;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void aem(std.bz* d)
+	internal static void Destruct(std.bz* d)
 	{
 		aey((std.cb*)d, (std.cc*)d);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static std.cc* aew(std.bw* d)
+	internal static std.cc* GetAllocator(std.bw* d)
 	{
 		return (std.cc*)d;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static std.cd* aez(std.cc* _Al)
+	internal static std.cd* BuyHeadNode(std.cc* _Al)
 	{
-		std.cd* result = afb(_Al, 1);
+		std.cd* result = AllocateNodes(_Al, 1);
 		// The head node is the tree's nil sentinel. It links to itself in all three directions and
 		// has colour 1, which is black. An empty tree is just this node.
 		result->_Parent = result;
@@ -443,7 +443,7 @@ internal static unsafe partial class Module1
 		return result;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void afa(std.ce* d)
+	internal static void Destruct(std.ce* d)
 	{
 		var nodes = d->_Freenode;
 		if (nodes != null)
@@ -452,7 +452,7 @@ internal static unsafe partial class Module1
 		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static std.cd* afb(std.cc* d, uint _Count)
+	internal static std.cd* AllocateNodes(std.cc* d, uint _Count)
 	{
 		// Each tree node is 24 bytes. Any count above uint.MaxValue / 24 would wrap the byte size,
 		// so it is rejected before the multiply.
@@ -466,7 +466,7 @@ internal static unsafe partial class Module1
 		// plain allocation, and a count of zero returns null.
 		if (_Bytes >= 4096u)
 		{
-			result = afh(_Bytes);
+			result = AllocateAligned(_Bytes);
 		}
 		else if (_Bytes != 0)
 		{
@@ -479,7 +479,7 @@ internal static unsafe partial class Module1
 		return (std.cd*)result;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void afd(std.cb* d, std.cc* _Al, std.cd* _Rootnode)
+	internal static void EraseTree(std.cb* d, std.cc* _Al, std.cd* _Rootnode)
 	{
 		// The right subtree is removed recursively and the left side is handled in the loop. The
 		// node pointer is saved before moving left because afg releases it.
@@ -487,7 +487,7 @@ internal static unsafe partial class Module1
 		{
 			do
 			{
-				afd(d, _Al, _Rootnode->_Right);
+				EraseTree(d, _Al, _Rootnode->_Right);
 				std.cd* node = _Rootnode;
 				_Rootnode = _Rootnode->_Left;
 				afg(_Al, node);
@@ -495,7 +495,7 @@ internal static unsafe partial class Module1
 		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void* afh(uint _Bytes)
+	internal static void* AllocateAligned(uint _Bytes)
 	{
 		// The 35 extra bytes give up to 31 bytes of padding to reach a 32-byte boundary, plus room
 		// for the pointer that was stored back. If the sum wraps around, it is smaller than the
@@ -519,12 +519,12 @@ internal static unsafe partial class Module1
 		return null;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void afk(std.cl* d)
+	internal static void Destruct(std.cl* d)
 	{
-		afl((std.ck*)d);
+		Destruct((std.ck*)d);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void afl(std.ck* d)
+	internal static void Destruct(std.ck* d)
 	{
 		var nodes = d->_Freenode;
 		if (nodes != null)
@@ -534,7 +534,7 @@ internal static unsafe partial class Module1
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static bool afp(std.bw* d, std.cd* _Bound, ATL.w* _Keyval)
+	internal static bool LowerBoundDuplicate(std.bw* d, std.cd* _Bound, ATL.w* _Keyval)
 	{
 		return !_Bound->_Isnil && baa(_Keyval, azs((ATL.ax*)&_Bound->_Myval)) >= 0;
 	}
@@ -592,7 +592,7 @@ internal static unsafe partial class Module1
 		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void aha(cy* d)
+	internal static void RemoveAllElements(cy* d)
 	{
 		cy.CNode* pNode = d->m_pNodeHead;
 		if (pNode != null)
@@ -610,7 +610,7 @@ internal static unsafe partial class Module1
 		d->m_pBlocks = null;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void ahi(cx* d)
+	internal static void RemoveAllElements(cx* d)
 	{
 		cx.CNode* pNode = d->m_pNodeHead;
 		if (pNode != null)
@@ -675,9 +675,9 @@ internal static unsafe partial class Module1
 		return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void ait(ST_FOLDER_DUP_MAP_LIST* d, CArchive* ar)
+	internal static void Store(ST_FOLDER_DUP_MAP_LIST* d, CArchive* ar)
 	{
-		// The write order must match aiu field for field.
+		// The write order must match its Load field for field.
 		adh(ar, &d->szFolderPath);
 		adh(ar, &d->szId);
 		adh(ar, &d->szChangeKey);
@@ -696,7 +696,7 @@ internal static unsafe partial class Module1
 		adg(ar, d->nNewCreationTime);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void aiu(ST_FOLDER_DUP_MAP_LIST* d, CArchive* ar)
+	internal static void Load(ST_FOLDER_DUP_MAP_LIST* d, CArchive* ar)
 	{
 		adr(ar, &d->szFolderPath);
 		adr(ar, &d->szId);
@@ -716,9 +716,9 @@ internal static unsafe partial class Module1
 		adj(ar, &d->nNewCreationTime);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void aiw(ST_FOLDER_DUP_MAP* d, CArchive* ar)
+	internal static void Store(ST_FOLDER_DUP_MAP* d, CArchive* ar)
 	{
-		// The write order must match aix. It differs from ST_FOLDER_DUP_MAP_LIST, so the two
+		// The write order must match its Load. It differs from ST_FOLDER_DUP_MAP_LIST, so the two
 		// record types cannot share a reader.
 		adh(ar, &d->szId);
 		adh(ar, &d->szParentId);
@@ -737,7 +737,7 @@ internal static unsafe partial class Module1
 		adg(ar, d->nNewCreationTime);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void aix(ST_FOLDER_DUP_MAP* d, CArchive* ar)
+	internal static void Load(ST_FOLDER_DUP_MAP* d, CArchive* ar)
 	{
 		adr(ar, &d->szId);
 		adr(ar, &d->szParentId);
@@ -757,24 +757,24 @@ internal static unsafe partial class Module1
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static bool ajk(ST_SEND_MAILBOX_DETAIL* d, CArchive* ar)
+	internal static bool Serialize(ST_SEND_MAILBOX_DETAIL* d, CArchive* ar)
 	{
 		// A single entry point handles both directions: storing mode writes and loading mode
 		// reads. It always returns true, so any failure shows up as an exception from the archive.
 		if ((ar->m_nMode & (uint)CArchive.Mode.load) == 0)
 		{
-			ajd(d, ar);
+			Store(d, ar);
 		}
 		else
 		{
-			ajj(d, ar);
+			Load(d, ar);
 		}
 		return true;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void ajl(ST_SEND_FOLDER_ITEM_DETAIL* d, CArchive* ar)
+	internal static void Store(ST_SEND_FOLDER_ITEM_DETAIL* d, CArchive* ar)
 	{
-		// This write order must match ajm.
+		// This write order must match its Load.
 		adh(ar, &d->szSubject);
 		adh(ar, &d->szFrom);
 		adh(ar, &d->szTo);
@@ -787,7 +787,7 @@ internal static unsafe partial class Module1
 		adg(ar, d->nItemSize);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void ajm(ST_SEND_FOLDER_ITEM_DETAIL* d, CArchive* ar)
+	internal static void Load(ST_SEND_FOLDER_ITEM_DETAIL* d, CArchive* ar)
 	{
 		adr(ar, &d->szSubject);
 		adr(ar, &d->szFrom);
@@ -802,54 +802,54 @@ internal static unsafe partial class Module1
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static bool ajn(ST_SEND_FOLDER_ITEM_DETAIL* d, CArchive* ar)
+	internal static bool Serialize(ST_SEND_FOLDER_ITEM_DETAIL* d, CArchive* ar)
 	{
 		if ((ar->m_nMode & (uint)CArchive.Mode.load) == 0)
 		{
-			ajl(d, ar);
+			Store(d, ar);
 		}
 		else
 		{
-			ajm(d, ar);
+			Load(d, ar);
 		}
 		return true;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static bool akd(ST_SEND_FOLDER_DETAIL* d, CArchive* ar)
+	internal static bool Serialize(ST_SEND_FOLDER_DETAIL* d, CArchive* ar)
 	{
 		if ((ar->m_nMode & (uint)CArchive.Mode.load) == 0)
 		{
-			ajv(d, ar);
+			Store(d, ar);
 		}
 		else
 		{
-			akc(d, ar);
+			Load(d, ar);
 		}
 		return true;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void akl(ST_SEND_JOB_STATUS_DETAIL* d)
+	internal static void Destruct(ST_SEND_JOB_STATUS_DETAIL* d)
 	{
-		akm(d);
+		Release(d);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void akr(ST_SEND_MAILBOX_DETAIL* d)
+	internal static void Destruct(ST_SEND_MAILBOX_DETAIL* d)
 	{
-		aks(d);
+		Release(d);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void akt(ST_SEND_FOLDER_DETAIL* d)
+	internal static void Destruct(ST_SEND_FOLDER_DETAIL* d)
 	{
-		aku(d);
+		Release(d);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void alm(CDravilixLogWriter* d)
+	internal static void Destruct(CDravilixLogWriter* d)
 	{
 		// Empty
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void als(ST_O365_TO_O365_MIGRATION_JOB* d, CArchive* ar)
+	internal static void WriteO365MigrationJob(ST_O365_TO_O365_MIGRATION_JOB* d, CArchive* ar)
 	{
 		// The two flags come first as single bytes, before the strings. Any reader of this record
 		// has to follow the same order.
