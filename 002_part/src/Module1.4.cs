@@ -3,23 +3,6 @@ using System.Runtime.InteropServices;
 
 internal partial class Module1
 {
-    // SerializeJobScheduler calls the schedule writers and readers by these names; the bodies
-    // stand above as axt/axu ... ayf/ayg.
-    internal static unsafe void StoreJobSchedulerOptions(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar) => axt(d, ar);
-    internal static unsafe void LoadJobSchedulerOptions(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar) => axu(d, ar);
-    internal static unsafe void StoreOnceJobScheduler(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar) => axv(d, ar);
-    internal static unsafe void LoadOnceJobScheduler(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar) => axw(d, ar);
-    internal static unsafe void StoreDailyJobScheduler(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar) => axx(d, ar);
-    internal static unsafe void LoadDailyJobScheduler(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar) => axy(d, ar);
-    internal static unsafe void StoreWeeklyJobScheduler(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar) => axz(d, ar);
-    internal static unsafe void LoadWeeklyJobScheduler(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar) => aya(d, ar);
-    internal static unsafe void StoreMonthlyJobScheduler(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar) => ayb(d, ar);
-    internal static unsafe void LoadMonthlyJobScheduler(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar) => ayc(d, ar);
-    internal static unsafe void StoreFrequencyJobScheduler(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar) => ayd(d, ar);
-    internal static unsafe void LoadFrequencyJobScheduler(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar) => aye(d, ar);
-    internal static unsafe void StoreDurationJobScheduler(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar) => ayf(d, ar);
-    internal static unsafe void LoadDurationJobScheduler(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar) => ayg(d, ar);
-
     /// <summary>Loads the project settings ave writes (001's cip reads the same layout).</summary>
     internal static unsafe void avo(ST_O365_PROJECT_DETAILS* d, CArchive* ar) => cip(d, ar);
 

@@ -530,10 +530,10 @@ partial class Module1
         return false;
     }
     /// <summary>
-    /// Writes the common job fields with iSchedulerType first, and axu must read every field back
-    /// in this exact order.
+    /// Writes the common job fields with iSchedulerType first, and LoadJobSchedulerOptions must read
+    /// every field back in this exact order.
     /// </summary>
-    internal static unsafe void axt(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void StoreJobSchedulerOptions(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
     {
         avc(ar, d->iSchedulerType);
         avd(ar, &d->strJobName);
@@ -556,7 +556,7 @@ partial class Module1
         avc(ar, d->dMaxCPU);
         avc(ar, d->dExecutionTime);
     }
-    internal static unsafe void axu(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void LoadJobSchedulerOptions(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
     {
         avf(ar, &d->iSchedulerType);
         avn(ar, &d->strJobName);
@@ -580,11 +580,11 @@ partial class Module1
         avf(ar, &d->dExecutionTime);
     }
     /// <summary>
-    /// Each schedule kind has its own writer/reader pair: axv/axw, axx/axy, axz/aya, ayb/ayc,
-    /// ayd/aye and ayf/ayg. The field sets differ between kinds, so a record must be read with the
+    /// Each schedule kind (once, daily, weekly, monthly, frequency, duration) has its own
+    /// Store/Load pair. The field sets differ between kinds, so a record must be read with the
     /// pair that wrote it.
     /// </summary>
-    internal static unsafe void axv(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void StoreOnceJobScheduler(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar)
     {
         avc(ar, d->tOnceJobSeduler);
         avd(ar, &d->strStartDate);
@@ -598,7 +598,7 @@ partial class Module1
         avc(ar, d->dMinSpeedTreshHold);
         avc(ar, d->dMaxSpeedTreshHold);
     }
-    internal static unsafe void axw(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void LoadOnceJobScheduler(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar)
     {
         avf(ar, &d->tOnceJobSeduler);
         avn(ar, &d->strStartDate);
@@ -612,7 +612,7 @@ partial class Module1
         avf(ar, &d->dMinSpeedTreshHold);
         avf(ar, &d->dMaxSpeedTreshHold);
     }
-    internal static unsafe void axx(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void StoreDailyJobScheduler(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar)
     {
         avc(ar, d->tDailyJobSeduler);
         avd(ar, &d->strStartDate);
@@ -626,7 +626,7 @@ partial class Module1
         avc(ar, d->dMinSpeedTreshHold);
         avc(ar, d->dMaxSpeedTreshHold);
     }
-    internal static unsafe void axy(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void LoadDailyJobScheduler(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar)
     {
         avf(ar, &d->tDailyJobSeduler);
         avn(ar, &d->strStartDate);
@@ -644,7 +644,7 @@ partial class Module1
     /// Weekly records place iExecutionDuration right after the schedule value, before the date
     /// strings.
     /// </summary>
-    internal static unsafe void axz(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void StoreWeeklyJobScheduler(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar)
     {
         avc(ar, d->tWeeklyJobSeduler);
         avc(ar, d->iExecutionDuration);
@@ -659,7 +659,7 @@ partial class Module1
         avc(ar, d->dMinSpeedTreshHold);
         avc(ar, d->dMaxSpeedTreshHold);
     }
-    internal static unsafe void aya(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void LoadWeeklyJobScheduler(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar)
     {
         avf(ar, &d->tWeeklyJobSeduler);
         avf(ar, &d->iExecutionDuration);
@@ -675,10 +675,10 @@ partial class Module1
         avf(ar, &d->dMaxSpeedTreshHold);
     }
     /// <summary>
-    /// Monthly jobs store down before up, and ayc reads them in that order. Swapping them would
-    /// swap the day halves that awy tests.
+    /// Monthly jobs store down before up, and LoadMonthlyJobScheduler reads them in that order.
+    /// Swapping them would swap the day halves that awy tests.
     /// </summary>
-    internal static unsafe void ayb(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void StoreMonthlyJobScheduler(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar)
     {
         avc(ar, d->tMonthlyJobSeduler);
         avc(ar, d->iMethodOfCalculation);
@@ -697,7 +697,7 @@ partial class Module1
         avc(ar, d->dMinSpeedTreshHold);
         avc(ar, d->dMaxSpeedTreshHold);
     }
-    internal static unsafe void ayc(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void LoadMonthlyJobScheduler(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar)
     {
         avf(ar, &d->tMonthlyJobSeduler);
         avf(ar, &d->iMethodOfCalculation);
@@ -716,7 +716,7 @@ partial class Module1
         avf(ar, &d->dMinSpeedTreshHold);
         avf(ar, &d->dMaxSpeedTreshHold);
     }
-    internal static unsafe void ayd(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void StoreFrequencyJobScheduler(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar)
     {
         avc(ar, d->tFrequencyJobSch);
         avc(ar, d->iHours);
@@ -733,7 +733,7 @@ partial class Module1
         avc(ar, d->dMinSpeedTreshHold);
         avc(ar, d->dMaxSpeedTreshHold);
     }
-    internal static unsafe void aye(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void LoadFrequencyJobScheduler(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar)
     {
         avf(ar, &d->tFrequencyJobSch);
         avf(ar, &d->iHours);
@@ -750,7 +750,7 @@ partial class Module1
         avf(ar, &d->dMinSpeedTreshHold);
         avf(ar, &d->dMaxSpeedTreshHold);
     }
-    internal static unsafe void ayf(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void StoreDurationJobScheduler(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar)
     {
         avc(ar, d->tDurationJobSch);
         avc(ar, d->iHours);
@@ -766,7 +766,7 @@ partial class Module1
         avc(ar, d->dMinSpeedTreshHold);
         avc(ar, d->dMaxSpeedTreshHold);
     }
-    internal static unsafe void ayg(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void LoadDurationJobScheduler(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar)
     {
         avf(ar, &d->tDurationJobSch);
         avf(ar, &d->iHours);
