@@ -25,9 +25,9 @@ internal static unsafe class RecordCommand
 
     private static readonly Dictionary<string, Kind> Kinds = new Dictionary<string, Kind>
     {
-        ["ST_O365_PROJECT_DETAILS"] = K<ST_O365_PROJECT_DETAILS>((d, ar) => Module1.avp((ST_O365_PROJECT_DETAILS*)d, (CArchive*)ar)),
-        ["ST_O365_MAILBOX_DETAIL"] = new Kind { Type = typeof(ST_O365_MAILBOX_DETAIL), Store = (d, ar) => Module1.atf((ST_O365_MAILBOX_DETAIL*)d, (CArchive*)ar), Load = (d, ar) => Module1.atg((ST_O365_MAILBOX_DETAIL*)d, (CArchive*)ar), New = d => (IntPtr)Module1.ConstructMailboxDetail((ST_O365_MAILBOX_DETAIL*)d) },
-        ["ST_LIST_O365_PROJECT_DETAILS"] = K<ST_LIST_O365_PROJECT_DETAILS>((d, ar) => Module1.aun((ST_LIST_O365_PROJECT_DETAILS*)d, (CArchive*)ar), (d, ar) => Module1.auo((ST_LIST_O365_PROJECT_DETAILS*)d, (CArchive*)ar)),
+        ["ST_O365_PROJECT_DETAILS"] = K<ST_O365_PROJECT_DETAILS>((d, ar) => Module1.SerializeProjectDetails((ST_O365_PROJECT_DETAILS*)d, (CArchive*)ar)),
+        ["ST_O365_MAILBOX_DETAIL"] = new Kind { Type = typeof(ST_O365_MAILBOX_DETAIL), Store = (d, ar) => Module1.StoreMailboxDetail((ST_O365_MAILBOX_DETAIL*)d, (CArchive*)ar), Load = (d, ar) => Module1.LoadMailboxDetail((ST_O365_MAILBOX_DETAIL*)d, (CArchive*)ar), New = d => (IntPtr)Module1.ConstructMailboxDetail((ST_O365_MAILBOX_DETAIL*)d) },
+        ["ST_LIST_O365_PROJECT_DETAILS"] = K<ST_LIST_O365_PROJECT_DETAILS>((d, ar) => Module1.StoreProjectListDetail((ST_LIST_O365_PROJECT_DETAILS*)d, (CArchive*)ar), (d, ar) => Module1.LoadProjectListDetail((ST_LIST_O365_PROJECT_DETAILS*)d, (CArchive*)ar)),
         ["ST_MIGRATION_JOB_SCHEDULER"] = new Kind
         {
             Type = typeof(ST_MIGRATION_JOB_SCHEDULER),

@@ -88,9 +88,9 @@ public unsafe class ExportTests : IDisposable
     [Fact]
     public void WritersOf003GiveTheBytesOf001And002()
     {
-        Same<ST_O365_PROJECT_DETAILS>(&Module1.adi, &Module1.cif, &Module1.ave);
-        Same<ST_O365_MAILBOX_DETAIL>(&Module1.abu, &Module1.cgo, &Module1.atf, &Module1.abv);
-        Same<ST_LIST_O365_PROJECT_DETAILS>(&Module1.acp, &Module1.chu, &Module1.aun, &Module1.acq);
+        Same<ST_O365_PROJECT_DETAILS>(&Module1.adi, &Module1.cif, &Module1.StoreProjectDetails);
+        Same<ST_O365_MAILBOX_DETAIL>(&Module1.abu, &Module1.cgo, &Module1.StoreMailboxDetail, &Module1.abv);
+        Same<ST_LIST_O365_PROJECT_DETAILS>(&Module1.acp, &Module1.chu, &Module1.StoreProjectListDetail, &Module1.acq);
         Same<ST_O365_TO_O365_MIGRATION_JOB>(&Module1.als, &Module1.cwl, &Module1.StoreO365MigrationJob);
         Same<ST_O365_TO_O365_FILTER>(&Module1.alu, &Module1.cwn, &Module1.StoreO365Filter);
         Same<ST_MIGRATION_JOB_THREAD_COUNT>(&Module1.alz, &Module1.cws, &Module1.StoreThreadCount, &Module1.amb);

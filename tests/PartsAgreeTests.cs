@@ -64,9 +64,9 @@ public unsafe class PartsAgreeTests
     [Fact]
     public void StoreLoadPairsOf001And002Agree()
     {
-        Agree<ST_O365_PROJECT_DETAILS>(&Module1.cif, &Module1.ave, &Module1.cip, &Module1.avo);
-        Agree<ST_O365_MAILBOX_DETAIL>(&Module1.cgo, &Module1.atf, &Module1.cgp, &Module1.atg);
-        Agree<ST_LIST_O365_PROJECT_DETAILS>(&Module1.chu, &Module1.aun, &Module1.chv, &Module1.auo);
+        Agree<ST_O365_PROJECT_DETAILS>(&Module1.cif, &Module1.StoreProjectDetails, &Module1.cip, &Module1.LoadProjectDetails);
+        Agree<ST_O365_MAILBOX_DETAIL>(&Module1.cgo, &Module1.StoreMailboxDetail, &Module1.cgp, &Module1.LoadMailboxDetail);
+        Agree<ST_LIST_O365_PROJECT_DETAILS>(&Module1.chu, &Module1.StoreProjectListDetail, &Module1.chv, &Module1.LoadProjectListDetail);
         Agree<ST_JOB_NAME>(&Module1.cwh, &Module1.StoreJobName, &Module1.cwi, &Module1.LoadJobName);
         Agree<ST_LIST_JOB_NAME>(&Module1.cwd, &Module1.StoreListJobName, &Module1.cwe, &Module1.LoadListJobName);
         Agree<ST_MIGRATION_JOB_THREAD_COUNT>(&Module1.cws, &Module1.StoreThreadCount, &Module1.cwu, &Module1.LoadThreadCount);

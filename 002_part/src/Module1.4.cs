@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 
 internal partial class Module1
 {
-    /// <summary>Loads the project settings ave writes (001's cip reads the same layout).</summary>
-    internal static unsafe void avo(ST_O365_PROJECT_DETAILS* d, CArchive* ar) => cip(d, ar);
+    /// <summary>Loads the project settings StoreProjectDetails writes (001's cip reads the same layout).</summary>
+    internal static unsafe void LoadProjectDetails(ST_O365_PROJECT_DETAILS* d, CArchive* ar) => cip(d, ar);
 
     /// <summary>Tears a job scheduler down (001's clv).</summary>
     internal static unsafe void ayw(ST_MIGRATION_JOB_SCHEDULER* d) => clv(d);

@@ -11,10 +11,10 @@ partial class Module1
     }
 
     /// <summary>
-    /// Writes one mailbox selection. atg must visit the same fields in the same order, using the
-    /// matching reader for each, or every later field in the archive shifts.
+    /// Writes one mailbox selection. LoadMailboxDetail must visit the same fields in the same
+    /// order, using the matching reader for each, or every later field in the archive shifts.
     /// </summary>
-    internal static unsafe void atf(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
+    internal static unsafe void StoreMailboxDetail(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
     {
         avd(ar, &d->strMailBox);
         avd(ar, &d->strDisplayName);
@@ -33,9 +33,10 @@ partial class Module1
         avc(ar, d->archiveSize);
     }
     /// <summary>
-    /// Reads the layout written by atf; keep both lists in step when adding or moving a field.
+    /// Reads the layout written by StoreMailboxDetail; keep both lists in step when adding or
+    /// moving a field.
     /// </summary>
-    internal static unsafe void atg(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
+    internal static unsafe void LoadMailboxDetail(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
     {
         avn(ar, &d->strMailBox);
         avn(ar, &d->strDisplayName);
@@ -53,11 +54,11 @@ partial class Module1
         avf(ar, &d->mailSize);
         avf(ar, &d->archiveSize);
     }
-    internal static unsafe void ato(az* d)
+    internal static unsafe void RemoveAllElements(az* d)
     {
         d->RemoveAll();
     }
-    internal static unsafe void att(ay* d)
+    internal static unsafe void RemoveAllElements(ay* d)
     {
         d->RemoveAll();
     }
@@ -65,7 +66,7 @@ partial class Module1
     /// Stores or loads nCount raw 4-byte element pointers as blocks of bytes. A null array is
     /// allowed only when nCount is 0, and zero elements writes or reads nothing.
     /// </summary>
-    internal static unsafe void atw(CArchive* ar, ST_O365_MAILBOX_DETAIL** pElements, int nCount)
+    internal static unsafe void SerializeMailboxDetailElements(CArchive* ar, ST_O365_MAILBOX_DETAIL** pElements, int nCount)
     {
         bool num = nCount == 0 || pElements != null;
         if (!num)
@@ -114,7 +115,7 @@ partial class Module1
     /// Copies every project setting from source into d and returns d. Strings go through ccp, and
     /// scalars are assigned.
     /// </summary>
-    internal static unsafe ST_O365_PROJECT_DETAILS* aub(ST_O365_PROJECT_DETAILS* d, ST_O365_PROJECT_DETAILS* source)
+    internal static unsafe ST_O365_PROJECT_DETAILS* CopyProjectDetails(ST_O365_PROJECT_DETAILS* d, ST_O365_PROJECT_DETAILS* source)
     {
         ccp(&d->strProjectName, &source->strProjectName);
         ccp(&d->strProjectID, &source->strProjectID);
@@ -143,15 +144,15 @@ partial class Module1
         return d;
     }
 
-    internal static unsafe void aug(bg* d)
+    internal static unsafe void RemoveAllElements(bg* d)
     {
         d->RemoveAll();
     }
     /// <summary>
-    /// Same chunked raw copy as atw, for project detail pointers, with the same null, zero-count
-    /// and end-of-file rules.
+    /// Same chunked raw copy as SerializeMailboxDetailElements, for project detail pointers, with
+    /// the same null, zero-count and end-of-file rules.
     /// </summary>
-    internal static unsafe void auj(CArchive* ar, ST_O365_PROJECT_DETAILS** pElements, int nCount)
+    internal static unsafe void SerializeProjectDetailsElements(CArchive* ar, ST_O365_PROJECT_DETAILS** pElements, int nCount)
     {
         bool num = nCount == 0 || pElements != null;
         if (!num)
@@ -190,9 +191,10 @@ partial class Module1
         }
     }
     /// <summary>
-    /// Writes one migration statistics row; auo must read the same fields in the same order.
+    /// Writes one migration statistics row; LoadProjectListDetail must read the same fields in
+    /// the same order.
     /// </summary>
-    internal static unsafe void aun(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    internal static unsafe void StoreProjectListDetail(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
     {
         avd(ar, &d->strProjectID);
         avd(ar, &d->strEmail);
@@ -205,7 +207,7 @@ partial class Module1
         avc(ar, d->dExecutionTime);
         avc(ar, d->dRemainingTime);
     }
-    internal static unsafe void auo(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    internal static unsafe void LoadProjectListDetail(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
     {
         avn(ar, &d->strProjectID);
         avn(ar, &d->strEmail);
@@ -249,9 +251,9 @@ partial class Module1
     }
     /// <summary>
     /// Writes project settings in file-layout order; strNativePassword and strAppID come before
-    /// strTenant. The loading side in avp must read them the same way.
+    /// strTenant. The loading side in SerializeProjectDetails must read them the same way.
     /// </summary>
-    internal static unsafe void ave(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    internal static unsafe void StoreProjectDetails(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
     {
         avd(ar, &d->strProjectName);
         avd(ar, &d->strProjectID);
@@ -359,19 +361,19 @@ partial class Module1
         }
     }
     /// <summary>
-    /// Stores through ave or loads through avo, depending on the archive mode; it always returns
-    /// false.
+    /// Stores through StoreProjectDetails or loads through LoadProjectDetails, depending on the
+    /// archive mode; it always returns false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool avp(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    internal static unsafe bool SerializeProjectDetails(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
     {
         if ((ar->m_nMode & 1) == 0)
         {
-            ave(d, ar);
+            StoreProjectDetails(d, ar);
         }
         else
         {
-            avo(d, ar);
+            LoadProjectDetails(d, ar);
         }
 
         return false;
