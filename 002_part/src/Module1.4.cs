@@ -3,11 +3,11 @@ using System.Runtime.InteropServices;
 
 internal partial class Module1
 {
-    /// <summary>Loads the project settings StoreProjectDetails writes (001's cip reads the same layout).</summary>
+    /// <summary>Loads the project settings StoreProjectDetails writes; cip reads the same layout.</summary>
     internal static unsafe void LoadProjectDetails(ST_O365_PROJECT_DETAILS* d, CArchive* ar) => cip(d, ar);
 
-    /// <summary>Tears a job scheduler down (001's clv).</summary>
-    internal static unsafe void ayw(ST_MIGRATION_JOB_SCHEDULER* d) => clv(d);
+    /// <summary>Tears a job scheduler down through clv.</summary>
+    internal static unsafe void DestroyJobScheduler(ST_MIGRATION_JOB_SCHEDULER* d) => clv(d);
 
     internal static unsafe void SerializeObject(int pObject, CArchive* ar) => cgq(pObject, ar);
     internal static unsafe int CheckedRowCount(CCheckBoxBCGPGridCtrl* d) => czw(d);

@@ -86,7 +86,7 @@ partial class Module1
                 // stays within a uint. For example, 600,000,000 elements go through as 536,870,911
                 // and then 63,129,089.
                 num3 = ((num4 > 536870911) ? 536870911u : num4);
-                cek(ar, ptr2, num3 * 4);
+                ArchiveWriteBytes(ar, ptr2, num3 * 4);
             }
 
             return;
@@ -99,7 +99,7 @@ partial class Module1
             uint num5 = ((nMax > 536870911) ? 536870911u : nMax);
             // A short read means the archive ended early and is raised as an end-of-file archive
             // exception.
-            num = cem(ar, ptr4, num5 * 4) == num5 * 4;
+            num = ArchiveReadBytes(ar, ptr4, num5 * 4) == num5 * 4;
             if (!num)
             {
                 AfxThrowArchiveException(3, 0);
@@ -112,27 +112,27 @@ partial class Module1
     }
 
     /// <summary>
-    /// Copies every project setting from source into d and returns d. Strings go through ccp, and
-    /// scalars are assigned.
+    /// Copies every project setting from source into d and returns d. Strings go through
+    /// AssignString, and scalars are assigned.
     /// </summary>
     internal static unsafe ST_O365_PROJECT_DETAILS* CopyProjectDetails(ST_O365_PROJECT_DETAILS* d, ST_O365_PROJECT_DETAILS* source)
     {
-        ccp(&d->strProjectName, &source->strProjectName);
-        ccp(&d->strProjectID, &source->strProjectID);
-        ccp(&d->strClientID, &source->strClientID);
-        ccp(&d->strPassword, &source->strPassword);
-        ccp(&d->strTenant, &source->strTenant);
-        ccp(&d->strNativePassword, &source->strNativePassword);
-        ccp(&d->strAppID, &source->strAppID);
-        ccp(&d->strServiceAccount, &source->strServiceAccount);
-        ccp(&d->strDataFolder, &source->strDataFolder);
+        AssignString(&d->strProjectName, &source->strProjectName);
+        AssignString(&d->strProjectID, &source->strProjectID);
+        AssignString(&d->strClientID, &source->strClientID);
+        AssignString(&d->strPassword, &source->strPassword);
+        AssignString(&d->strTenant, &source->strTenant);
+        AssignString(&d->strNativePassword, &source->strNativePassword);
+        AssignString(&d->strAppID, &source->strAppID);
+        AssignString(&d->strServiceAccount, &source->strServiceAccount);
+        AssignString(&d->strDataFolder, &source->strDataFolder);
         d->TotalMailBoxesSuccessfullyMigrated = source->TotalMailBoxesSuccessfullyMigrated;
         d->Percentage = source->Percentage;
         d->bExportAll = source->bExportAll;
         d->bIsReadysample = source->bIsReadysample;
         d->bUploadDetailsInSharePoint = source->bUploadDetailsInSharePoint;
-        ccp(&d->strSiteUrl, &source->strSiteUrl);
-        ccp(&d->strMailServer, &source->strMailServer);
+        AssignString(&d->strSiteUrl, &source->strSiteUrl);
+        AssignString(&d->strMailServer, &source->strMailServer);
         d->iSharePointEmailType = source->iSharePointEmailType;
         d->iEmailType = source->iEmailType;
         d->iAuthenticationType = source->iAuthenticationType;
@@ -168,7 +168,7 @@ partial class Module1
             for (; num4 > 0; num4 -= num3, ptr2 += num3)
             {
                 num3 = ((num4 > 536870911) ? 536870911u : num4);
-                cek(ar, ptr2, num3 * 4);
+                ArchiveWriteBytes(ar, ptr2, num3 * 4);
             }
 
             return;
@@ -179,7 +179,7 @@ partial class Module1
         while (nMax > 0)
         {
             uint num5 = ((nMax > 536870911) ? 536870911u : nMax);
-            num = cem(ar, ptr4, num5 * 4) == num5 * 4;
+            num = ArchiveReadBytes(ar, ptr4, num5 * 4) == num5 * 4;
             if (!num)
             {
                 AfxThrowArchiveException(3, 0);
@@ -245,8 +245,8 @@ partial class Module1
     /// </summary>
     internal static unsafe CArchive* avd(CArchive* d, ATL.u* str)
     {
-        AfxWriteStringLength(d, (uint)cdi((ATL.ap*)str), 1);
-        cek(d, ccr((ATL.ap*)str), (uint)(cdi((ATL.ap*)str) * 2));
+        AfxWriteStringLength(d, (uint)GetLength((ATL.ap*)str), 1);
+        ArchiveWriteBytes(d, GetString((ATL.ap*)str), (uint)(GetLength((ATL.ap*)str) * 2));
         return d;
     }
     /// <summary>
@@ -292,7 +292,7 @@ partial class Module1
     /// Points the buffer at a fresh malloc block of nBytes. A null result raises a memory exception
     /// through avr, so the stored pointer is never null on return.
     /// </summary>
-    internal static unsafe void avg(ATL.bn* d, uint nBytes)
+    internal static unsafe void AllocateHeap(ATL.bn* d, uint nBytes)
     {
         sbyte* pData = (sbyte*)malloc(nBytes);
         if (pData == null)
@@ -301,7 +301,7 @@ partial class Module1
         }
         *(sbyte**)d = pData;
     }
-    internal static unsafe void avh(ATL.bn* d)
+    internal static unsafe void FreeHeap(ATL.bn* d)
     {
         free(*(void**)d);
     }
@@ -310,14 +310,14 @@ partial class Module1
     /// when the pointer has moved off that buffer to a heap block, since the inline space was never
     /// malloc'd.
     /// </summary>
-    internal static unsafe void avi(ATL.bn* d)
+    internal static unsafe void DestroyTempBuffer(ATL.bn* d)
     {
         if (*(void**)d != (byte*)d + 4)
         {
-            avh(d);
+            FreeHeap(d);
         }
     }
-    internal static unsafe void avj(ATL.bo* d, uint nBytes)
+    internal static unsafe void AllocateHeap(ATL.bo* d, uint nBytes)
     {
         char* pData = (char*)malloc(nBytes);
         if (pData == null)
@@ -346,18 +346,18 @@ partial class Module1
 
         return result;
     }
-    internal static unsafe void avl(ATL.bo* d)
+    internal static unsafe void FreeHeap(ATL.bo* d)
     {
         free(*(void**)d);
     }
     /// <summary>
-    /// Same inline-buffer rule as avi, for the wide-character buffer.
+    /// Same inline-buffer rule as DestroyTempBuffer, for the wide-character buffer.
     /// </summary>
-    internal static unsafe void avm(ATL.bo* d)
+    internal static unsafe void DestroyTempBuffer(ATL.bo* d)
     {
         if (*(void**)d != (byte*)d + 4)
         {
-            avl(d);
+            FreeHeap(d);
         }
     }
     /// <summary>
@@ -416,7 +416,7 @@ partial class Module1
             // The flag is cleared before the block is torn down, so the manager never claims a
             // block that is being freed.
             d->m_bIsAllocted = 0;
-            ayw(pST_MIGRATION_JOB_SCHEDULER2);
+            DestroyJobScheduler(pST_MIGRATION_JOB_SCHEDULER2);
             delete(pST_MIGRATION_JOB_SCHEDULER2, 552u);
             d->pST_MIGRATION_JOB_SCHEDULER = null;
         }

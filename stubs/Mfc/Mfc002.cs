@@ -31,12 +31,10 @@ internal partial class Module1
     internal static unsafe uint ArchiveReadBytes(CArchive* ar, void* lpBuf, uint nMax) => est(ar, lpBuf, nMax);
     internal static unsafe void WriteArchive(CArchive* ar, void* lpBuf, uint nMax) => esr(ar, lpBuf, nMax);
     internal static unsafe uint ReadArchive(CArchive* ar, void* lpBuf, uint nMax) => est(ar, lpBuf, nMax);
-    internal static unsafe void cek(CArchive* ar, void* lpBuf, uint nMax) => esr(ar, lpBuf, nMax);
-    internal static unsafe uint cem(CArchive* ar, void* lpBuf, uint nMax) => est(ar, lpBuf, nMax);
-    internal static unsafe void ccp(ATL.u* d, ATL.u* src) => eqh((ATL.x*)d, (ATL.x*)src);
+    internal static unsafe void AssignString(ATL.u* d, ATL.u* src) => eqh((ATL.x*)d, (ATL.x*)src);
     internal static unsafe void AssignString(ATL.CString* d, ATL.CString* src) => eqh((ATL.x*)d, (ATL.x*)src);
-    internal static unsafe int cdi(ATL.ap* str) => eri(str);
-    internal static unsafe char* ccr(ATL.ap* str) => eqj(str);
+    internal static unsafe int GetLength(ATL.ap* str) => eri(str);
+    internal static unsafe char* GetString(ATL.ap* str) => eqj(str);
     internal static void cct(uint p) => eql(p);
     internal static void FreeDataChain(int pBlocks) => esa(pBlocks);
     internal static unsafe void DWordArraySetAtGrow(CDWordArray* pThis, int nIndex, uint newElement) => etp(pThis, nIndex, newElement);
