@@ -76,17 +76,17 @@ internal partial class Module1
         return *(int*)d == ERROR_ALREADY_EXISTS ? 1 : 0;
     }
 
-    internal static unsafe void AddCoulemNo(CDravilixCSVFileReadWrite* d, int iCoulemNo)
+    internal static unsafe void AddColumnNo(CDravilixCSVFileReadWrite* d, int iColumnNo)
     {
-        CDWordArray* coulemNoList = (CDWordArray*)((byte*)d + 56);
+        CDWordArray* columnNoList = (CDWordArray*)((byte*)d + 56);
         // SetAtGrow enlarges the array when the index held at offset 64 is past its end.
-        DWordArraySetAtGrow(coulemNoList, *(int*)((byte*)d + 64), (uint)iCoulemNo);
+        DWordArraySetAtGrow(columnNoList, *(int*)((byte*)d + 64), (uint)iColumnNo);
     }
 
-    internal static unsafe void SetCSVFileInfo(CDravilixCSVFileReadWrite* d, int iListCoulemNo, int iCSVCoulemNo)
+    internal static unsafe void SetCSVFileInfo(CDravilixCSVFileReadWrite* d, int iListColumnNo, int iCSVColumnNo)
     {
-        *(int*)((byte*)d + 44) = iListCoulemNo;
-        *(int*)((byte*)d + 48) = iCSVCoulemNo;
+        *(int*)((byte*)d + 44) = iListColumnNo;
+        *(int*)((byte*)d + 48) = iCSVColumnNo;
     }
 
     internal static unsafe void DisableVariant(_variant_t* v)

@@ -710,7 +710,7 @@ internal partial class Module1
         OnModify(@this);
         return;
     }
-    internal static unsafe void CDravilixCSVFileSelsectUser_RAII(CDravilixCSVFileSelsectUser* @this, int iCellNo, [MarshalAs(UnmanagedType.U1)] bool bAddUnMatchedItem, [MarshalAs(UnmanagedType.U1)] bool bIsUnMatchedItemCheck)
+    internal static unsafe void ConstructCSVFileSelectUser(CDravilixCSVFileSelsectUser* @this, int iCellNo, [MarshalAs(UnmanagedType.U1)] bool bAddUnMatchedItem, [MarshalAs(UnmanagedType.U1)] bool bIsUnMatchedItemCheck)
     {
         *((sbyte*)@this + 44) = 1;
         *((int*)@this + 2) = iCellNo;
@@ -718,10 +718,10 @@ internal partial class Module1
         *((bool*)@this + 13) = bIsUnMatchedItemCheck;
         return;
     }
-    internal static unsafe void ShowControlBarTab(CDravilixCSVFileSelsectUser* @this, int iCoulem)
+    internal static unsafe void AddColumnNo(CDravilixCSVFileSelsectUser* @this, int iColumnNo)
     {
         int num2 = *((int*)@this + 6);
-        SetAtGrow((CDWordArray*)((byte*)@this + 16L), num2, unchecked((uint)iCoulem));
+        SetAtGrow((CDWordArray*)((byte*)@this + 16), num2, (uint)iColumnNo);
         return;
     }
     internal static unsafe CRuntimeClass* GetMailboxMapPageBaseClass()
