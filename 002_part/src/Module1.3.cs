@@ -238,11 +238,11 @@ internal partial class Module1
     {
         if (*(byte*)m_bMultiDateInclude == 1L)
         {
-            SendMessageW(*((int*)@this + 5142), 334U, 0U, 0);
+            SendMessageW(*((int*)@this + 5142), CB_SETCURSEL, 0U, 0);
         }
         else
         {
-            SendMessageW(*((int*)@this + 5142), 334U, 1U, 0);
+            SendMessageW(*((int*)@this + 5142), CB_SETCURSEL, 1U, 0);
         }
         return;
     }
@@ -250,11 +250,11 @@ internal partial class Module1
     {
         if (*(byte*)m_bFolderNameInclude == 1L)
         {
-            SendMessageW(*((int*)@this + 5812), 334U, 0U, 0);
+            SendMessageW(*((int*)@this + 5812), CB_SETCURSEL, 0U, 0);
         }
         else
         {
-            SendMessageW(*((int*)@this + 5812), 334U, 1U, 0);
+            SendMessageW(*((int*)@this + 5812), CB_SETCURSEL, 1U, 0);
         }
         return;
     }
@@ -280,7 +280,7 @@ internal partial class Module1
             {
                 if (ReadArchive(ar, (void*)current, byteCount) != byteCount)
                 {
-                    AfxThrowArchiveException(3, 0);
+                    AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                     return;
                 }
             }
@@ -590,11 +590,11 @@ internal partial class Module1
     {
         if (*(byte*)bFolderNameInclude == 1L)
         {
-            SendMessageW(*((int*)@this + 4402), 334U, 0U, 0);
+            SendMessageW(*((int*)@this + 4402), CB_SETCURSEL, 0U, 0);
         }
         else
         {
-            SendMessageW(*((int*)@this + 4402), 334U, 1U, 0);
+            SendMessageW(*((int*)@this + 4402), CB_SETCURSEL, 1U, 0);
         }
         return;
     }
@@ -602,11 +602,11 @@ internal partial class Module1
     {
         if (*(byte*)bFolderNameInclude == 1L)
         {
-            SendMessageW(*((int*)@this + 5072), 334U, 0U, 0);
+            SendMessageW(*((int*)@this + 5072), CB_SETCURSEL, 0U, 0);
         }
         else
         {
-            SendMessageW(*((int*)@this + 5072), 334U, 1U, 0);
+            SendMessageW(*((int*)@this + 5072), CB_SETCURSEL, 1U, 0);
         }
         return;
     }
@@ -614,11 +614,11 @@ internal partial class Module1
     {
         if (*(byte*)bMultiDateInclude == 1L)
         {
-            SendMessageW(*((int*)@this + 3732), 334U, 0U, 0);
+            SendMessageW(*((int*)@this + 3732), CB_SETCURSEL, 0U, 0);
         }
         else
         {
-            SendMessageW(*((int*)@this + 3732), 334U, 1U, 0);
+            SendMessageW(*((int*)@this + 3732), CB_SETCURSEL, 1U, 0);
         }
         return;
     }
@@ -626,11 +626,11 @@ internal partial class Module1
     {
         if (*(byte*)bMultiDateInclude == 1L)
         {
-            SendMessageW(*((int*)@this + 5742), 334U, 1U, 0);
+            SendMessageW(*((int*)@this + 5742), CB_SETCURSEL, 1U, 0);
         }
         else
         {
-            SendMessageW(*((int*)@this + 5742), 334U, 0U, 0);
+            SendMessageW(*((int*)@this + 5742), CB_SETCURSEL, 0U, 0);
         }
         return;
     }

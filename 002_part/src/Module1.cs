@@ -102,7 +102,7 @@ partial class Module1
             num = ArchiveReadBytes(ar, ptr4, num5 * 4) == num5 * 4;
             if (!num)
             {
-                AfxThrowArchiveException(3, 0);
+                AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                 return;
             }
 
@@ -182,7 +182,7 @@ partial class Module1
             num = ArchiveReadBytes(ar, ptr4, num5 * 4) == num5 * 4;
             if (!num)
             {
-                AfxThrowArchiveException(3, 0);
+                AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                 return;
             }
 
