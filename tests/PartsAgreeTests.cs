@@ -113,21 +113,21 @@ public unsafe class PartsAgreeTests
         var monthly = (ST_MIGRATION_MONTHLY_JOB_SCHEDULER*)LowHeap.Alloc((uint)sizeof(ST_MIGRATION_MONTHLY_JOB_SCHEDULER));
         monthly->up = 1 << 15;
         monthly->down = 1 << 14;
-        Assert.True(Module1.awy(monthly, 16));
-        Assert.True(Module1.awy(monthly, 31));
-        Assert.False(Module1.awy(monthly, 15));
-        Assert.False(Module1.awy(monthly, 17));
+        Assert.True(Module1.IsMonthDaySelected(monthly, 16));
+        Assert.True(Module1.IsMonthDaySelected(monthly, 31));
+        Assert.False(Module1.IsMonthDaySelected(monthly, 15));
+        Assert.False(Module1.IsMonthDaySelected(monthly, 17));
 
         var a = (ATL.COleDateTime*)LowHeap.Alloc(12);
         var b = (ATL.COleDateTime*)LowHeap.Alloc(12);
         a->m_dt = -1.25;
         b->m_dt = -1.5;
-        Assert.True(Module1.axl(a, b));
-        Assert.True(Module1.axn(b, a));
+        Assert.True(Module1.DateLessThan(a, b));
+        Assert.True(Module1.DateGreaterThan(b, a));
         b->m_status = ATL.COleDateTime.DateTimeStatus.invalid;
-        Assert.False(Module1.axl(a, b) || Module1.axn(a, b) || Module1.axm(a, b));
+        Assert.False(Module1.DateLessThan(a, b) || Module1.DateGreaterThan(a, b) || Module1.DateEquals(a, b));
         a->m_status = b->m_status = ATL.COleDateTime.DateTimeStatus.@null;
-        Assert.True(Module1.axm(a, b));
-        Assert.False(Module1.axl(a, b));
+        Assert.True(Module1.DateEquals(a, b));
+        Assert.False(Module1.DateLessThan(a, b));
     }
 }

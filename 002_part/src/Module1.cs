@@ -5,7 +5,7 @@ partial class Module1
 {
     #region Class member functions
 
-    internal static unsafe void asd(CFileLarge* d, [MarshalAs(UnmanagedType.U1)] bool bDisplayMessage)
+    internal static unsafe void SetDisplayMessage(CFileLarge* d, [MarshalAs(UnmanagedType.U1)] bool bDisplayMessage)
     {
         d->m_bMessage = bDisplayMessage;
     }
@@ -220,23 +220,23 @@ partial class Module1
         avf(ar, &d->dExecutionTime);
         avf(ar, &d->dRemainingTime);
     }
-    internal static unsafe void auu(CObject* d)
+    internal static unsafe void DestroyObject(CObject* d)
     {
     }
-    internal static unsafe void auv(CException* d)
+    internal static unsafe void DestroyException(CException* d)
     {
     }
-    internal static unsafe void aux(void* p)
+    internal static unsafe void FreeObject(void* p)
     {
         delete(p);
     }
-    internal static unsafe void auz(CObject* d, CArchive* ar)
+    internal static unsafe void BaseSerialize(CObject* d, CArchive* ar)
     {
     }
-    internal static unsafe void ava(CObject* d)
+    internal static unsafe void BaseAssertValid(CObject* d)
     {
     }
-    internal static unsafe void avb(CObject* d, CDumpContext* dc)
+    internal static unsafe void BaseDump(CObject* d, CDumpContext* dc)
     {
     }
     /// <summary>
@@ -290,14 +290,14 @@ partial class Module1
     }
     /// <summary>
     /// Points the buffer at a fresh malloc block of nBytes. A null result raises a memory exception
-    /// through avr, so the stored pointer is never null on return.
+    /// through AtlThrow, so the stored pointer is never null on return.
     /// </summary>
     internal static unsafe void AllocateHeap(ATL.bn* d, uint nBytes)
     {
         sbyte* pData = (sbyte*)malloc(nBytes);
         if (pData == null)
         {
-            avr(-2147024882);
+            AtlThrow(-2147024882);
         }
         *(sbyte**)d = pData;
     }
@@ -322,16 +322,16 @@ partial class Module1
         char* pData = (char*)malloc(nBytes);
         if (pData == null)
         {
-            avr(-2147024882);
+            AtlThrow(-2147024882);
         }
         *(char**)d = pData;
     }
     /// <summary>
     /// Multiplies two sizes in 64 bits so overflow can be detected; a product above uint.MaxValue
-    /// raises an error through avr instead of wrapping. For example, 65,535 × 65,537 =
+    /// raises an error through AtlThrow instead of wrapping. For example, 65,535 × 65,537 =
     /// 4,294,967,295 fits, but 65,536 × 65,536 = 4,294,967,296 does not.
     /// </summary>
-    internal static uint avk(uint tLeft, uint tRight)
+    internal static uint AtlMultiplyThrow(uint tLeft, uint tRight)
     {
         ulong num = (ulong)tLeft * (ulong)tRight;
         uint result = default;
@@ -341,7 +341,7 @@ partial class Module1
         }
         else
         {
-            avr(-2147024362);
+            AtlThrow(-2147024362);
         }
 
         return result;
@@ -382,7 +382,7 @@ partial class Module1
     /// Releases the value held in the first field only when it is non-zero, so an empty holder does
     /// nothing.
     /// </summary>
-    internal static unsafe void avq(std.ax* d)
+    internal static unsafe void FreeHeldPointer(std.ax* d)
     {
         uint mem = *(uint*)d;
         if (mem != 0)
@@ -392,9 +392,9 @@ partial class Module1
     }
     /// <summary>
     /// Maps the out-of-memory code to an MFC memory exception and every other code to an OLE
-    /// exception carrying hr. Both calls throw, so callers never continue past avr.
+    /// exception carrying hr. Both calls throw, so callers never continue past AtlThrow.
     /// </summary>
-    internal static void avr(int hr)
+    internal static void AtlThrow(int hr)
     {
         if (hr == -2147024882)
         {
@@ -407,7 +407,7 @@ partial class Module1
     /// Replaces the job scheduler held by the manager. The old block is destroyed only when the
     /// manager marked it as its own allocation; otherwise it is just dropped.
     /// </summary>
-    internal static unsafe void avu(CDravilixSedulerManager* d, ST_MIGRATION_JOB_SCHEDULER* pST_MIGRATION_JOB_SCHEDULER)
+    internal static unsafe void SetJobScheduler(CDravilixSedulerManager* d, ST_MIGRATION_JOB_SCHEDULER* pST_MIGRATION_JOB_SCHEDULER)
     {
         bool num = d->m_bIsAllocted == 1;
         if (num && d->pST_MIGRATION_JOB_SCHEDULER != null)
@@ -431,7 +431,7 @@ partial class Module1
     /// is expected in 1..31.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool awy(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, int iDay)
+    internal static unsafe bool IsMonthDaySelected(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, int iDay)
     {
         bool result = false;
         if (iDay <= 16)
@@ -452,7 +452,7 @@ partial class Module1
     /// Builds a span measured in days from its parts. For example, 1 day, 6 hours and 30 minutes
     /// gives 1 + 0.25 + 0.0208333 ≈ 1.2708333.
     /// </summary>
-    internal static unsafe void axj(ATL.COleDateTimeSpan* d, int lDays, int nHours, int nMins, int nSecs)
+    internal static unsafe void SetDateTimeSpan(ATL.COleDateTimeSpan* d, int lDays, int nHours, int nMins, int nSecs)
     {
         double num = (double)nHours / 24.0 + (double)lDays + (double)nMins / 1440.0 + (double)nSecs / 86400.0;
         d->m_dSpan = num;
@@ -468,7 +468,7 @@ partial class Module1
     /// is neither earlier nor later than anything.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool axl(ATL.COleDateTime* d, ATL.COleDateTime* date)
+    internal static unsafe bool DateLessThan(ATL.COleDateTime* d, ATL.COleDateTime* date)
     {
         if (d->m_status == ATL.COleDateTime.DateTimeStatus.valid && date->m_status == ATL.COleDateTime.DateTimeStatus.valid)
         {
@@ -488,11 +488,11 @@ partial class Module1
     }
     /// <summary>
     /// Equality for OLE dates. Valid values match within half a second either way, two null dates
-    /// are equal, and differing statuses never are. Unlike axl and axn, no negative-date adjustment
-    /// is made.
+    /// are equal, and differing statuses never are. Unlike DateLessThan and DateGreaterThan, no
+    /// negative-date adjustment is made.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool axm(ATL.COleDateTime* d, ATL.COleDateTime* date)
+    internal static unsafe bool DateEquals(ATL.COleDateTime* d, ATL.COleDateTime* date)
     {
         ATL.COleDateTime.DateTimeStatus num = d->m_status;
         if (num == date->m_status)
@@ -515,10 +515,10 @@ partial class Module1
         return false;
     }
     /// <summary>
-    /// Greater-than counterpart of axl, with the same status and negative-date rules.
+    /// Greater-than counterpart of DateLessThan, with the same status and negative-date rules.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool axn(ATL.COleDateTime* d, ATL.COleDateTime* date)
+    internal static unsafe bool DateGreaterThan(ATL.COleDateTime* d, ATL.COleDateTime* date)
     {
         if (d->m_status == ATL.COleDateTime.DateTimeStatus.valid && date->m_status == ATL.COleDateTime.DateTimeStatus.valid)
         {
@@ -678,7 +678,7 @@ partial class Module1
     }
     /// <summary>
     /// Monthly jobs store down before up, and LoadMonthlyJobScheduler reads them in that order.
-    /// Swapping them would swap the day halves that awy tests.
+    /// Swapping them would swap the day halves that IsMonthDaySelected tests.
     /// </summary>
     internal static unsafe void StoreMonthlyJobScheduler(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar)
     {
