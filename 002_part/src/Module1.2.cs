@@ -80,7 +80,7 @@ internal partial class Module1
     {
         CDWordArray* columnNoList = (CDWordArray*)((byte*)d + 56);
         // SetAtGrow enlarges the array when the index held at offset 64 is past its end.
-        DWordArraySetAtGrow(columnNoList, *(int*)((byte*)d + 64), (uint)iColumnNo);
+        SetAtGrow(columnNoList, *(int*)((byte*)d + 64), (uint)iColumnNo);
     }
 
     internal static unsafe void SetCSVFileInfo(CDravilixCSVFileReadWrite* d, int iListColumnNo, int iCSVColumnNo)

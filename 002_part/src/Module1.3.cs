@@ -7,8 +7,8 @@ internal partial class Module1
         {
             return BaseCompareItems((CBCGPGridCtrl*)@this, pRow1, pRow2);
         }
-        var num = GetRowCheck(pRow1);
-        int num2 = GetRowCheck(pRow2);
+        int num = RowGetCheckState(pRow1);
+        int num2 = RowGetCheckState(pRow2);
         if (num == 1 && num2 == 0)
         {
             return -1;
@@ -278,7 +278,7 @@ internal partial class Module1
             uint byteCount = chunk * 4U;
             if (isLoading)
             {
-                if (ReadArchive(ar, (void*)current, byteCount) != byteCount)
+                if (ArchiveReadBytes(ar, current, byteCount) != byteCount)
                 {
                     AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                     return;
@@ -286,7 +286,7 @@ internal partial class Module1
             }
             else
             {
-                WriteArchive(ar, (void*)current, byteCount);
+                ArchiveWriteBytes(ar, current, byteCount);
             }
             remaining -= chunk;
             current = (CBCGPGridItem**)((byte*)current + byteCount);

@@ -14,7 +14,6 @@ internal partial class Module1
     internal static unsafe void SelectCheckedRows(CCheckBoxBCGPGridCtrl* d) => czu(d);
     internal static unsafe int RowGetCheckState(CBCGPGridRow* pRow) => euh(pRow);
     internal static unsafe void RowSetCheckState(CBCGPGridRow* pRow, int nCheck) => eug(pRow, nCheck);
-    internal static unsafe int GetRowCheck(CBCGPGridRow* pRow) => euh(pRow);
 
     /// <summary>Recounts the mailbox map page's list: the number of mailboxes and their mail and archive sizes.</summary>
     internal static unsafe void UpdateMailboxListDetail(ST_O365_MAILBOX_LIST_DETAIL* d)

@@ -29,15 +29,12 @@ internal partial class Module1
     internal static unsafe CArchive* ArchiveReadDate(CArchive* ar, ATL.COleDateTime* dateSrc) => etu(ar, dateSrc);
     internal static unsafe void ArchiveWriteBytes(CArchive* ar, void* lpBuf, uint nMax) => esr(ar, lpBuf, nMax);
     internal static unsafe uint ArchiveReadBytes(CArchive* ar, void* lpBuf, uint nMax) => est(ar, lpBuf, nMax);
-    internal static unsafe void WriteArchive(CArchive* ar, void* lpBuf, uint nMax) => esr(ar, lpBuf, nMax);
-    internal static unsafe uint ReadArchive(CArchive* ar, void* lpBuf, uint nMax) => est(ar, lpBuf, nMax);
     internal static unsafe void AssignString(ATL.u* d, ATL.u* src) => eqh((ATL.x*)d, (ATL.x*)src);
     internal static unsafe void AssignString(ATL.CString* d, ATL.CString* src) => eqh((ATL.x*)d, (ATL.x*)src);
     internal static unsafe int GetLength(ATL.ap* str) => eri(str);
     internal static unsafe char* GetString(ATL.ap* str) => eqj(str);
     internal static void cct(uint p) => eql(p);
     internal static void FreeDataChain(int pBlocks) => esa(pBlocks);
-    internal static unsafe void DWordArraySetAtGrow(CDWordArray* pThis, int nIndex, uint newElement) => etp(pThis, nIndex, newElement);
     internal static unsafe void SetAtGrow(CDWordArray* pThis, int nIndex, uint newElement) => etp(pThis, nIndex, newElement);
     internal static unsafe CBCGPGridRow* GridGetRow(CBCGPGridCtrl* pThis, int nPos) => etm(pThis, nPos);
     internal static unsafe int GridGetRowCount(CBCGPGridCtrl* pThis, int bIncludeAllRows) => etn(pThis, bIncludeAllRows);
