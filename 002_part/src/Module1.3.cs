@@ -192,26 +192,14 @@ internal partial class Module1
     {
         var num = ((*((byte*)@this + 4162) == 0L) ? 1 : 0);
         *((byte*)@this + 4162) = (byte)num;
-        int num2 = 0;
-        if (num == 1)
-        {
-            num2 = 1;
-        }
-        var bStatus = num2;
-        UpdateControlSenderFilter(@this, bStatus);
+        UpdateControlSenderFilter(@this, num);
         return;
     }
     internal static unsafe void OnSubjectCheck(CDlgDravilixExchangeMigratorEditFilter* @this)
     {
         var num = ((*((byte*)@this + 4161) == 0L) ? 1 : 0);
         *((byte*)@this + 4161) = (byte)num;
-        int num2 = 0;
-        if (num == 1)
-        {
-            num2 = 1;
-        }
-        var bStatus = num2;
-        UpdateControlSubjectFilter(@this, bStatus);
+        UpdateControlSubjectFilter(@this, num);
         return;
     }
     internal static unsafe void UpdateControlSenderFilter(CDlgDravilixExchangeMigratorEditFilter* @this, int bStatus)
@@ -392,8 +380,7 @@ internal partial class Module1
     internal static unsafe void UpdateControlNextJobDelaySetting(CDlgDravilixExchangeMigratorJobEditSettings* @this)
     {
         CWnd* ptr = GetDialogItem((CWnd*)@this, 1049);
-        bool flag = *((int*)@this + 1041) == 0;
-        if (flag)
+        if (*((int*)@this + 1041) == 0)
         {
             EnableControl(ptr, 0);
         }
@@ -497,52 +484,28 @@ internal partial class Module1
     {
         var num = ((*((byte*)@this + 4167) == 0L) ? 1 : 0);
         *((byte*)@this + 4167) = (byte)num;
-        int num2 = 0;
-        if (num == 1)
-        {
-            num2 = 1;
-        }
-        var bStatus = num2;
-        UpdateControlSenderFilter(@this, bStatus);
+        UpdateControlSenderFilter(@this, num);
         return;
     }
     internal static unsafe void OnFilterSenderMail(CDlgDravilixEditOneDriveFilter* @this)
     {
         var num = ((*((byte*)@this + 4165) == 0L) ? 1 : 0);
         *((byte*)@this + 4165) = (byte)num;
-        int num2 = 0;
-        if (num == 1)
-        {
-            num2 = 1;
-        }
-        var bStatus = num2;
-        UpdateControlSendMailFilter(@this, bStatus);
+        UpdateControlSendMailFilter(@this, num);
         return;
     }
     internal static unsafe void OnSubjectCheck(CDlgDravilixEditOneDriveFilter* @this)
     {
         var num = ((*((byte*)@this + 4166) == 0L) ? 1 : 0);
         *((byte*)@this + 4166) = (byte)num;
-        int num2 = 0;
-        if (num == 1)
-        {
-            num2 = 1;
-        }
-        var bStatus = num2;
-        UpdateControlSubjectFilter(@this, bStatus);
+        UpdateControlSubjectFilter(@this, num);
         return;
     }
     internal static unsafe void OnMultiDataCheck(CDlgDravilixEditOneDriveFilter* @this)
     {
         var num = ((*((byte*)@this + 4168) == 0L) ? 1 : 0);
         *((byte*)@this + 4168) = (byte)num;
-        int num2 = 0;
-        if (num == 1)
-        {
-            num2 = 1;
-        }
-        var bStatus = num2;
-        UpdateControlMultiFilter(@this, bStatus);
+        UpdateControlMultiFilter(@this, num);
         return;
     }
     internal static unsafe void UpdateControlMultiFilter(CDlgDravilixEditOneDriveFilter* @this, int bStatus)
@@ -681,8 +644,7 @@ internal partial class Module1
     internal static unsafe void UpdateControlNextJobDelaySetting(CDlgDravilixEditOneDriveSetting* @this)
     {
         CWnd* ptr = GetDialogItem((CWnd*)@this, 1049);
-        bool flag = *((int*)@this + 4199) == 0;
-        if (flag)
+        if (*((int*)@this + 4199) == 0)
         {
             EnableControl(ptr, 0);
         }

@@ -268,15 +268,9 @@ partial class Module1
         avc(ar, d->Percentage);
         // Each flag is stored as a single byte holding 1 or 0, so the reader must take one byte
         // per flag.
-        bool num = d->bExportAll;
-        int num2 = (num ? 1 : 0);
-        avc(ar, (byte)num2);
-        bool num3 = d->bIsReadysample;
-        int num4 = (num3 ? 1 : 0);
-        avc(ar, (byte)num4);
-        bool num5 = d->bUploadDetailsInSharePoint;
-        int num6 = (num5 ? 1 : 0);
-        avc(ar, (byte)num6);
+        avc(ar, (byte)(d->bExportAll ? 1 : 0));
+        avc(ar, (byte)(d->bIsReadysample ? 1 : 0));
+        avc(ar, (byte)(d->bUploadDetailsInSharePoint ? 1 : 0));
         avd(ar, &d->strSiteUrl);
         avd(ar, &d->strMailServer);
         avc(ar, d->iSharePointEmailType);
