@@ -10,7 +10,7 @@ internal partial class Module1
         byte* p = (byte*)d;
 
         // storing when the archive's load bit is clear
-        if ((*(int*)((byte*)ar + 24) & 1) == 0)
+        if ((ar->m_nMode & 1) == 0)
             StoreJobSchedulerOptions(d, ar);
         else
             LoadJobSchedulerOptions(d, ar);
@@ -19,37 +19,37 @@ internal partial class Module1
         // this order on both store and load. Reordering these blocks, or changing only one side,
         // makes existing archives fill the wrong fields.
         ST_MIGRATION_ONCE_JOB_SCHEDULER* onceSchedule = (ST_MIGRATION_ONCE_JOB_SCHEDULER*)(p + 16);
-        if ((*(int*)((byte*)ar + 24) & 1) == 0)
+        if ((ar->m_nMode & 1) == 0)
             StoreOnceJobScheduler(onceSchedule, ar);
         else
             LoadOnceJobScheduler(onceSchedule, ar);
 
         ST_MIGRATION_DAILY_JOB_SCHEDULER* dailySchedule = (ST_MIGRATION_DAILY_JOB_SCHEDULER*)(p + 80);
-        if ((*(int*)((byte*)ar + 24) & 1) == 0)
+        if ((ar->m_nMode & 1) == 0)
             StoreDailyJobScheduler(dailySchedule, ar);
         else
             LoadDailyJobScheduler(dailySchedule, ar);
 
         ST_MIGRATION_WEEKLY_JOB_SCHEDULER* weeklySchedule = (ST_MIGRATION_WEEKLY_JOB_SCHEDULER*)(p + 144);
-        if ((*(int*)((byte*)ar + 24) & 1) == 0)
+        if ((ar->m_nMode & 1) == 0)
             StoreWeeklyJobScheduler(weeklySchedule, ar);
         else
             LoadWeeklyJobScheduler(weeklySchedule, ar);
 
         ST_MIGRATION_MONTHLY_JOB_SCHEDULER* monthlySchedule = (ST_MIGRATION_MONTHLY_JOB_SCHEDULER*)(p + 208);
-        if ((*(int*)((byte*)ar + 24) & 1) == 0)
+        if ((ar->m_nMode & 1) == 0)
             StoreMonthlyJobScheduler(monthlySchedule, ar);
         else
             LoadMonthlyJobScheduler(monthlySchedule, ar);
 
         ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* frequencySchedule = (ST_MIGRATION_FREQUENCY_JOB_SCHEDULER*)(p + 296);
-        if ((*(int*)((byte*)ar + 24) & 1) == 0)
+        if ((ar->m_nMode & 1) == 0)
             StoreFrequencyJobScheduler(frequencySchedule, ar);
         else
             LoadFrequencyJobScheduler(frequencySchedule, ar);
 
         ST_MIGRATION_DURATION_JOB_SCHEDULER* durationSchedule = (ST_MIGRATION_DURATION_JOB_SCHEDULER*)(p + 376);
-        if ((*(int*)((byte*)ar + 24) & 1) == 0)
+        if ((ar->m_nMode & 1) == 0)
             StoreDurationJobScheduler(durationSchedule, ar);
         else
             LoadDurationJobScheduler(durationSchedule, ar);
@@ -135,7 +135,7 @@ internal partial class Module1
 
         uint remaining = (uint)nCount;
         byte* pTemp = (byte*)pElements;
-        if ((*(int*)((byte*)ar + 24) & 1) == 0)
+        if ((ar->m_nMode & 1) == 0)
         {
             // just dump it in one shot
             while (remaining > 0u)
@@ -196,7 +196,7 @@ internal partial class Module1
 
         uint remaining = (uint)nCount;
         byte* pTemp = (byte*)pElements;
-        if ((*(int*)((byte*)ar + 24) & 1) == 0)
+        if ((ar->m_nMode & 1) == 0)
         {
             // just dump it in one shot
             while (remaining > 0u)
@@ -275,7 +275,7 @@ internal partial class Module1
 
         uint remaining = (uint)nCount;
         byte* pTemp = (byte*)pElements;
-        if ((*(int*)((byte*)ar + 24) & 1) == 0)
+        if ((ar->m_nMode & 1) == 0)
         {
             // just dump it in one shot
             while (remaining > 0u)
@@ -389,7 +389,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool SerializeJobName(ST_JOB_NAME* d, CArchive* ar)
     {
-        if ((*(int*)((byte*)ar + 24) & 1) == 0)
+        if ((ar->m_nMode & 1) == 0)
             StoreJobName(d, ar);
         else
             LoadJobName(d, ar);
@@ -428,7 +428,7 @@ internal partial class Module1
 
         uint remaining = (uint)nCount;
         byte* pTemp = (byte*)pElements;
-        if ((*(int*)((byte*)ar + 24) & 1) == 0)
+        if ((ar->m_nMode & 1) == 0)
         {
             // just dump it in one shot
             while (remaining > 0u)
@@ -535,7 +535,7 @@ internal partial class Module1
     internal static unsafe bool SerializeO365MailboxName(ST_O365_TO_O365_MB_NAME* d, CArchive* ar)
     {
         byte* p = (byte*)d;
-        if ((*(int*)((byte*)ar + 24) & 1) == 0)
+        if ((ar->m_nMode & 1) == 0)
         {
             ArchiveWriteString(ar, (ATL.CString*)(p + 8));
             ArchiveWrite(ar, *(int*)(p + 12));
@@ -675,7 +675,7 @@ internal partial class Module1
     internal static unsafe bool SerializeDateRange(ST_FILTER_DATE_RANGE* d, CArchive* ar)
     {
         byte* p = (byte*)d;
-        if ((*(int*)((byte*)ar + 24) & 1) == 0)
+        if ((ar->m_nMode & 1) == 0)
         {
             // The two dates at offsets 0 and 12 are written and read in the same order.
             ArchiveWriteDate(ar, *(ATL.COleDateTime*)p);

@@ -259,7 +259,7 @@ internal partial class Module1
         }
         uint remaining = (uint)nCount;
         CBCGPGridItem** current = pElements;
-        bool isLoading = (*((int*)ar + 6) & 1) != 0L;
+        bool isLoading = (ar->m_nMode & 1) != 0;
         while (remaining > 0U)
         {
             uint chunk = remaining >= 536870911U ? 536870911U : remaining;

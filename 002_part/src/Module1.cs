@@ -68,8 +68,7 @@ partial class Module1
     /// </summary>
     internal static unsafe void SerializeMailboxDetailElements(CArchive* ar, ST_O365_MAILBOX_DETAIL** pElements, int nCount)
     {
-        bool num = nCount == 0 || pElements != null;
-        if (!num)
+        if (nCount != 0 && pElements == null)
         {
             AfxThrowInvalidArgException();
         }
@@ -99,8 +98,7 @@ partial class Module1
             uint num5 = ((nMax > 536870911) ? 536870911u : nMax);
             // A short read means the archive ended early and is raised as an end-of-file archive
             // exception.
-            num = ArchiveReadBytes(ar, ptr4, num5 * 4) == num5 * 4;
-            if (!num)
+            if (ArchiveReadBytes(ar, ptr4, num5 * 4) != num5 * 4)
             {
                 AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                 return;
@@ -154,8 +152,7 @@ partial class Module1
     /// </summary>
     internal static unsafe void SerializeProjectDetailsElements(CArchive* ar, ST_O365_PROJECT_DETAILS** pElements, int nCount)
     {
-        bool num = nCount == 0 || pElements != null;
-        if (!num)
+        if (nCount != 0 && pElements == null)
         {
             AfxThrowInvalidArgException();
         }
@@ -179,8 +176,7 @@ partial class Module1
         while (nMax > 0)
         {
             uint num5 = ((nMax > 536870911) ? 536870911u : nMax);
-            num = ArchiveReadBytes(ar, ptr4, num5 * 4) == num5 * 4;
-            if (!num)
+            if (ArchiveReadBytes(ar, ptr4, num5 * 4) != num5 * 4)
             {
                 AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                 return;
