@@ -1,5 +1,5 @@
-// The dialog, page and application classes 002_part reaches, sized to the offsets their handlers
-// use, and the records only 002 names.
+// The dialog, page and application classes the migration dialogs reach, sized to the offsets
+// their handlers use, and the records only that code names.
 global using CsvLineDataList = ds;
 global using DateRangeList = dj;
 global using MailboxNameList = di;

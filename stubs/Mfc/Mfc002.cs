@@ -1,6 +1,7 @@
-// The MFC, ATL, Win32 and BCGSoft members under the names 002_part calls them by: one-line
-// forwarders to the stand-in bodies, and the bodies 001 did not need (dialog items, focus,
-// combo messages, radio and date exchange, dialog ends, the grid's column compare).
+// The MFC, ATL, Win32 and BCGSoft members under the names the migration dialogs and job records
+// call them by: one-line forwarders to the stand-in bodies, and the bodies the other code did
+// not need (dialog items, focus, combo messages, radio and date exchange, dialog ends, the
+// grid's column compare).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
