@@ -88,9 +88,9 @@ public unsafe class ExportTests : IDisposable
     [Fact]
     public void WritersOf003GiveTheBytesOf001And002()
     {
-        Same<ST_O365_PROJECT_DETAILS>(&Module1.WriteProjectDetails, &Module1.Store, &Module1.ave);
-        Same<ST_O365_MAILBOX_DETAIL>(&Module1.WriteMailboxDetail, &Module1.Store, &Module1.atf, &Module1.ReadMailboxDetail);
-        Same<ST_LIST_O365_PROJECT_DETAILS>(&Module1.WriteProjectListDetail, &Module1.Store, &Module1.aun, &Module1.ReadProjectListDetail);
+        Same<ST_O365_PROJECT_DETAILS>(&Module1.WriteProjectDetails, &Module1.Store, &Module1.StoreProjectDetails);
+        Same<ST_O365_MAILBOX_DETAIL>(&Module1.WriteMailboxDetail, &Module1.Store, &Module1.StoreMailboxDetail, &Module1.ReadMailboxDetail);
+        Same<ST_LIST_O365_PROJECT_DETAILS>(&Module1.WriteProjectListDetail, &Module1.Store, &Module1.StoreProjectListDetail, &Module1.ReadProjectListDetail);
         Same<ST_O365_TO_O365_MIGRATION_JOB>(&Module1.WriteO365MigrationJob, &Module1.Store, &Module1.StoreO365MigrationJob);
         Same<ST_O365_TO_O365_FILTER>(&Module1.WriteO365Filter, &Module1.Store, &Module1.StoreO365Filter);
         Same<ST_MIGRATION_JOB_THREAD_COUNT>(&Module1.WriteThreadCount, &Module1.Store, &Module1.StoreThreadCount, &Module1.ReadThreadCount);

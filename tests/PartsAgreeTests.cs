@@ -64,9 +64,9 @@ public unsafe class PartsAgreeTests
     [Fact]
     public void StoreLoadPairsOf001And002Agree()
     {
-        Agree<ST_O365_PROJECT_DETAILS>(&Module1.Store, &Module1.ave, &Module1.Load, &Module1.avo);
-        Agree<ST_O365_MAILBOX_DETAIL>(&Module1.Store, &Module1.atf, &Module1.Load, &Module1.atg);
-        Agree<ST_LIST_O365_PROJECT_DETAILS>(&Module1.Store, &Module1.aun, &Module1.Load, &Module1.auo);
+        Agree<ST_O365_PROJECT_DETAILS>(&Module1.Store, &Module1.StoreProjectDetails, &Module1.Load, &Module1.LoadProjectDetails);
+        Agree<ST_O365_MAILBOX_DETAIL>(&Module1.Store, &Module1.StoreMailboxDetail, &Module1.Load, &Module1.LoadMailboxDetail);
+        Agree<ST_LIST_O365_PROJECT_DETAILS>(&Module1.Store, &Module1.StoreProjectListDetail, &Module1.Load, &Module1.LoadProjectListDetail);
         Agree<ST_JOB_NAME>(&Module1.Store, &Module1.StoreJobName, &Module1.Load, &Module1.LoadJobName);
         Agree<ST_LIST_JOB_NAME>(&Module1.Store, &Module1.StoreListJobName, &Module1.Load, &Module1.LoadListJobName);
         Agree<ST_MIGRATION_JOB_THREAD_COUNT>(&Module1.Store, &Module1.StoreThreadCount, &Module1.Load, &Module1.LoadThreadCount);
@@ -122,12 +122,12 @@ public unsafe class PartsAgreeTests
         var b = (ATL.COleDateTime*)LowHeap.Alloc(12);
         a->m_dt = -1.25;
         b->m_dt = -1.5;
-        Assert.True(Module1.axl(a, b));
-        Assert.True(Module1.axn(b, a));
+        Assert.True(Module1.DateLessThan(a, b));
+        Assert.True(Module1.DateGreaterThan(b, a));
         b->m_status = ATL.COleDateTime.DateTimeStatus.invalid;
-        Assert.False(Module1.axl(a, b) || Module1.axn(a, b) || Module1.axm(a, b));
+        Assert.False(Module1.DateLessThan(a, b) || Module1.DateGreaterThan(a, b) || Module1.DateEquals(a, b));
         a->m_status = b->m_status = ATL.COleDateTime.DateTimeStatus.@null;
-        Assert.True(Module1.axm(a, b));
-        Assert.False(Module1.axl(a, b));
+        Assert.True(Module1.DateEquals(a, b));
+        Assert.False(Module1.DateLessThan(a, b));
     }
 }

@@ -1,6 +1,7 @@
-// The MFC, ATL, Win32 and BCGSoft members under the names 002_part calls them by: one-line
-// forwarders to the stand-in bodies, and the bodies 001 did not need (dialog items, focus,
-// combo messages, radio and date exchange, dialog ends, the grid's column compare).
+// The MFC, ATL, Win32 and BCGSoft members under the names the migration dialogs and job records
+// call them by: one-line forwarders to the stand-in bodies, and the bodies the other code did
+// not need (dialog items, focus, combo messages, radio and date exchange, dialog ends, the
+// grid's column compare).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -29,17 +30,12 @@ internal partial class Module1
     internal static unsafe CArchive* ArchiveReadDate(CArchive* ar, ATL.COleDateTime* dateSrc) => etu(ar, dateSrc);
     internal static unsafe void ArchiveWriteBytes(CArchive* ar, void* lpBuf, uint nMax) => esr(ar, lpBuf, nMax);
     internal static unsafe uint ArchiveReadBytes(CArchive* ar, void* lpBuf, uint nMax) => est(ar, lpBuf, nMax);
-    internal static unsafe void WriteArchive(CArchive* ar, void* lpBuf, uint nMax) => esr(ar, lpBuf, nMax);
-    internal static unsafe uint ReadArchive(CArchive* ar, void* lpBuf, uint nMax) => est(ar, lpBuf, nMax);
-    internal static unsafe void cek(CArchive* ar, void* lpBuf, uint nMax) => esr(ar, lpBuf, nMax);
-    internal static unsafe uint cem(CArchive* ar, void* lpBuf, uint nMax) => est(ar, lpBuf, nMax);
-    internal static unsafe void ccp(ATL.u* d, ATL.u* src) => eqh((ATL.x*)d, (ATL.x*)src);
+    internal static unsafe void AssignString(ATL.u* d, ATL.u* src) => eqh((ATL.x*)d, (ATL.x*)src);
     internal static unsafe void AssignString(ATL.CString* d, ATL.CString* src) => eqh((ATL.x*)d, (ATL.x*)src);
-    internal static unsafe int cdi(ATL.ap* str) => eri(str);
-    internal static unsafe char* ccr(ATL.ap* str) => eqj(str);
+    internal static unsafe int GetLength(ATL.ap* str) => eri(str);
+    internal static unsafe char* GetString(ATL.ap* str) => eqj(str);
     internal static void cct(uint p) => eql(p);
     internal static void FreeDataChain(int pBlocks) => esa(pBlocks);
-    internal static unsafe void DWordArraySetAtGrow(CDWordArray* pThis, int nIndex, uint newElement) => etp(pThis, nIndex, newElement);
     internal static unsafe void SetAtGrow(CDWordArray* pThis, int nIndex, uint newElement) => etp(pThis, nIndex, newElement);
     internal static unsafe CBCGPGridRow* GridGetRow(CBCGPGridCtrl* pThis, int nPos) => etm(pThis, nPos);
     internal static unsafe int GridGetRowCount(CBCGPGridCtrl* pThis, int bIncludeAllRows) => etn(pThis, bIncludeAllRows);

@@ -5,16 +5,16 @@ partial class Module1
 {
     #region Class member functions
 
-    internal static unsafe void asd(CFileLarge* d, [MarshalAs(UnmanagedType.U1)] bool bDisplayMessage)
+    internal static unsafe void SetDisplayMessage(CFileLarge* d, [MarshalAs(UnmanagedType.U1)] bool bDisplayMessage)
     {
         d->m_bMessage = bDisplayMessage;
     }
 
     /// <summary>
-    /// Writes one mailbox selection. atg must visit the same fields in the same order, using the
-    /// matching reader for each, or every later field in the archive shifts.
+    /// Writes one mailbox selection. LoadMailboxDetail must visit the same fields in the same
+    /// order, using the matching reader for each, or every later field in the archive shifts.
     /// </summary>
-    internal static unsafe void atf(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
+    internal static unsafe void StoreMailboxDetail(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
     {
         avd(ar, &d->strMailBox);
         avd(ar, &d->strDisplayName);
@@ -33,9 +33,10 @@ partial class Module1
         avc(ar, d->archiveSize);
     }
     /// <summary>
-    /// Reads the layout written by atf; keep both lists in step when adding or moving a field.
+    /// Reads the layout written by StoreMailboxDetail; keep both lists in step when adding or
+    /// moving a field.
     /// </summary>
-    internal static unsafe void atg(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
+    internal static unsafe void LoadMailboxDetail(ST_O365_MAILBOX_DETAIL* d, CArchive* ar)
     {
         avn(ar, &d->strMailBox);
         avn(ar, &d->strDisplayName);
@@ -53,11 +54,11 @@ partial class Module1
         avf(ar, &d->mailSize);
         avf(ar, &d->archiveSize);
     }
-    internal static unsafe void ato(az* d)
+    internal static unsafe void RemoveAllElements(az* d)
     {
         d->RemoveAll();
     }
-    internal static unsafe void att(ay* d)
+    internal static unsafe void RemoveAllElements(ay* d)
     {
         d->RemoveAll();
     }
@@ -65,10 +66,9 @@ partial class Module1
     /// Stores or loads nCount raw 4-byte element pointers as blocks of bytes. A null array is
     /// allowed only when nCount is 0, and zero elements writes or reads nothing.
     /// </summary>
-    internal static unsafe void atw(CArchive* ar, ST_O365_MAILBOX_DETAIL** pElements, int nCount)
+    internal static unsafe void SerializeMailboxDetailElements(CArchive* ar, ST_O365_MAILBOX_DETAIL** pElements, int nCount)
     {
-        bool num = nCount == 0 || pElements != null;
-        if (!num)
+        if (nCount != 0 && pElements == null)
         {
             AfxThrowInvalidArgException();
         }
@@ -85,7 +85,7 @@ partial class Module1
                 // stays within a uint. For example, 600,000,000 elements go through as 536,870,911
                 // and then 63,129,089.
                 num3 = ((num4 > 536870911) ? 536870911u : num4);
-                cek(ar, ptr2, num3 * 4);
+                ArchiveWriteBytes(ar, ptr2, num3 * 4);
             }
 
             return;
@@ -98,10 +98,9 @@ partial class Module1
             uint num5 = ((nMax > 536870911) ? 536870911u : nMax);
             // A short read means the archive ended early and is raised as an end-of-file archive
             // exception.
-            num = cem(ar, ptr4, num5 * 4) == num5 * 4;
-            if (!num)
+            if (ArchiveReadBytes(ar, ptr4, num5 * 4) != num5 * 4)
             {
-                AfxThrowArchiveException(3, 0);
+                AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                 return;
             }
 
@@ -111,27 +110,27 @@ partial class Module1
     }
 
     /// <summary>
-    /// Copies every project setting from source into d and returns d. Strings go through ccp, and
-    /// scalars are assigned.
+    /// Copies every project setting from source into d and returns d. Strings go through
+    /// AssignString, and scalars are assigned.
     /// </summary>
-    internal static unsafe ST_O365_PROJECT_DETAILS* aub(ST_O365_PROJECT_DETAILS* d, ST_O365_PROJECT_DETAILS* source)
+    internal static unsafe ST_O365_PROJECT_DETAILS* CopyProjectDetails(ST_O365_PROJECT_DETAILS* d, ST_O365_PROJECT_DETAILS* source)
     {
-        ccp(&d->strProjectName, &source->strProjectName);
-        ccp(&d->strProjectID, &source->strProjectID);
-        ccp(&d->strClientID, &source->strClientID);
-        ccp(&d->strPassword, &source->strPassword);
-        ccp(&d->strTenant, &source->strTenant);
-        ccp(&d->strNativePassword, &source->strNativePassword);
-        ccp(&d->strAppID, &source->strAppID);
-        ccp(&d->strServiceAccount, &source->strServiceAccount);
-        ccp(&d->strDataFolder, &source->strDataFolder);
+        AssignString(&d->strProjectName, &source->strProjectName);
+        AssignString(&d->strProjectID, &source->strProjectID);
+        AssignString(&d->strClientID, &source->strClientID);
+        AssignString(&d->strPassword, &source->strPassword);
+        AssignString(&d->strTenant, &source->strTenant);
+        AssignString(&d->strNativePassword, &source->strNativePassword);
+        AssignString(&d->strAppID, &source->strAppID);
+        AssignString(&d->strServiceAccount, &source->strServiceAccount);
+        AssignString(&d->strDataFolder, &source->strDataFolder);
         d->TotalMailBoxesSuccessfullyMigrated = source->TotalMailBoxesSuccessfullyMigrated;
         d->Percentage = source->Percentage;
         d->bExportAll = source->bExportAll;
         d->bIsReadysample = source->bIsReadysample;
         d->bUploadDetailsInSharePoint = source->bUploadDetailsInSharePoint;
-        ccp(&d->strSiteUrl, &source->strSiteUrl);
-        ccp(&d->strMailServer, &source->strMailServer);
+        AssignString(&d->strSiteUrl, &source->strSiteUrl);
+        AssignString(&d->strMailServer, &source->strMailServer);
         d->iSharePointEmailType = source->iSharePointEmailType;
         d->iEmailType = source->iEmailType;
         d->iAuthenticationType = source->iAuthenticationType;
@@ -143,18 +142,17 @@ partial class Module1
         return d;
     }
 
-    internal static unsafe void aug(bg* d)
+    internal static unsafe void RemoveAllElements(bg* d)
     {
         d->RemoveAll();
     }
     /// <summary>
-    /// Same chunked raw copy as atw, for project detail pointers, with the same null, zero-count
-    /// and end-of-file rules.
+    /// Same chunked raw copy as SerializeMailboxDetailElements, for project detail pointers, with
+    /// the same null, zero-count and end-of-file rules.
     /// </summary>
-    internal static unsafe void auj(CArchive* ar, ST_O365_PROJECT_DETAILS** pElements, int nCount)
+    internal static unsafe void SerializeProjectDetailsElements(CArchive* ar, ST_O365_PROJECT_DETAILS** pElements, int nCount)
     {
-        bool num = nCount == 0 || pElements != null;
-        if (!num)
+        if (nCount != 0 && pElements == null)
         {
             AfxThrowInvalidArgException();
         }
@@ -167,7 +165,7 @@ partial class Module1
             for (; num4 > 0; num4 -= num3, ptr2 += num3)
             {
                 num3 = ((num4 > 536870911) ? 536870911u : num4);
-                cek(ar, ptr2, num3 * 4);
+                ArchiveWriteBytes(ar, ptr2, num3 * 4);
             }
 
             return;
@@ -178,10 +176,9 @@ partial class Module1
         while (nMax > 0)
         {
             uint num5 = ((nMax > 536870911) ? 536870911u : nMax);
-            num = cem(ar, ptr4, num5 * 4) == num5 * 4;
-            if (!num)
+            if (ArchiveReadBytes(ar, ptr4, num5 * 4) != num5 * 4)
             {
-                AfxThrowArchiveException(3, 0);
+                AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                 return;
             }
 
@@ -190,9 +187,10 @@ partial class Module1
         }
     }
     /// <summary>
-    /// Writes one migration statistics row; auo must read the same fields in the same order.
+    /// Writes one migration statistics row; LoadProjectListDetail must read the same fields in
+    /// the same order.
     /// </summary>
-    internal static unsafe void aun(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    internal static unsafe void StoreProjectListDetail(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
     {
         avd(ar, &d->strProjectID);
         avd(ar, &d->strEmail);
@@ -205,7 +203,7 @@ partial class Module1
         avc(ar, d->dExecutionTime);
         avc(ar, d->dRemainingTime);
     }
-    internal static unsafe void auo(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    internal static unsafe void LoadProjectListDetail(ST_LIST_O365_PROJECT_DETAILS* d, CArchive* ar)
     {
         avn(ar, &d->strProjectID);
         avn(ar, &d->strEmail);
@@ -218,23 +216,23 @@ partial class Module1
         avf(ar, &d->dExecutionTime);
         avf(ar, &d->dRemainingTime);
     }
-    internal static unsafe void auu(CObject* d)
+    internal static unsafe void DestroyObject(CObject* d)
     {
     }
-    internal static unsafe void auv(CException* d)
+    internal static unsafe void DestroyException(CException* d)
     {
     }
-    internal static unsafe void aux(void* p)
+    internal static unsafe void FreeObject(void* p)
     {
         delete(p);
     }
-    internal static unsafe void auz(CObject* d, CArchive* ar)
+    internal static unsafe void BaseSerialize(CObject* d, CArchive* ar)
     {
     }
-    internal static unsafe void ava(CObject* d)
+    internal static unsafe void BaseAssertValid(CObject* d)
     {
     }
-    internal static unsafe void avb(CObject* d, CDumpContext* dc)
+    internal static unsafe void BaseDump(CObject* d, CDumpContext* dc)
     {
     }
     /// <summary>
@@ -243,15 +241,15 @@ partial class Module1
     /// </summary>
     internal static unsafe CArchive* avd(CArchive* d, ATL.u* str)
     {
-        AfxWriteStringLength(d, (uint)cdi((ATL.ap*)str), 1);
-        cek(d, ccr((ATL.ap*)str), (uint)(cdi((ATL.ap*)str) * 2));
+        AfxWriteStringLength(d, (uint)GetLength((ATL.ap*)str), 1);
+        ArchiveWriteBytes(d, GetString((ATL.ap*)str), (uint)(GetLength((ATL.ap*)str) * 2));
         return d;
     }
     /// <summary>
     /// Writes project settings in file-layout order; strNativePassword and strAppID come before
-    /// strTenant. The loading side in avp must read them the same way.
+    /// strTenant. The loading side in SerializeProjectDetails must read them the same way.
     /// </summary>
-    internal static unsafe void ave(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    internal static unsafe void StoreProjectDetails(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
     {
         avd(ar, &d->strProjectName);
         avd(ar, &d->strProjectID);
@@ -266,15 +264,9 @@ partial class Module1
         avc(ar, d->Percentage);
         // Each flag is stored as a single byte holding 1 or 0, so the reader must take one byte
         // per flag.
-        bool num = d->bExportAll;
-        int num2 = (num ? 1 : 0);
-        avc(ar, (byte)num2);
-        bool num3 = d->bIsReadysample;
-        int num4 = (num3 ? 1 : 0);
-        avc(ar, (byte)num4);
-        bool num5 = d->bUploadDetailsInSharePoint;
-        int num6 = (num5 ? 1 : 0);
-        avc(ar, (byte)num6);
+        avc(ar, (byte)(d->bExportAll ? 1 : 0));
+        avc(ar, (byte)(d->bIsReadysample ? 1 : 0));
+        avc(ar, (byte)(d->bUploadDetailsInSharePoint ? 1 : 0));
         avd(ar, &d->strSiteUrl);
         avd(ar, &d->strMailServer);
         avc(ar, d->iSharePointEmailType);
@@ -288,18 +280,18 @@ partial class Module1
     }
     /// <summary>
     /// Points the buffer at a fresh malloc block of nBytes. A null result raises a memory exception
-    /// through avr, so the stored pointer is never null on return.
+    /// through AtlThrow, so the stored pointer is never null on return.
     /// </summary>
-    internal static unsafe void avg(ATL.bn* d, uint nBytes)
+    internal static unsafe void AllocateHeap(ATL.bn* d, uint nBytes)
     {
         sbyte* pData = (sbyte*)malloc(nBytes);
         if (pData == null)
         {
-            avr(-2147024882);
+            AtlThrow(-2147024882);
         }
         *(sbyte**)d = pData;
     }
-    internal static unsafe void avh(ATL.bn* d)
+    internal static unsafe void FreeHeap(ATL.bn* d)
     {
         free(*(void**)d);
     }
@@ -308,25 +300,25 @@ partial class Module1
     /// when the pointer has moved off that buffer to a heap block, since the inline space was never
     /// malloc'd.
     /// </summary>
-    internal static unsafe void avi(ATL.bn* d)
+    internal static unsafe void DestroyTempBuffer(ATL.bn* d)
     {
         if (*(void**)d != (byte*)d + 4)
         {
-            avh(d);
+            FreeHeap(d);
         }
     }
-    internal static unsafe void avj(ATL.bo* d, uint nBytes)
+    internal static unsafe void AllocateHeap(ATL.bo* d, uint nBytes)
     {
         char* pData = (char*)malloc(nBytes);
         if (pData == null)
         {
-            avr(-2147024882);
+            AtlThrow(-2147024882);
         }
         *(char**)d = pData;
     }
     /// <summary>
     /// Multiplies two sizes in 64 bits so overflow can be detected; a product above uint.MaxValue
-    /// raises an error through avr instead of wrapping. For example, 65,535 × 65,537 =
+    /// raises an error through AtlThrow instead of wrapping. For example, 65,535 × 65,537 =
     /// 4,294,967,295 fits, but 65,536 × 65,536 = 4,294,967,296 does not.
     /// </summary>
     internal static uint avk(uint tLeft, uint tRight)
@@ -339,39 +331,39 @@ partial class Module1
         }
         else
         {
-            avr(-2147024362);
+            AtlThrow(-2147024362);
         }
 
         return result;
     }
-    internal static unsafe void avl(ATL.bo* d)
+    internal static unsafe void FreeHeap(ATL.bo* d)
     {
         free(*(void**)d);
     }
     /// <summary>
-    /// Same inline-buffer rule as avi, for the wide-character buffer.
+    /// Same inline-buffer rule as DestroyTempBuffer, for the wide-character buffer.
     /// </summary>
-    internal static unsafe void avm(ATL.bo* d)
+    internal static unsafe void DestroyTempBuffer(ATL.bo* d)
     {
         if (*(void**)d != (byte*)d + 4)
         {
-            avl(d);
+            FreeHeap(d);
         }
     }
     /// <summary>
-    /// Stores through ave or loads through avo, depending on the archive mode; it always returns
-    /// false.
+    /// Stores through StoreProjectDetails or loads through LoadProjectDetails, depending on the
+    /// archive mode; it always returns false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool avp(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
+    internal static unsafe bool SerializeProjectDetails(ST_O365_PROJECT_DETAILS* d, CArchive* ar)
     {
         if ((ar->m_nMode & 1) == 0)
         {
-            ave(d, ar);
+            StoreProjectDetails(d, ar);
         }
         else
         {
-            avo(d, ar);
+            LoadProjectDetails(d, ar);
         }
 
         return false;
@@ -380,7 +372,7 @@ partial class Module1
     /// Releases the value held in the first field only when it is non-zero, so an empty holder does
     /// nothing.
     /// </summary>
-    internal static unsafe void avq(std.ax* d)
+    internal static unsafe void FreeHeldPointer(std.ax* d)
     {
         uint mem = *(uint*)d;
         if (mem != 0)
@@ -390,9 +382,9 @@ partial class Module1
     }
     /// <summary>
     /// Maps the out-of-memory code to an MFC memory exception and every other code to an OLE
-    /// exception carrying hr. Both calls throw, so callers never continue past avr.
+    /// exception carrying hr. Both calls throw, so callers never continue past AtlThrow.
     /// </summary>
-    internal static void avr(int hr)
+    internal static void AtlThrow(int hr)
     {
         if (hr == -2147024882)
         {
@@ -405,7 +397,7 @@ partial class Module1
     /// Replaces the job scheduler held by the manager. The old block is destroyed only when the
     /// manager marked it as its own allocation; otherwise it is just dropped.
     /// </summary>
-    internal static unsafe void avu(CDravilixSedulerManager* d, ST_MIGRATION_JOB_SCHEDULER* pST_MIGRATION_JOB_SCHEDULER)
+    internal static unsafe void SetJobScheduler(CDravilixSedulerManager* d, ST_MIGRATION_JOB_SCHEDULER* pST_MIGRATION_JOB_SCHEDULER)
     {
         bool num = d->m_bIsAllocted == 1;
         if (num && d->pST_MIGRATION_JOB_SCHEDULER != null)
@@ -414,7 +406,7 @@ partial class Module1
             // The flag is cleared before the block is torn down, so the manager never claims a
             // block that is being freed.
             d->m_bIsAllocted = 0;
-            ayw(pST_MIGRATION_JOB_SCHEDULER2);
+            DestroyJobScheduler(pST_MIGRATION_JOB_SCHEDULER2);
             delete(pST_MIGRATION_JOB_SCHEDULER2, 552u);
             d->pST_MIGRATION_JOB_SCHEDULER = null;
         }
@@ -466,7 +458,7 @@ partial class Module1
     /// is neither earlier nor later than anything.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool axl(ATL.COleDateTime* d, ATL.COleDateTime* date)
+    internal static unsafe bool DateLessThan(ATL.COleDateTime* d, ATL.COleDateTime* date)
     {
         if (d->m_status == ATL.COleDateTime.DateTimeStatus.valid && date->m_status == ATL.COleDateTime.DateTimeStatus.valid)
         {
@@ -486,11 +478,11 @@ partial class Module1
     }
     /// <summary>
     /// Equality for OLE dates. Valid values match within half a second either way, two null dates
-    /// are equal, and differing statuses never are. Unlike axl and axn, no negative-date adjustment
-    /// is made.
+    /// are equal, and differing statuses never are. Unlike DateLessThan and DateGreaterThan, no
+    /// negative-date adjustment is made.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool axm(ATL.COleDateTime* d, ATL.COleDateTime* date)
+    internal static unsafe bool DateEquals(ATL.COleDateTime* d, ATL.COleDateTime* date)
     {
         ATL.COleDateTime.DateTimeStatus num = d->m_status;
         if (num == date->m_status)
@@ -513,10 +505,10 @@ partial class Module1
         return false;
     }
     /// <summary>
-    /// Greater-than counterpart of axl, with the same status and negative-date rules.
+    /// Greater-than counterpart of DateLessThan, with the same status and negative-date rules.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool axn(ATL.COleDateTime* d, ATL.COleDateTime* date)
+    internal static unsafe bool DateGreaterThan(ATL.COleDateTime* d, ATL.COleDateTime* date)
     {
         if (d->m_status == ATL.COleDateTime.DateTimeStatus.valid && date->m_status == ATL.COleDateTime.DateTimeStatus.valid)
         {
@@ -530,10 +522,10 @@ partial class Module1
         return false;
     }
     /// <summary>
-    /// Writes the common job fields with iSchedulerType first, and axu must read every field back
-    /// in this exact order.
+    /// Writes the common job fields with iSchedulerType first, and LoadJobSchedulerOptions must read
+    /// every field back in this exact order.
     /// </summary>
-    internal static unsafe void axt(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void StoreJobSchedulerOptions(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
     {
         avc(ar, d->iSchedulerType);
         avd(ar, &d->strJobName);
@@ -556,7 +548,7 @@ partial class Module1
         avc(ar, d->dMaxCPU);
         avc(ar, d->dExecutionTime);
     }
-    internal static unsafe void axu(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void LoadJobSchedulerOptions(ST_MIGRATION_JOB_SCHEDULER* d, CArchive* ar)
     {
         avf(ar, &d->iSchedulerType);
         avn(ar, &d->strJobName);
@@ -580,11 +572,11 @@ partial class Module1
         avf(ar, &d->dExecutionTime);
     }
     /// <summary>
-    /// Each schedule kind has its own writer/reader pair: axv/axw, axx/axy, axz/aya, ayb/ayc,
-    /// ayd/aye and ayf/ayg. The field sets differ between kinds, so a record must be read with the
+    /// Each schedule kind (once, daily, weekly, monthly, frequency, duration) has its own
+    /// Store/Load pair. The field sets differ between kinds, so a record must be read with the
     /// pair that wrote it.
     /// </summary>
-    internal static unsafe void axv(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void StoreOnceJobScheduler(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar)
     {
         avc(ar, d->tOnceJobSeduler);
         avd(ar, &d->strStartDate);
@@ -598,7 +590,7 @@ partial class Module1
         avc(ar, d->dMinSpeedTreshHold);
         avc(ar, d->dMaxSpeedTreshHold);
     }
-    internal static unsafe void axw(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void LoadOnceJobScheduler(ST_MIGRATION_ONCE_JOB_SCHEDULER* d, CArchive* ar)
     {
         avf(ar, &d->tOnceJobSeduler);
         avn(ar, &d->strStartDate);
@@ -612,7 +604,7 @@ partial class Module1
         avf(ar, &d->dMinSpeedTreshHold);
         avf(ar, &d->dMaxSpeedTreshHold);
     }
-    internal static unsafe void axx(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void StoreDailyJobScheduler(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar)
     {
         avc(ar, d->tDailyJobSeduler);
         avd(ar, &d->strStartDate);
@@ -626,7 +618,7 @@ partial class Module1
         avc(ar, d->dMinSpeedTreshHold);
         avc(ar, d->dMaxSpeedTreshHold);
     }
-    internal static unsafe void axy(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void LoadDailyJobScheduler(ST_MIGRATION_DAILY_JOB_SCHEDULER* d, CArchive* ar)
     {
         avf(ar, &d->tDailyJobSeduler);
         avn(ar, &d->strStartDate);
@@ -644,7 +636,7 @@ partial class Module1
     /// Weekly records place iExecutionDuration right after the schedule value, before the date
     /// strings.
     /// </summary>
-    internal static unsafe void axz(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void StoreWeeklyJobScheduler(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar)
     {
         avc(ar, d->tWeeklyJobSeduler);
         avc(ar, d->iExecutionDuration);
@@ -659,7 +651,7 @@ partial class Module1
         avc(ar, d->dMinSpeedTreshHold);
         avc(ar, d->dMaxSpeedTreshHold);
     }
-    internal static unsafe void aya(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void LoadWeeklyJobScheduler(ST_MIGRATION_WEEKLY_JOB_SCHEDULER* d, CArchive* ar)
     {
         avf(ar, &d->tWeeklyJobSeduler);
         avf(ar, &d->iExecutionDuration);
@@ -675,10 +667,10 @@ partial class Module1
         avf(ar, &d->dMaxSpeedTreshHold);
     }
     /// <summary>
-    /// Monthly jobs store down before up, and ayc reads them in that order. Swapping them would
-    /// swap the day halves that awy tests.
+    /// Monthly jobs store down before up, and LoadMonthlyJobScheduler reads them in that order.
+    /// Swapping them would swap the day halves that IsMonthDaySelected tests.
     /// </summary>
-    internal static unsafe void ayb(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void StoreMonthlyJobScheduler(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar)
     {
         avc(ar, d->tMonthlyJobSeduler);
         avc(ar, d->iMethodOfCalculation);
@@ -697,7 +689,7 @@ partial class Module1
         avc(ar, d->dMinSpeedTreshHold);
         avc(ar, d->dMaxSpeedTreshHold);
     }
-    internal static unsafe void ayc(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void LoadMonthlyJobScheduler(ST_MIGRATION_MONTHLY_JOB_SCHEDULER* d, CArchive* ar)
     {
         avf(ar, &d->tMonthlyJobSeduler);
         avf(ar, &d->iMethodOfCalculation);
@@ -716,7 +708,7 @@ partial class Module1
         avf(ar, &d->dMinSpeedTreshHold);
         avf(ar, &d->dMaxSpeedTreshHold);
     }
-    internal static unsafe void ayd(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void StoreFrequencyJobScheduler(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar)
     {
         avc(ar, d->tFrequencyJobSch);
         avc(ar, d->iHours);
@@ -733,7 +725,7 @@ partial class Module1
         avc(ar, d->dMinSpeedTreshHold);
         avc(ar, d->dMaxSpeedTreshHold);
     }
-    internal static unsafe void aye(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void LoadFrequencyJobScheduler(ST_MIGRATION_FREQUENCY_JOB_SCHEDULER* d, CArchive* ar)
     {
         avf(ar, &d->tFrequencyJobSch);
         avf(ar, &d->iHours);
@@ -750,7 +742,7 @@ partial class Module1
         avf(ar, &d->dMinSpeedTreshHold);
         avf(ar, &d->dMaxSpeedTreshHold);
     }
-    internal static unsafe void ayf(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void StoreDurationJobScheduler(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar)
     {
         avc(ar, d->tDurationJobSch);
         avc(ar, d->iHours);
@@ -766,7 +758,7 @@ partial class Module1
         avc(ar, d->dMinSpeedTreshHold);
         avc(ar, d->dMaxSpeedTreshHold);
     }
-    internal static unsafe void ayg(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar)
+    internal static unsafe void LoadDurationJobScheduler(ST_MIGRATION_DURATION_JOB_SCHEDULER* d, CArchive* ar)
     {
         avf(ar, &d->tDurationJobSch);
         avf(ar, &d->iHours);

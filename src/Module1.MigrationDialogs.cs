@@ -7,8 +7,8 @@ internal partial class Module1
         {
             return BaseCompareItems((CBCGPGridCtrl*)@this, pRow1, pRow2);
         }
-        var num = GetRowCheck(pRow1);
-        int num2 = GetRowCheck(pRow2);
+        int num = RowGetCheckState(pRow1);
+        int num2 = RowGetCheckState(pRow2);
         if (num == 1 && num2 == 0)
         {
             return -1;
@@ -192,26 +192,14 @@ internal partial class Module1
     {
         var num = ((*((byte*)@this + 4162) == 0L) ? 1 : 0);
         *((byte*)@this + 4162) = (byte)num;
-        int num2 = 0;
-        if (num == 1)
-        {
-            num2 = 1;
-        }
-        var bStatus = num2;
-        UpdateControlSenderFilter(@this, bStatus);
+        UpdateControlSenderFilter(@this, num);
         return;
     }
     internal static unsafe void OnSubjectCheck(CDlgDravilixExchangeMigratorEditFilter* @this)
     {
         var num = ((*((byte*)@this + 4161) == 0L) ? 1 : 0);
         *((byte*)@this + 4161) = (byte)num;
-        int num2 = 0;
-        if (num == 1)
-        {
-            num2 = 1;
-        }
-        var bStatus = num2;
-        UpdateControlSubjectFilter(@this, bStatus);
+        UpdateControlSubjectFilter(@this, num);
         return;
     }
     internal static unsafe void UpdateControlSenderFilter(CDlgDravilixExchangeMigratorEditFilter* @this, int bStatus)
@@ -238,11 +226,11 @@ internal partial class Module1
     {
         if (*(byte*)m_bMultiDateInclude == 1L)
         {
-            SendMessageW(*((int*)@this + 5142), 334U, 0U, 0);
+            SendMessageW(*((int*)@this + 5142), CB_SETCURSEL, 0U, 0);
         }
         else
         {
-            SendMessageW(*((int*)@this + 5142), 334U, 1U, 0);
+            SendMessageW(*((int*)@this + 5142), CB_SETCURSEL, 1U, 0);
         }
         return;
     }
@@ -250,11 +238,11 @@ internal partial class Module1
     {
         if (*(byte*)m_bFolderNameInclude == 1L)
         {
-            SendMessageW(*((int*)@this + 5812), 334U, 0U, 0);
+            SendMessageW(*((int*)@this + 5812), CB_SETCURSEL, 0U, 0);
         }
         else
         {
-            SendMessageW(*((int*)@this + 5812), 334U, 1U, 0);
+            SendMessageW(*((int*)@this + 5812), CB_SETCURSEL, 1U, 0);
         }
         return;
     }
@@ -271,22 +259,22 @@ internal partial class Module1
         }
         uint remaining = (uint)nCount;
         CBCGPGridItem** current = pElements;
-        bool isLoading = (*((int*)ar + 6) & 1) != 0L;
+        bool isLoading = (ar->m_nMode & 1) != 0;
         while (remaining > 0U)
         {
             uint chunk = remaining >= 536870911U ? 536870911U : remaining;
             uint byteCount = chunk * 4U;
             if (isLoading)
             {
-                if (ReadArchive(ar, (void*)current, byteCount) != byteCount)
+                if (ArchiveReadBytes(ar, current, byteCount) != byteCount)
                 {
-                    AfxThrowArchiveException(3, 0);
+                    AfxThrowArchiveException(CArchiveException.endOfFile, 0);
                     return;
                 }
             }
             else
             {
-                WriteArchive(ar, (void*)current, byteCount);
+                ArchiveWriteBytes(ar, current, byteCount);
             }
             remaining -= chunk;
             current = (CBCGPGridItem**)((byte*)current + byteCount);
@@ -392,8 +380,7 @@ internal partial class Module1
     internal static unsafe void UpdateControlNextJobDelaySetting(CDlgDravilixExchangeMigratorJobEditSettings* @this)
     {
         CWnd* ptr = GetDialogItem((CWnd*)@this, 1049);
-        bool flag = *((int*)@this + 1041) == 0;
-        if (flag)
+        if (*((int*)@this + 1041) == 0)
         {
             EnableControl(ptr, 0);
         }
@@ -497,52 +484,28 @@ internal partial class Module1
     {
         var num = ((*((byte*)@this + 4167) == 0L) ? 1 : 0);
         *((byte*)@this + 4167) = (byte)num;
-        int num2 = 0;
-        if (num == 1)
-        {
-            num2 = 1;
-        }
-        var bStatus = num2;
-        UpdateControlSenderFilter(@this, bStatus);
+        UpdateControlSenderFilter(@this, num);
         return;
     }
     internal static unsafe void OnFilterSenderMail(CDlgDravilixEditOneDriveFilter* @this)
     {
         var num = ((*((byte*)@this + 4165) == 0L) ? 1 : 0);
         *((byte*)@this + 4165) = (byte)num;
-        int num2 = 0;
-        if (num == 1)
-        {
-            num2 = 1;
-        }
-        var bStatus = num2;
-        UpdateControlSendMailFilter(@this, bStatus);
+        UpdateControlSendMailFilter(@this, num);
         return;
     }
     internal static unsafe void OnSubjectCheck(CDlgDravilixEditOneDriveFilter* @this)
     {
         var num = ((*((byte*)@this + 4166) == 0L) ? 1 : 0);
         *((byte*)@this + 4166) = (byte)num;
-        int num2 = 0;
-        if (num == 1)
-        {
-            num2 = 1;
-        }
-        var bStatus = num2;
-        UpdateControlSubjectFilter(@this, bStatus);
+        UpdateControlSubjectFilter(@this, num);
         return;
     }
     internal static unsafe void OnMultiDataCheck(CDlgDravilixEditOneDriveFilter* @this)
     {
         var num = ((*((byte*)@this + 4168) == 0L) ? 1 : 0);
         *((byte*)@this + 4168) = (byte)num;
-        int num2 = 0;
-        if (num == 1)
-        {
-            num2 = 1;
-        }
-        var bStatus = num2;
-        UpdateControlMultiFilter(@this, bStatus);
+        UpdateControlMultiFilter(@this, num);
         return;
     }
     internal static unsafe void UpdateControlMultiFilter(CDlgDravilixEditOneDriveFilter* @this, int bStatus)
@@ -590,11 +553,11 @@ internal partial class Module1
     {
         if (*(byte*)bFolderNameInclude == 1L)
         {
-            SendMessageW(*((int*)@this + 4402), 334U, 0U, 0);
+            SendMessageW(*((int*)@this + 4402), CB_SETCURSEL, 0U, 0);
         }
         else
         {
-            SendMessageW(*((int*)@this + 4402), 334U, 1U, 0);
+            SendMessageW(*((int*)@this + 4402), CB_SETCURSEL, 1U, 0);
         }
         return;
     }
@@ -602,11 +565,11 @@ internal partial class Module1
     {
         if (*(byte*)bFolderNameInclude == 1L)
         {
-            SendMessageW(*((int*)@this + 5072), 334U, 0U, 0);
+            SendMessageW(*((int*)@this + 5072), CB_SETCURSEL, 0U, 0);
         }
         else
         {
-            SendMessageW(*((int*)@this + 5072), 334U, 1U, 0);
+            SendMessageW(*((int*)@this + 5072), CB_SETCURSEL, 1U, 0);
         }
         return;
     }
@@ -614,11 +577,11 @@ internal partial class Module1
     {
         if (*(byte*)bMultiDateInclude == 1L)
         {
-            SendMessageW(*((int*)@this + 3732), 334U, 0U, 0);
+            SendMessageW(*((int*)@this + 3732), CB_SETCURSEL, 0U, 0);
         }
         else
         {
-            SendMessageW(*((int*)@this + 3732), 334U, 1U, 0);
+            SendMessageW(*((int*)@this + 3732), CB_SETCURSEL, 1U, 0);
         }
         return;
     }
@@ -626,11 +589,11 @@ internal partial class Module1
     {
         if (*(byte*)bMultiDateInclude == 1L)
         {
-            SendMessageW(*((int*)@this + 5742), 334U, 1U, 0);
+            SendMessageW(*((int*)@this + 5742), CB_SETCURSEL, 1U, 0);
         }
         else
         {
-            SendMessageW(*((int*)@this + 5742), 334U, 0U, 0);
+            SendMessageW(*((int*)@this + 5742), CB_SETCURSEL, 0U, 0);
         }
         return;
     }
@@ -681,8 +644,7 @@ internal partial class Module1
     internal static unsafe void UpdateControlNextJobDelaySetting(CDlgDravilixEditOneDriveSetting* @this)
     {
         CWnd* ptr = GetDialogItem((CWnd*)@this, 1049);
-        bool flag = *((int*)@this + 4199) == 0;
-        if (flag)
+        if (*((int*)@this + 4199) == 0)
         {
             EnableControl(ptr, 0);
         }
@@ -710,7 +672,7 @@ internal partial class Module1
         OnModify(@this);
         return;
     }
-    internal static unsafe void CDravilixCSVFileSelsectUser_RAII(CDravilixCSVFileSelsectUser* @this, int iCellNo, [MarshalAs(UnmanagedType.U1)] bool bAddUnMatchedItem, [MarshalAs(UnmanagedType.U1)] bool bIsUnMatchedItemCheck)
+    internal static unsafe void ConstructCSVFileSelectUser(CDravilixCSVFileSelsectUser* @this, int iCellNo, [MarshalAs(UnmanagedType.U1)] bool bAddUnMatchedItem, [MarshalAs(UnmanagedType.U1)] bool bIsUnMatchedItemCheck)
     {
         *((sbyte*)@this + 44) = 1;
         *((int*)@this + 2) = iCellNo;
@@ -718,10 +680,10 @@ internal partial class Module1
         *((bool*)@this + 13) = bIsUnMatchedItemCheck;
         return;
     }
-    internal static unsafe void ShowControlBarTab(CDravilixCSVFileSelsectUser* @this, int iCoulem)
+    internal static unsafe void AddColumnNo(CDravilixCSVFileSelsectUser* @this, int iColumnNo)
     {
         int num2 = *((int*)@this + 6);
-        SetAtGrow((CDWordArray*)((byte*)@this + 16L), num2, unchecked((uint)iCoulem));
+        SetAtGrow((CDWordArray*)((byte*)@this + 16), num2, (uint)iColumnNo);
         return;
     }
     internal static unsafe CRuntimeClass* GetMailboxMapPageBaseClass()
