@@ -1,6 +1,6 @@
 // The program's own classes and the records with no serializer of their own, as explicit-layout
 // structs sized to the offsets their users touch (offsets from the code that reaches them by
-// offset, names from 002 and 003).
+// offset, names from the code that names them).
 using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Explicit, Size = 8)]

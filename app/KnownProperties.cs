@@ -3,7 +3,7 @@ using System.IO;
 using System.Reflection;
 using Microsoft.Exchange.WebServices.Data;
 
-// 003's and 004's list builders on the one set of property definitions.
+// The list builders of both CExtendedKnownProperties classes on the one set of property definitions.
 internal partial class CExtendedKnownProperties : EWSEditor.Common.CExtendedKnownProperties
 {
 }

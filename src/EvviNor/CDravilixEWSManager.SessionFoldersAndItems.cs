@@ -10,7 +10,7 @@ using SignInStandIn;
 
 namespace EvviNor
 {
-    // Joined with 004's part: what only that one holds is inherited, the members here win.
+    // Joined with the base class: what only the base holds is inherited, the members here win.
     internal partial class CDravilixEWSManager : Base.CDravilixEWSManager
     {
         // The job's running status; JOB_STOPPED_STATUS (1) ends back-off waits and retries.

@@ -29,7 +29,7 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ax { public int m_pData; }
 }
 
-/// <summary>CList templates 002 names ay, az and bg; RemoveAll frees the node blocks and empties the list.</summary>
+/// <summary>CList templates the dialog code names ay, az and bg; RemoveAll frees the node blocks and empties the list.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 28)] internal unsafe struct ay { public CPtrList list; public void RemoveAll() { fixed (CPtrList* l = &list) Module1.ListRemoveAll(l); } }
 [StructLayout(LayoutKind.Sequential, Size = 28)] internal unsafe struct az { public CPtrList list; public void RemoveAll() { fixed (CPtrList* l = &list) Module1.ListRemoveAll(l); } }
 [StructLayout(LayoutKind.Sequential, Size = 28)] internal unsafe struct bg { public CPtrList list; public void RemoveAll() { fixed (CPtrList* l = &list) Module1.ListRemoveAll(l); } }
